@@ -1,0 +1,9 @@
+namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
+{
+    public enum AssetState
+    {
+        NotAvailable,
+        Live,
+        VOD,
+    }    
+}

@@ -1,0 +1,9 @@
+namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
+{
+    public enum MediaType
+    {
+        NotAvailable,
+        Live,
+        VOD
+    } 
+}

@@ -1,0 +1,14 @@
+using System;
+using Microsoft.SharePoint.WebControls;
+using System.Web.UI.WebControls;
+
+namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.ControlTemplates
+{
+    public class DisplayFileAsset : System.Web.UI.UserControl
+    {
+        protected RenderingTemplate FileAssetDisplay;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

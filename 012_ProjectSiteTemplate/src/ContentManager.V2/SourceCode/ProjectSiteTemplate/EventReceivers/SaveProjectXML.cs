@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Text;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Workflow;
+
+namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceivers
+{
+    public class SaveProjectXML : SPWorkflowEventReceiver
+    {
+        public override void WorkflowStarting(SPWorkflowEventProperties properties)
+        {
+            SPSecurity.RunWithElevatedPrivileges(delegate()
+            {
+                StreamWriter log = new StreamWriter(@"C:\Log\log-xml.txt");
+                log.WriteLine("Start");
+                try
+                {
+                    if (properties != null)
+                    {
+                        log.WriteLine("Properties:" + properties.ActivationProperties.WebUrl);
+                        //Get the URL for the site
+                        string webUrl = properties.ActivationProperties.WebUrl;
+
+                        //Get the name of the contenttype
+                        string ct = properties.ActivationProperties.Item.ContentType.Name;
+
+                        //Get the name of the workflow being started
+                        string wfname = properties.ActivationProperties.TemplateName;
+
+                        if ((ct == "RCEAsset") && (wfname == "Assets Approval"))
+                        {
+                            log.WriteLine("Content Type Name: " + ct);
+                            log.WriteLine("Workflow Name: " + wfname);
+
+                            using (SPSite site = new SPSite(properties.ActivationProperties.Site.Url))
+                            {
+                                using (SPWeb web = site.RootWeb)
+                                {
+                                    string xml = (String)properties.ActivationProperties.Item["ProjectXML"];
+                                    string assetid = (String)properties.ActivationProperties.Item["AssetID"];
+                                    log.WriteLine("AssetId: " + assetid);
+
+                                    SPList spList = web.Lists["Projects"];
+                                    for (int i = 0; i < spList.Items.Count; i++)
+                                    {
+                                        SPListItem iList = spList.Items[i];
+                                        if (!iList["ProjectSite"].ToString().Contains(webUrl))
+                                            continue;
+
+                                        string MagicFolder = (String)iList["RCEMagicFolderPath"].ToString();
+                                        log.WriteLine("RCE Magic Folder: " + MagicFolder);
+
+                                        if (!System.IO.Directory.Exists(MagicFolder))
+                                        {
+                                            log.WriteLine("Directory does not exist: " + MagicFolder);
+                                            break;
+                                        }
+
+                                        string filePath = Path.GetFullPath(MagicFolder + "\\" + assetid + ".xml");
+                                        string folderPath = Path.GetFullPath(MagicFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                                        if (!filePath.StartsWith(folderPath, StringComparison.OrdinalIgnoreCase))
+                                        {
+                                            log.WriteLine("File path is outside the RCE Magic Folder: " + filePath);
+                                            break;
+                                        }
+
+                                        System.Text.StringBuilder mxfData = new System.Text.StringBuilder();
+                                        mxfData.AppendLine(xml);
+
+                                        using (System.IO.StreamWriter sw = new System.IO.StreamWriter(filePath))
+                                        {
+                                            sw.Write(mxfData.ToString());
+                                        }
+
+                                        break;
+                                    }
+                                }
+                            }
+
+                        }
+
+                    }
+                    else
+                        log.WriteLine("Properties null");
+
+                }
+                catch (Exception excp)
+                {
+                    log.WriteLine("Exception:" + excp.ToString());
+                    Console.Out.WriteLine(excp.ToString());
+                }
+                log.WriteLine("End");
+                log.Close();
+
+            });
+        }
+    }
+}

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.Runtime.InteropServices;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Navigation;
+using Microsoft.SharePoint.WebControls;
+using Microsoft.SharePoint.WebPartPages;
+
+namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.NavigationQuickLauch
+{
+
+    [Guid("b1631d5e-9fce-43c2-817f-a4859bdc499a")]
+    public class Taxonomy : SPFeatureReceiver
+    {
+        /// <summary>
+        /// Retrieves web object from the properties.
+        /// </summary>
+        /// <param name="properties"></param>
+        /// <returns></returns>
+        public static SPWeb GetWeb(SPFeatureReceiverProperties properties)
+        {
+            SPWeb web = null;
+            if (properties != null)
+            {
+                if (properties.Feature.Parent is SPWeb)
+                {
+                    web = (SPWeb)properties.Feature.Parent;
+                }
+                else if (properties.Feature.Parent is SPSite)
+                {
+                    web = ((SPSite)properties.Feature.Parent).RootWeb;
+                }
+                else
+                {
+                    throw new SPException("Unable to retrieve Web - this feature is not Site or Web-scoped.");
+                }
+            }
+            return web;
+        }
+        /// <summary>
+        /// Adds the management nodes to the quick launch and sets up the management pages.
+        /// </summary>
+        /// <param name="properties">The properties from SharePoint.</param>
+        public override void FeatureActivated(SPFeatureReceiverProperties properties)
+        {
+            SPWeb site = GetWeb(properties);
+
+            SPNavigationNodeCollection quickLaunchNodes = site.Navigation.QuickLaunch;
+
+            SPNavigationNode root = new SPNavigationNode("Management", site.Url + "/SitePages/Forms/AllPages.aspx", false);
+            SPNavigationNode root0 = new SPNavigationNode("Manage Approvals", site.Url + "/SitePages/Manage%20Approvals.aspx", false);
+            SPNavigationNode root1 = new SPNavigationNode("Manage New Assets", site.Url + "/SitePages/Manage%20New%20Assets.aspx", false);
+            SPNavigationNode root2 = new SPNavigationNode("Asset Gallery", site.Url + "/SitePages/Asset%20Gallery.aspx", false);
+
+            SPNavigationNode root3 = new SPNavigationNode("Live Dashboard", site.Url + "/SitePages/Live%20Dashboard.aspx", false);
+            SPNavigationNode root4 = new SPNavigationNode("Ad Insertion Tool", site.Url + "/SitePages/AdTool%20Dashboard.aspx", false);
+            SPNavigationNode root5 = new SPNavigationNode("Metadata Export", site.Url + "/SitePages/Metadata%20Export.aspx", false);
+
+
+            root = quickLaunchNodes.AddAsFirst(root);
+            try
+            {
+                root.Children.AddAsFirst(root5);
+            }
+            catch { }
+            try
+            {
+                root.Children.AddAsFirst(root4);
+            }
+            catch { }
+            try
+            {
+                root.Children.AddAsFirst(root3);
+            }
+            catch { }       
+            root.Children.AddAsFirst(root0);
+            root.Children.AddAsFirst(root1);
+            root.Children.AddAsFirst(root2);
+
+            CreatePendingView(site);
+            UpdateManageApprovals(site);
+            UpdateManageNewAssets(site);
+
+            SPNavigationNode assetsMenuNode = quickLaunchNodes.Navigation.GetNodeById(1006);
+            if (assetsMenuNode != null)
+            {
+                quickLaunchNodes.Delete(assetsMenuNode);
+            }
+
+            SPNavigationNode pagesMenuNode = quickLaunchNodes.Navigation.GetNodeById(1004);
+            if (pagesMenuNode != null)
+            {
+                quickLaunchNodes.Delete(pagesMenuNode);
+            }
+
+
+               
+        }
+
+        /// <summary>
+        /// Create Moderated Asset View
+        /// </summary>
+        /// <param name="web"></param>
+        private static void CreatePendingView(SPWeb web)
+        {
+            SPList assetsList = web.Lists["Assets"];
+            SPViewCollection spviews = assetsList.Views;
+            string calendarColumn = "Pending";
+            StringCollection fields = new StringCollection();
+            fields.Add("ContentType");
+            fields.Add("LinkTitle");
+            fields.Add("Thumbnail");
+            fields.Add("ShortDescription");
+            fields.Add("Category");
+            fields.Add("Collections");
+            fields.Add("TwitterHashtag");
+            string query = "<Where><Eq><FieldRef Name=\"_ModerationStatus\" /><Value Type=\"ModStat\">Pending</Value></Eq></Where>";
+            uint rowLimit = 100;
+            bool isPaged = true;
+            bool makeDefault = false;
+            spviews.Add(calendarColumn, fields, query, rowLimit, isPaged, makeDefault);
+            web.Update();
+        }
+
+
+        /// <summary>
+        /// Update Moderated Asset View
+        /// </summary>
+        /// <param name="web"></param>
+        private static void UpdateManageNewAssets(SPWeb web)
+        {
+
+            try
+            {
+                SPList assetsQueue = web.Lists["Assets"];
+                SPLimitedWebPartManager manager = web.GetLimitedWebPartManager("SitePages/Manage%20New%20Assets.aspx", System.Web.UI.WebControls.WebParts.PersonalizationScope.Shared);
+                foreach (System.Web.UI.WebControls.WebParts.WebPart webPart in manager.WebParts)
+                {
+                    if (webPart.GetType().Name == "XsltListViewWebPart")
+                    {
+                        XsltListViewWebPart newXport = (XsltListViewWebPart)webPart;
+                        SPView newView = assetsQueue.Views["Pending"];
+                        newXport.ViewGuid = newView.ID.ToString("B").ToUpper(CultureInfo.InvariantCulture);
+                        newXport.Visible = true;
+                        newXport.Title = "New Assets";
+                        manager.SaveChanges(newXport);
+                        break;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                // Get away with our life
+            }
+        }
+
+        /// <summary>
+        /// Update Task View
+        /// </summary>
+        /// <param name="web"></param>
+        private static void UpdateManageApprovals(SPWeb web)
+        {
+            try
+            {
+                SPLimitedWebPartManager manager = web.GetLimitedWebPartManager("SitePages/Manage%20Approvals.aspx", System.Web.UI.WebControls.WebParts.PersonalizationScope.Shared);
+                SPList tasksQueue = web.Lists["Workflow Tasks"];
+                foreach (System.Web.UI.WebControls.WebParts.WebPart webPart in manager.WebParts)
+                {
+                    
+                    if (webPart.GetType().Name == "XsltListViewWebPart")
+                    {
+                        XsltListViewWebPart tasksPort = (XsltListViewWebPart)webPart;
+                        SPView taskView = tasksQueue.Views[0];
+                        tasksPort.ViewGuid = taskView.ID.ToString("B").ToUpper(CultureInfo.InvariantCulture);
+                        tasksPort.Visible = true;
+                        tasksPort.Title = "Tasks";
+                        manager.SaveChanges(tasksPort);
+                        break;
+                    }
+                }
+                web.Update();
+            }
+            catch (Exception)
+            {
+                // Get away with our life
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace Microsoft.MediaPlatform.ContentManager.SetupWizard
+{
+    /// <summary>
+    /// Provides the logic for the Application object.
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.ServiceModel;
+
+namespace Microsoft.MediaPlatform.ContentManager.EncoderStatusService
+{
+    [ServiceContract]
+    public interface IEncoderStatus
+    {
+        [OperationContract]
+        void UpdateStatus(byte groupId, string eventId, string status);
+    }
+}
