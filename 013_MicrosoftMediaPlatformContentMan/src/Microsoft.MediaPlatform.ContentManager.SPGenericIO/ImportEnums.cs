@@ -1,6 +1,6 @@
 namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
 {
-    public enum SPIOOperation { Import, Export, Extract, ExtendedHelp, Update, Auto };
+    public enum SPIOOperation { Import, Export, Extract, ExtendedHelp, Update, Auto, Undefined };
 
-    public enum SPIOSourceType { Xlsx };
+    public enum SPIOSourceType { Excel };
 }

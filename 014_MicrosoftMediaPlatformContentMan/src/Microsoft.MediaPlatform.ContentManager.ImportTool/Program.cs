@@ -40,7 +40,7 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine
             {
                 switch (parser.Operation)
                 {
-                    case SPIOOperation.Help:
+                    case SPIOOperation.ExtendedHelp:
                         Console.WriteLine(parser.ExtendedHelp);
                         break;
 

@@ -129,6 +129,8 @@ namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
             if (proxy.ClientCredentials != null)
             {
                 proxy.ClientCredentials.Windows.AllowedImpersonationLevel = TokenImpersonationLevel.Impersonation;
+                // Mono's HTTP channel takes Ntlm credentials only for a named user: the current one, as Windows does.
+                proxy.ClientCredentials.UserName.UserName = WindowsIdentity.GetCurrent().Name;
                 return proxy;
             }
 

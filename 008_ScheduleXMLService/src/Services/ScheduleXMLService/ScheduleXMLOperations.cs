@@ -84,7 +84,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXMLService
                                 SPFieldLookupValue assetLookUp = new SPFieldLookupValue(assetRecord.ID, assetRecord.Title);
 
                                 SPListItem content = contentLib.Items.Add();
-                                content["Asset"] = assetLookUp;
+                                content["AssetLookup"] = assetLookUp;
                                 content["ContentUrl"] = asset.AssetPublishingPoint;
                                 content["Mobile"] = false; 
 

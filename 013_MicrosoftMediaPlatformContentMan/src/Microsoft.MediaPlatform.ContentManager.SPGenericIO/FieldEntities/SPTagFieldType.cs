@@ -20,7 +20,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
 
         public override Boolean ApplyValue(String value)
         {
-            SPDataTranslator.SetSPFieldTag(Parent.Site, Parent.Web, Parent.CurrentItem, Name, value);
+            if (Parent.CommitChanges) SPDataTranslator.SetSPFieldTag(Parent.Site, Parent.Web, Parent.CurrentItem, Name, value);
 
             return value != null;
         }

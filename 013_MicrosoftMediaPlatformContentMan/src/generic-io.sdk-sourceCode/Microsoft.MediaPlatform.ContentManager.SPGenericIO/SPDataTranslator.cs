@@ -30,8 +30,9 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         {
             DateTime date;
 
+            double serial; // Excel keeps a date cell as its serial number
             if (!DateTime.TryParse(value, out date))
-                return null;
+                return Double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out serial) ? (Object)DateTime.FromOADate(serial) : null;
 
             return date;
         }

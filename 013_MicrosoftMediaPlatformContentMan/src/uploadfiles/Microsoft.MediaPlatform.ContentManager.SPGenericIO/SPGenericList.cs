@@ -492,7 +492,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         /// <summary>The run insert.</summary>
         private void RunInsert()
         {
-            if (this.CleanLists)
+            if (this.CleanLists && this.CommitChanges)
             {
                 this.Log(
                     string.Format(

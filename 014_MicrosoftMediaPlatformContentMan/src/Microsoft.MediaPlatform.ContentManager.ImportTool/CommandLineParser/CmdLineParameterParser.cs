@@ -235,6 +235,11 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
                     break;
 
                 case SPIOParameterType.SourceType:
+                    if (argument == null || !Utilities.HasEnumType<SPIOSourceType>(argument))
+                    {
+                        throw new Exception("Source type not provided or not supported: " + argument);
+                    }
+
                     if (Utilities.HasEnumType<SPIOSourceType>(argument))
                     {
                         SPIOSourceType parsedType = Utilities.ParseEnumType<SPIOSourceType>(argument);
@@ -261,6 +266,11 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
                     break;
 
                 case SPIOParameterType.ModerationStatusType:
+                    if (argument == null)
+                    {
+                        throw new Exception("Moderation status type not provided");
+                    }
+
                     this.ModerationStatusType = Utilities.ParseEnumType<SPModerationStatusType>(argument);
 
                     break;
@@ -322,6 +332,18 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
                     }
 
                     this.SiteUrl = argument;
+
+                    break;
+
+                case SPIOParameterType.Help:
+                    this.Operation = SPIOOperation.ExtendedHelp;
+                    break;
+
+                case SPIOParameterType.WaitForKey:
+                    if (argument != null)
+                    {
+                        throw new Exception("Wait For Key takes no argument, and it's taken as True when it is present");
+                    }
 
                     break;
                 default:

@@ -63,6 +63,16 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
         /// <summary>
         /// The clean lists deep parameter.
         /// </summary>
-        CleanListsDeep
+        CleanListsDeep,
+
+        /// <summary>
+        /// Shows the extended help.
+        /// </summary>
+        Help,
+
+        /// <summary>
+        /// Waits for a key before exiting.
+        /// </summary>
+        WaitForKey
     }
 }

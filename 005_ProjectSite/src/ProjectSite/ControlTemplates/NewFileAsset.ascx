@@ -1,0 +1,9 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.ControlTemplates.NewFileAsset, Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate" %>
+<%@ Register TagPrefix="SharePoint" Assembly="Microsoft.SharePoint, Version=14.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c" Namespace="Microsoft.SharePoint.WebControls" %>
+<SharePoint:RenderingTemplate ID="FileAssetNewConference" runat="server">
+    <Template>
+        <SharePoint:ListFieldIterator ControlMode="New" runat="server" />
+        <SharePoint:SaveButton runat="server" />
+        <SharePoint:GoBackButton runat="server" />
+    </Template>
+</SharePoint:RenderingTemplate>
