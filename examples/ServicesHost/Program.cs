@@ -18,9 +18,9 @@ namespace ServicesHost
         {
             var section = (ServicesSection)ConfigurationManager.GetSection("system.serviceModel/services");
             var hosts = new List<ServiceHost>();
-            try
+            foreach (ServiceElement service in section.Services)
             {
-                foreach (ServiceElement service in section.Services)
+                try
                 {
                     var host = new ServiceHost(FindType(service.Name));
                     host.Open();
@@ -31,11 +31,14 @@ namespace ServicesHost
                             string.Join(", ", endpoint.Behaviors.Select(b => b.GetType().Name)));
                     }
                 }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine("{0} not opened: {1}", service.Name, ex.Message);
+                }
             }
-            catch (Exception ex)
+
+            if (hosts.Count == 0)
             {
-                Console.Error.WriteLine(ex.Message);
-                hosts.ForEach(h => h.Abort());
                 return 1;
             }
 

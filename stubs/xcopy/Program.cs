@@ -61,24 +61,21 @@ namespace XCopy
                 }
             }
 
-            bool single = pattern.IndexOfAny(new[] { '*', '?' }) < 0 && File.Exists(Path.Combine(folder, pattern));
-            if (!Directory.Exists(destination) && !assumeDirectory && !single)
+            if (!Directory.Exists(destination) && !assumeDirectory)
             {
                 Console.Write("Does " + destination + " specify a file name or directory name on the target (F = file, D = directory)? ");
                 string answer = Console.ReadLine();
-                single = answer == null || !answer.Trim().StartsWith("D", StringComparison.OrdinalIgnoreCase);
-            }
-
-            if (!Directory.Exists(destination) && !assumeDirectory && single)
-            {
-                // The destination names the target file: every file found is copied onto it.
-                int copied = 0;
-                foreach (var file in Directory.GetFiles(folder, pattern))
+                if (answer == null || !answer.Trim().StartsWith("D", StringComparison.OrdinalIgnoreCase))
                 {
-                    copied += CopyFile(file, destination, overwrite || copied > 0) ? 1 : 0;
-                }
+                    // The destination names the target file: every file found is copied onto it.
+                    int copied = 0;
+                    foreach (var file in Directory.GetFiles(folder, pattern))
+                    {
+                        copied += CopyFile(file, destination, overwrite || copied > 0) ? 1 : 0;
+                    }
 
-                return copied == 0 ? NoFiles() : Report(copied);
+                    return copied == 0 ? NoFiles() : Report(copied);
+                }
             }
 
             int count = CopyFolder(folder, pattern, destination, subdirectories, overwrite);
@@ -100,9 +97,9 @@ namespace XCopy
 
             if (subdirectories)
             {
-                foreach (var sub in Directory.GetDirectories(folder, pattern))
+                foreach (var sub in Directory.GetDirectories(folder))
                 {
-                    count += CopyFolder(sub, "*", Path.Combine(destination, Path.GetFileName(sub)), true, overwrite);
+                    count += CopyFolder(sub, pattern, Path.Combine(destination, Path.GetFileName(sub)), true, overwrite);
                 }
             }
 

@@ -1,18 +1,16 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using Microsoft.MediaPlatform.ContentManager.LiveStreamingService;
 using Microsoft.Web.Media.LiveStreaming.ServiceLibrary;
-using Xunit;
+using IisMediaServices;
 
 namespace ContentManager.Tests.LiveStreaming
 {
     /// <summary>
-    /// An IIS stand-in configuration over a temporary site folder, a web server answering on the site's
-    /// binding (127.0.0.1:8711) and the live streaming service hosted on 127.0.0.1:8710.
+    /// An IIS stand-in configuration over a temporary site folder, the ingest stand-in serving it on the
+    /// site's binding (127.0.0.1:8711) and the live streaming service hosted on 127.0.0.1:8710.
     /// </summary>
     public sealed class LiveStreamingFixture : IDisposable
     {
@@ -21,7 +19,7 @@ namespace ContentManager.Tests.LiveStreaming
         public const int SitePort = 8711;
 
         private readonly ServiceHost host;
-        private readonly TcpListener site;
+        private readonly IngestServer site;
 
         public LiveStreamingFixture()
         {
@@ -34,13 +32,14 @@ namespace ContentManager.Tests.LiveStreaming
                 "<applicationPools><add name=\"DefaultAppPool\" /></applicationPools>" +
                 "<sites><site name=\"" + Site + "\" id=\"1\">" +
                 "<application path=\"/\" applicationPool=\"DefaultAppPool\">" +
-                "<virtualDirectory path=\"/\" physicalPath=\"www\" /></application>" +
+                "<virtualDirectory path=\"/\" physicalPath=\"www\" />" +
+                "<virtualDirectory path=\"/live\" physicalPath=\"www/live\" /></application>" +
                 "<bindings><binding protocol=\"http\" bindingInformation=\"127.0.0.1:" + SitePort + ":\" /></bindings>" +
                 "</site></sites></system.applicationHost>" +
                 "<system.webServer><media><liveStreaming archivePath=\"archives\" /></media></system.webServer></configuration>");
             Environment.SetEnvironmentVariable("IIS_APPLICATIONHOST_CONFIG", config);
 
-            site = new TcpListener(IPAddress.Loopback, SitePort);
+            site = new IngestServer(Path.Combine(Root, "www"), "http://127.0.0.1:" + SitePort + "/", TextWriter.Null);
             site.Start();
 
             host = new ServiceHost(typeof(LiveStreamingService), new Uri(ServiceUrl));
@@ -58,10 +57,18 @@ namespace ContentManager.Tests.LiveStreaming
             return new LiveStreamingServiceClient(new BasicHttpBinding(), new EndpointAddress(ServiceUrl));
         }
 
+        /// <summary>
+        /// Creates a channel on the service's own contract, for the operations the 007 reference does not call.
+        /// </summary>
+        public Microsoft.Web.Media.LiveStreaming.ServiceLibrary.ILiveStreamingService CreateChannel()
+        {
+            return ChannelFactory<Microsoft.Web.Media.LiveStreaming.ServiceLibrary.ILiveStreamingService>.CreateChannel(new BasicHttpBinding(), new EndpointAddress(ServiceUrl));
+        }
+
         public void Dispose()
         {
             host.Close();
-            site.Stop();
+            site.Dispose();
             Directory.Delete(Root, true);
         }
     }

@@ -2,13 +2,19 @@ using System;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using Microsoft.MediaPlatform.ContentManager.AdInsertionLib;
+using Microsoft.MediaPlatform.ContentManager.EncoderManager;
 using Microsoft.MediaPlatform.ContentManager.LiveStreamingService;
 using Xunit;
 
 namespace ContentManager.Tests.LiveStreaming
 {
+    /// <summary>
+    /// The live streaming service's operations through its client (the 007 service reference).
+    /// </summary>
     public class LiveStreamingServiceTests : IClassFixture<LiveStreamingFixture>
     {
+        private const string Site = LiveStreamingFixture.Site;
         private readonly LiveStreamingFixture fixture;
 
         public LiveStreamingServiceTests(LiveStreamingFixture fixture)
@@ -21,23 +27,137 @@ namespace ContentManager.Tests.LiveStreaming
         {
             using (var client = fixture.CreateClient())
             {
-                var file = new PublishingPointFile { SiteName = LiveStreamingFixture.Site, VirtualPath = "live", FileName = "crud.isml", Title = "crud", SourceType = SourceType.Push, PublishFragments = true, EstimatedDuration = TimeSpan.FromMinutes(2) };
-                Assert.True(client.AddPublishingPoint(file));
+                Assert.True(client.AddPublishingPoint(NewPoint("crud")));
                 Assert.True(File.Exists(Path.Combine(fixture.LiveFolder, "crud.isml")));
 
-                PublishingPoint point = client.GetPublishingPoints(LiveStreamingFixture.Site, "live").Single(p => p.Name == "crud.isml");
+                PublishingPoint point = client.GetPublishingPoints(Site, "live").Single(p => p.Name == "crud.isml");
                 Assert.Equal(TimeSpan.FromMinutes(2), point.EstimatedDuration);
-                Assert.Equal(new Uri("http://127.0.0.1:8711/live/crud.isml"), client.GetPublishingPoint(LiveStreamingFixture.Site, "live", "crud.isml").Url);
+                Assert.Equal(PublishingPointState.Idle, client.GetPublishingPointStatus(Site, "live", "crud.isml").SourceState);
+                Assert.Equal(new Uri("http://127.0.0.1:8711/live/crud.isml"), client.GetPublishingPoint(Site, "live", "crud.isml").Url);
 
-                PublishingPointFile read = client.GetPublishingPointFile(LiveStreamingFixture.Site, "live", "crud.isml");
-                Assert.Equal("crud.isml", read.FileName);
+                PublishingPointFile read = client.GetPublishingPointFile(Site, "live", "crud.isml");
+                Assert.Equal(new[] { Site, "live", "crud.isml" }, new[] { read.SiteName, read.VirtualPath, read.FileName });
                 read.Title = "edited";
                 Assert.True(client.EditPublishingPoint(read));
-                Assert.Equal("edited", client.GetPublishingPointFile(LiveStreamingFixture.Site, "live", "crud.isml").Title);
+                Assert.Equal("edited", client.GetPublishingPointFile(Site, "live", "crud.isml").Title);
 
-                Assert.True(client.DeletePublishingPoint(LiveStreamingFixture.Site, "live", "crud.isml"));
+                Assert.True(client.DeletePublishingPoint(Site, "live", "crud.isml"));
                 Assert.False(File.Exists(Path.Combine(fixture.LiveFolder, "crud.isml")));
             }
+        }
+
+        [Fact]
+        public void PushedAdsShowAsInputStreamTrackWithLastTimestampAndDuration()
+        {
+            using (var client = fixture.CreateClient())
+            {
+                client.AddPublishingPoint(NewPoint("push"));
+                Assert.Equal(PublishingPointState.Started, client.StartPublishingPoint(Site, "live", "push.isml").SourceState);
+                Assert.True(AdInsertionApi.InsertAd("http://127.0.0.1:8711/live/push.isml/Streams(ads)", 50000000, "<AdPod>1</AdPod>", "ad"));
+                Assert.True(AdInsertionApi.InsertAd("http://127.0.0.1:8711/live/push.isml/Streams(ads)", 90000000, "<AdPod>2</AdPod>", "ad"));
+
+                PublishingPointInputStream stream = client.GetPublishingPointInputStreams(Site, "live", "push.isml").Single();
+                Assert.Equal("ads", stream.Id);
+                Assert.Equal(new[] { "ad" }, stream.Tracks.Select(t => t.Name));
+                Assert.Equal(90000000, client.GetPublishingPointLastKnownTimestamp(Site, "live", "push.isml", "ad"));
+                Assert.Equal(10000000, client.GetPublishingPointLastFragmentDuration(Site, "live", "push.isml", "ad"));
+                Assert.Equal("ads", fixture.CreateChannel().GetPublishingPointInputStreamsFromUrl("http://localhost:8711/live/push.isml/manifest").Single().Id);
+            }
+        }
+
+        [Fact]
+        public void LiveStreamingHelperCreatesAndStartsAPointAndCopiesItsArchiveToVod()
+        {
+            var helper = new LiveStreamingHelper(LiveStreamingFixture.ServiceUrl);
+            Assert.Equal("asset1.isml", helper.CreatePublishingPoint("asset1", Site, "live").FileName);
+            using (var client = fixture.CreateClient())
+            {
+                Assert.Equal(PublishingPointState.Started, client.GetPublishingPointStatus(Site, "live", "asset1.isml").SourceState);
+            }
+
+            string archivePath = helper.GetArchivePath("asset1", Site, "live");
+            Assert.Equal(Path.Combine(fixture.Root, "archives", Site, "live", "asset1.isml"), archivePath);
+            Directory.CreateDirectory(Path.Combine(archivePath, "Segment001"));
+            File.WriteAllText(Path.Combine(archivePath, "Segment001", "asset1.ismv"), "fragments");
+            LiveStreamingHelper.CopyToVOD("asset1", archivePath, Site, Path.Combine(fixture.Root, "archives"), Path.Combine(fixture.Root, "vod"));
+            Assert.Equal("fragments", File.ReadAllText(Path.Combine(fixture.Root, "vod", "asset1", "asset1.ismv")));
+        }
+
+        /// <summary>
+        /// Start, Stop, Shutdown, Edit and Delete after the given commands: the state they lead to, or the service's error.
+        /// </summary>
+        [Theory]
+        [InlineData("", "Start", "Started")]
+        [InlineData("Start", "Stop", "Stopped")]
+        [InlineData("Start", "Shutdown", "Idle")]
+        [InlineData("Start Stop", "Shutdown", "Idle")]
+        [InlineData("Start Stop Shutdown", "Start", "Started")]
+        [InlineData("", "Stop", "Invalid command for current status.")]
+        [InlineData("Start Stop", "Start", "Invalid command for current status.")]
+        [InlineData("Start", "Edit", "Cannot edit running publishing point. Set autostart to false and stop the publishing point before attempting an edit.")]
+        [InlineData("Start", "Delete", "Cannot edit running publishing point. Set AutoStart to false and stop the publishing point before attempting an edit.")]
+        [InlineData("Start Stop", "Delete", "deleted")]
+        [InlineData("missing", "Delete", "Specified publishing point does not exists.")]
+        [InlineData("missing", "Edit", "Specified publishing point file does not exists.")]
+        public void CommandsFollowThePublishingPointStates(string before, string command, string expected)
+        {
+            string name = "state" + Guid.NewGuid().ToString("N") + ".isml";
+            using (var client = fixture.CreateClient())
+            {
+                if (before != "missing")
+                {
+                    client.AddPublishingPoint(NewPoint(Path.GetFileNameWithoutExtension(name)));
+                    foreach (string step in before.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        Run(client, step, name);
+                    }
+                }
+
+                string result;
+                try
+                {
+                    result = Run(client, command, name);
+                }
+                catch (FaultException ex)
+                {
+                    result = ex.Message.Split('\n')[0];
+                }
+
+                Assert.Equal(expected, result);
+            }
+        }
+
+        private static string Run(LiveStreamingServiceClient client, string command, string name)
+        {
+            switch (command)
+            {
+                case "Start":
+                    return client.StartPublishingPoint(Site, "live", name).SourceState.ToString();
+                case "Stop":
+                    return client.StopPublishingPoint(Site, "live", name).SourceState.ToString();
+                case "Shutdown":
+                    return client.ShutdownPublishingPoint(Site, "live", name).SourceState.ToString();
+                case "Edit":
+                    PublishingPointFile file = NewPoint(Path.GetFileNameWithoutExtension(name));
+                    return client.EditPublishingPoint(file) ? "edited" : "not edited";
+                default:
+                    return client.DeletePublishingPoint(Site, "live", name) ? "deleted" : "not deleted";
+            }
+        }
+
+        private static PublishingPointFile NewPoint(string title)
+        {
+            return new PublishingPointFile
+            {
+                SiteName = Site,
+                VirtualPath = "live",
+                FileName = title + ".isml",
+                Title = title,
+                SourceType = SourceType.Push,
+                PublishFragments = true,
+                Archive = true,
+                EstimatedDuration = TimeSpan.FromMinutes(2)
+            };
         }
     }
 }

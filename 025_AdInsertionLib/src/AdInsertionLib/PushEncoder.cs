@@ -143,6 +143,13 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
             catch (Exception oEx)
             {
                 Console.WriteLine(oEx);
+                response = (oEx as WebException)?.Response as HttpWebResponse;
+            }
+            finally
+            {
+                // an open response holds one of the few connections allowed per host
+                if (response != null)
+                    response.Close();
             }
 
             m_Request = null;

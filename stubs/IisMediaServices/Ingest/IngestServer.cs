@@ -237,7 +237,8 @@ namespace IisMediaServices
                     Payload = payload
                 };
                 track.Fragments.Add(fragment);
-                log.WriteLine("  fragment #{0} on track '{1}': time {2}, duration {3}, {4} bytes", fragment.Sequence, track.Name, fragment.Timestamp, fragment.Duration, payload.Length);
+                log.WriteLine("  fragment #{0} on track '{1}': time {2}, duration {3}, {4} bytes{5}", fragment.Sequence, track.Name, fragment.Timestamp, fragment.Duration, payload.Length,
+                    track.Type == "textstream" ? ": " + Encoding.UTF8.GetString(payload) : string.Empty);
             });
         }
 

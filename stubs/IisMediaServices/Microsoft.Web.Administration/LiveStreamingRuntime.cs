@@ -54,6 +54,17 @@ namespace Microsoft.Web.Administration
             }
 
             string archiveFolder = Path.Combine(archiveRoot, site.Name, (virtualPath ?? string.Empty).Trim('/'));
+            // A point whose file was deleted is gone, and its runtime state with it.
+            string suffix = IngestState.GetStatePath(string.Empty);
+            foreach (string stateFile in Directory.GetFiles(folder, "*.isml" + suffix))
+            {
+                string file = stateFile.Substring(0, stateFile.Length - suffix.Length);
+                if (!File.Exists(file))
+                {
+                    IngestState.Delete(file);
+                }
+            }
+
             ConfigurationElementCollection points = call.Output.GetCollection();
             foreach (string file in Directory.GetFiles(folder, "*.isml").OrderBy(f => f, StringComparer.OrdinalIgnoreCase))
             {

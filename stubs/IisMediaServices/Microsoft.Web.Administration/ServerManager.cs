@@ -25,8 +25,8 @@ namespace Microsoft.Web.Administration
 
     /// <summary>
     /// Reads the IIS configuration. The file is named by the environment variable IIS_APPLICATIONHOST_CONFIG,
-    /// else by the appSettings key "applicationHostConfig" of the program; relative paths in it are taken
-    /// from its own folder.
+    /// else by the appSettings key "applicationHostConfig" of the program (relative to the program's folder);
+    /// relative paths in the file are taken from its own folder.
     /// </summary>
     public sealed class ServerManager : IDisposable
     {
@@ -38,7 +38,7 @@ namespace Microsoft.Web.Administration
         private readonly XElement liveStreaming;
 
         public ServerManager()
-            : this(Environment.GetEnvironmentVariable(ConfigurationPathVariable) ?? ConfigurationManager.AppSettings["applicationHostConfig"])
+            : this(Environment.GetEnvironmentVariable(ConfigurationPathVariable) ?? FromProgramFolder(ConfigurationManager.AppSettings["applicationHostConfig"]))
         {
         }
 
@@ -82,6 +82,11 @@ namespace Microsoft.Web.Administration
 
         public void Dispose()
         {
+        }
+
+        private static string FromProgramFolder(string path)
+        {
+            return path == null ? null : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
         }
 
         /// <summary>

@@ -34,10 +34,11 @@ namespace Microsoft.SharePoint
             get { return this.GetProperty("Name"); }
         }
 
-        /// <summary>Gets the static name.</summary>
+        /// <summary>Gets or sets the static name (the internal name unless set).</summary>
         public string StaticName
         {
-            get { return this.InternalName; }
+            get { return this.GetProperty("StaticName") ?? this.InternalName; }
+            set { this.Element.SetAttributeValue("StaticName", value); }
         }
 
         /// <summary>Gets or sets the display name (the internal name when none is given).</summary>
@@ -112,10 +113,11 @@ namespace Microsoft.SharePoint
             set { this.Element.SetAttributeValue("ShowField", value); }
         }
 
-        /// <summary>Gets a value indicating whether the field holds several lookups.</summary>
+        /// <summary>Gets or sets a value indicating whether the field holds several lookups.</summary>
         public bool AllowMultipleValues
         {
             get { return this.TypeAsString.EndsWith("Multi", StringComparison.Ordinal); }
+            set { this.Element.SetAttributeValue("Type", value ? "LookupMulti" : "Lookup"); }
         }
     }
 

@@ -43,13 +43,16 @@ namespace Microsoft.SharePoint
     {
         private SPModerationInformation moderation;
 
+        private XElement stored;
+
         /// <summary>Initializes a new instance of the <see cref="SPListItem"/> class.</summary>
         /// <param name="list">The list.</param>
-        /// <param name="element">The Item element, or null for a new item.</param>
+        /// <param name="element">The Item element, or null for a new item; the item works on a copy until its Update.</param>
         internal SPListItem(SPList list, XElement element)
         {
             this.ParentList = list;
-            this.Element = element ?? new XElement("Item");
+            this.stored = element;
+            this.Element = element == null ? new XElement("Item") : new XElement(element);
         }
 
         /// <summary>Gets the item ID (0 until a new item is updated).</summary>
@@ -93,7 +96,7 @@ namespace Microsoft.SharePoint
             }
         }
 
-        /// <summary>Gets the Item element.</summary>
+        /// <summary>Gets the item's working copy of its Item element.</summary>
         internal XElement Element { get; private set; }
 
         private SPModerationStatusType? StoredStatus
@@ -140,11 +143,17 @@ namespace Microsoft.SharePoint
                 this.Element.SetAttributeValue("ModerationStatus", this.ModerationInformation.Status.ToString());
             }
 
-            if (added)
+            if (this.stored == null)
             {
                 ContentStore.AddItem(this.ParentList.Element, this.Element);
             }
+            else
+            {
+                this.stored.ReplaceWith(this.Element);
+            }
 
+            this.stored = this.Element;
+            this.Element = new XElement(this.Element);
             ContentStore.Save(this.ParentList.Element);
             this.OnUpdated(added);
         }
@@ -152,11 +161,10 @@ namespace Microsoft.SharePoint
         /// <summary>Removes the item from its list.</summary>
         public void Delete()
         {
-            if (this.Element.Parent != null)
+            if (this.stored != null && this.stored.Parent != null)
             {
-                XElement list = this.Element.Parent;
-                this.Element.Remove();
-                ContentStore.Save(list);
+                this.stored.Remove();
+                ContentStore.Save(this.ParentList.Element);
             }
         }
 

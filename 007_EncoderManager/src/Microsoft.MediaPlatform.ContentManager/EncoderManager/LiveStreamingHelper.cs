@@ -52,6 +52,7 @@ namespace Microsoft.MediaPlatform.ContentManager.EncoderManager
             EndpointAddress myEndpoint = new EndpointAddress(this.EndPoint);
 
             LiveStreamingServiceClient client = new LiveStreamingServiceClient(myBinding, myEndpoint);
+            client.ClientCredentials.UserName.UserName = Environment.UserName; // Mono's NTLM transport needs the logged-on user's name; .NET uses the Windows credential
 
             return client;
         }

@@ -378,7 +378,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
         {
             if (this.GetConfigError != null)
             {
-                this.GetConfigError(this, null);
+                this.GetConfigError(this, new DataEventArgs<ServiceEndpointConfiguration>(e.Error));
             }
         }
 

@@ -238,6 +238,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         {
             var dataStr = System.Text.Encoding.UTF8.GetString(e.Data, 0, e.Data.Length);
             var adBreaks = AdProvider.ExtractAdData(dataStr);
+            if (adBreaks == null) return;
 
             TimeSpan? startTime = e.DataChunk.Timestamp;
 
@@ -247,8 +248,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
                 currentContext = AdPlayer.ScheduleAdvertisement(
                     new Uri(adBreak.Url),
                     DeliveryMethods.AdaptiveStreaming, 
-                    startTime,
-                    userData:currentContext);
+                    startTime, null, null, false, currentContext, null);
 
                 startTime = null; 
             }
@@ -433,7 +433,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         {
             switch (e.PropertyName)
             {
-                case "EncoderStatus":
+                case "EncodingStatus":
                     this.UpdateButtonsIsEnabled();
                     break;
                 case "AssetState":
@@ -509,10 +509,12 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
 
             foreach (var adPod in SelectedMediaSession.AdPods)
             {
+                adPod.BeforePropertyChanged -= OnAdPodPropertyChanged;
+                adPod.PropertyChanged -= OnAdPodPropertyChanged;
                 adPod.BeforePropertyChanged += OnAdPodPropertyChanged;
                 adPod.PropertyChanged += OnAdPodPropertyChanged;
 
-                adPod.Selected = adPod.Equals(SelectedMediaSession.AdPods);
+                adPod.Selected = adPod.Equals(SelectedMediaSession.AdPods[0]);
                 AdPods.Add(adPod);
             }
 

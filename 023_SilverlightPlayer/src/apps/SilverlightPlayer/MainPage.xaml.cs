@@ -71,7 +71,7 @@ namespace Microsoft.MediaPlatform.SilverlightPlayer
 
         public void PlayerMediaOpened(object sender, EventArgs e)
         {
-            this.player.SubscribeToDataStreams("ad");
+            this.player.SubscribeToDataStreams(new[] { "ad" });
         }
         
         private void PlayerDataReceived(object sender, DataReceivedInfo e)

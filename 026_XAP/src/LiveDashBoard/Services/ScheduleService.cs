@@ -5,11 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Microsoft.SharePoint.Client;
-using Microsoft.MediaPlatform.ContentManager.LiveDashBoard.DataService;
 using Microsoft.MediaPlatform.ContentManager.LiveDashBoard.ScheduleXMLServiceReference;
-using Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Entities;
-using Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Conversion;
-using Microsoft.SharePoint.Client.Runtime;
 
 
 namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
@@ -27,7 +23,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                                    if (e.Error != null)
                                    {
                                        client.Abort();
-                                       throw e.Error;
+                                       onAirCallback(false);
+                                       return;
                                    }
 
                                    try
@@ -53,7 +50,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                                    if (e.Error != null)
                                    {
                                        client.Abort();
-                                       throw e.Error;
+                                       offAirCallback(false);
+                                       return;
                                    }
 
                                    try

@@ -1,9 +1,11 @@
 // Stand-in for the SharePoint content database (read and written by the Microsoft.SharePoint server object
 // model stand-in; plain XML and no object model types, so the client object model stand-in can compile it too).
 //
-// A site collection is one XML content file (*.xml) in the content folder. The folder is named by the
-// environment variable SharePointContentFolder, else by the appSetting of the same name, else it is
-// "SharePointContent" under the application's base directory. A file whose root is not <Site> is ignored.
+// A site collection is one XML content file (*.xml) in a content folder. The folders searched are the ones the
+// environment variable SharePointContentFolder names (several joined by the path separator), else the one the
+// appSetting of that name gives, and always "SharePointContent" under the application's base directory (tests put
+// their files there, each with its own site URL, and leave the variable alone). Files whose root is not <Site> are
+// ignored; the longest site URL that prefixes the requested URL wins.
 //
 // <Site Id="guid" Url="http://localhost/sites/media">          the site collection; Url is absolute
 //   <Web Id="guid" Url="http://localhost/sites/media" Title="Media" Locale="1033">   root web; webs nest
@@ -46,20 +48,21 @@ namespace Microsoft.SharePoint.Store
 
         private static readonly Dictionary<string, Entry> Cache = new Dictionary<string, Entry>(StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>Gets the folder holding the content files.</summary>
-        public static string Folder
+        /// <summary>Gets the folders holding the content files.</summary>
+        public static IEnumerable<string> Folders
         {
             get
             {
-                string folder = Environment.GetEnvironmentVariable(FolderSetting);
-                if (string.IsNullOrEmpty(folder))
+                string setting = Environment.GetEnvironmentVariable(FolderSetting);
+                if (string.IsNullOrEmpty(setting))
                 {
-                    folder = ConfigurationManager.AppSettings[FolderSetting];
+                    setting = ConfigurationManager.AppSettings[FolderSetting];
                 }
 
-                return string.IsNullOrEmpty(folder)
-                    ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent")
-                    : Path.GetFullPath(folder);
+                List<string> folders = (setting ?? string.Empty).Split(Path.PathSeparator)
+                    .Where(f => f.Length > 0).Select(Path.GetFullPath).ToList();
+                folders.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent"));
+                return folders.Where(Directory.Exists);
             }
         }
 
@@ -70,23 +73,20 @@ namespace Microsoft.SharePoint.Store
         {
             string best = null;
             int bestLength = -1;
-            if (Directory.Exists(Folder))
+            foreach (string file in Folders.SelectMany(f => Directory.GetFiles(f, "*.xml")))
             {
-                foreach (string file in Directory.GetFiles(Folder, "*.xml"))
+                string siteUrl = ReadSiteUrl(file);
+                if (siteUrl != null && IsUnder(url, siteUrl) && siteUrl.Length > bestLength)
                 {
-                    string siteUrl = ReadSiteUrl(file);
-                    if (siteUrl != null && IsUnder(url, siteUrl) && siteUrl.Length > bestLength)
-                    {
-                        best = file;
-                        bestLength = siteUrl.Length;
-                    }
+                    best = file;
+                    bestLength = siteUrl.Length;
                 }
             }
 
             if (best == null)
             {
                 throw new FileNotFoundException(string.Format(
-                    CultureInfo.InvariantCulture, "No site collection content file in {0} holds {1}", Folder, url));
+                    CultureInfo.InvariantCulture, "No site collection content file in {0} holds {1}", string.Join(", ", Folders), url));
             }
 
             return Load(best).Root;

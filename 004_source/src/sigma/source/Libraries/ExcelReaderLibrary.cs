@@ -57,7 +57,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
         {
             this.ColTitles = new List<string>();
 
-            this.xlsxPackage = Package.Open(fileName, FileMode.Open, FileAccess.ReadWrite);
+            this.xlsxPackage = Package.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
             PackagePartCollection allParts = this.xlsxPackage.GetParts();
 
             PackagePart sharedStringsPackagePart = allParts.Where(part => part.ContentType.Equals("application/vnd.openxmlformats-officedocument.spreadsheetml.sharedStrings+xml")).Single();

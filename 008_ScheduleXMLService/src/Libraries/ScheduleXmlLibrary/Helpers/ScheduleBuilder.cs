@@ -22,7 +22,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXmlLibrary.Helpers
         /// <summary>
         /// The name of the file sent to the FTP site.
         /// </summary>
-        public const string ScheduleFileName = "Schedule.xml";
+        private const string ScheduleFileName = "Schedule.xml";
 
         /// <summary>
         /// The targeted platform whose content URL is the asset's publishing point.
@@ -190,13 +190,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXmlLibrary.Helpers
                 requestStream.Write(data, 0, data.Length);
             }
 
-            using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
-            {
-                if (response.StatusCode != FtpStatusCode.ClosingData && response.StatusCode != FtpStatusCode.FileActionOK)
-                {
-                    throw new WebException("The FTP site did not take " + ScheduleFileName + ": " + response.StatusDescription);
-                }
-            }
+            request.GetResponse().Close();
         }
     }
 }

@@ -73,7 +73,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                             SiteName = siteName,
                             VirtualPath = virtualPath,
                             SourceType = (SourceType)item.Attributes["sourceType"].Value,
-                            EstimatedDuration = TimeSpan.FromSeconds(((TimeSpan)item.Attributes["estimatedDuration"].Value).Ticks),
+                            EstimatedDuration = (TimeSpan)item.Attributes["estimatedDuration"].Value,
                             ArchivePath = item.Attributes["archivePath"].Value.ToString(),
                             LastError = lastError == null ? 0 : (long)item.Attributes["lastError"].Value,
                             Url = new Uri(url),
@@ -220,6 +220,9 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
         {
             string filePath = GetPublishingPointFilePath(siteName, virtualPath, publishingPointName);
             var publishingPointClass = IsmlParser.ParseFile(filePath);
+            publishingPointClass.SiteName = siteName;
+            publishingPointClass.VirtualPath = virtualPath;
+            publishingPointClass.FileName = publishingPointName;
             return publishingPointClass;
         }
 

@@ -9,7 +9,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.AdInsertionServiceRefere
         bool EndInsertAd(System.IAsyncResult result);
         
         [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IAdInsertionService/EndStream", ReplyAction="http://tempuri.org/IAdInsertionService/EndStreamResponse")]
-        System.IAsyncResult BeginEndStream(string pushUrl, bool param, System.AsyncCallback callback, object asyncState);
+        System.IAsyncResult BeginEndStream(string pushUrl, bool parameter, System.AsyncCallback callback, object asyncState);
         
         bool EndEndStream(System.IAsyncResult result);
     }

@@ -220,7 +220,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
         {
             if (GetConfigError != null)
             {
-                GetConfigError(this, null);
+                GetConfigError(this, new DataEventArgs<ServiceEndpointConfiguration>(e.Error));
             }
         }
 

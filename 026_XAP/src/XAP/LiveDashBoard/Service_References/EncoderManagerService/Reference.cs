@@ -11,7 +11,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.EncoderManagerSer
         bool EndStart(System.IAsyncResult result);
         
         [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IEncoderManagerService/StartMulticast", ReplyAction="http://tempuri.org/IEncoderManagerService/StartMulticastResponse")]
-        System.IAsyncResult BeginStartMulticast(string groupID, string assetID, int mulitcastPortFrom, int multicastPortTo, string multicastSourceIP, string multicastDestinationIP, System.AsyncCallback callback, object asyncState);
+        System.IAsyncResult BeginStartMulticast(string groupID, string assetID, int multicastPortFrom, int multicastPortTo, string multicastSourceIP, string multicastDestinationIP, System.AsyncCallback callback, object asyncState);
         
         bool EndStartMulticast(System.IAsyncResult result);
         

@@ -159,6 +159,9 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 return (this.AESEncryptionKeyUrl != null &&
                     this.AESEncryptionKeyUrl.Scheme.Equals("https", StringComparison.OrdinalIgnoreCase));
             }
+
+            // Computed from AESEncryptionKeyUrl: the data contract serializer needs a setter to read the member.
+            private set { }
         }
 
         [DataMember]

@@ -417,6 +417,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
                     DeliveryMethod = publishingPoint.ToString().EndsWith("/manifest", StringComparison.OrdinalIgnoreCase) ? DeliveryMethods.AdaptiveStreaming : DeliveryMethods.NotSpecified
                 };
 
+                StopPlayer(Player);
                 Player.Playlist.Add(playlistItem);
             }
             else
@@ -446,9 +447,9 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         private void UpdateEncoderButtonsIsEnabled()
         {
             IsStartEncoderButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && SelectedMediaSession.EncodingStatus == EncodingStatus.NotStarted;
-            IsStopEncoderButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.VOD && SelectedMediaSession.EncodingStatus == EncodingStatus.Started;
+            IsStopEncoderButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.VOD && (SelectedMediaSession.EncodingStatus == EncodingStatus.Started || SelectedMediaSession.EncodingStatus == EncodingStatus.OffAir);
             IsGoOnAirButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && SelectedMediaSession.EncodingStatus == EncodingStatus.Started;
-            IsGoOffAirButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && SelectedMediaSession.EncodingStatus == EncodingStatus.Started;
+            IsGoOffAirButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && (SelectedMediaSession.EncodingStatus == EncodingStatus.Started || SelectedMediaSession.EncodingStatus == EncodingStatus.OnAir);
         }
 
         private void AppendLog(Log log)
@@ -500,7 +501,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         {
             switch (e.PropertyName)
             {
-                case "EncoderStatus":
+                case "EncodingStatus":
                     UpdateEncoderButtonsIsEnabled();
                     break;
 
