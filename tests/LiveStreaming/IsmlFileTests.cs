@@ -41,8 +41,8 @@ namespace ContentManager.Tests.LiveStreaming
             };
             if (!push)
             {
-                file.Encoders.Add(new Encoder { Url = new Uri("http://127.0.0.1:8712/encoder1.isml"), CredentialFriendlyName = "encoder one" });
-                file.Encoders.Add(new Encoder { Url = new Uri("http://127.0.0.1:8712/encoder2.isml") });
+                file.Encoders.Add(new Encoder { Url = new Uri("http://127.0.0.1:8714/encoder1.isml"), CredentialFriendlyName = "encoder one" });
+                file.Encoders.Add(new Encoder { Url = new Uri("http://127.0.0.1:8714/encoder2.isml") });
             }
 
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".isml");

@@ -10,13 +10,13 @@ namespace ContentManager.Tests.LiveStreaming
 {
     /// <summary>
     /// An IIS stand-in configuration over a temporary site folder, the ingest stand-in serving it on the
-    /// site's binding (127.0.0.1:8711) and the live streaming service hosted on 127.0.0.1:8710.
+    /// site's binding (127.0.0.1:8713) and the live streaming service hosted on 127.0.0.1:8712.
     /// </summary>
     public sealed class LiveStreamingFixture : IDisposable
     {
         public const string Site = "Default Web Site";
-        public const string ServiceUrl = "http://127.0.0.1:8710/LiveStreamingService.svc";
-        public const int SitePort = 8711;
+        public const string ServiceUrl = "http://127.0.0.1:8712/LiveStreamingService.svc";
+        public const int SitePort = 8713;
 
         private readonly ServiceHost host;
         private readonly IngestServer site;

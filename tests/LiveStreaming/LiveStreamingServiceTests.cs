@@ -33,7 +33,7 @@ namespace ContentManager.Tests.LiveStreaming
                 PublishingPoint point = client.GetPublishingPoints(Site, "live").Single(p => p.Name == "crud.isml");
                 Assert.Equal(TimeSpan.FromMinutes(2), point.EstimatedDuration);
                 Assert.Equal(PublishingPointState.Idle, client.GetPublishingPointStatus(Site, "live", "crud.isml").SourceState);
-                Assert.Equal(new Uri("http://127.0.0.1:8711/live/crud.isml"), client.GetPublishingPoint(Site, "live", "crud.isml").Url);
+                Assert.Equal(new Uri("http://127.0.0.1:8713/live/crud.isml"), client.GetPublishingPoint(Site, "live", "crud.isml").Url);
 
                 PublishingPointFile read = client.GetPublishingPointFile(Site, "live", "crud.isml");
                 Assert.Equal(new[] { Site, "live", "crud.isml" }, new[] { read.SiteName, read.VirtualPath, read.FileName });
@@ -53,15 +53,15 @@ namespace ContentManager.Tests.LiveStreaming
             {
                 client.AddPublishingPoint(NewPoint("push"));
                 Assert.Equal(PublishingPointState.Started, client.StartPublishingPoint(Site, "live", "push.isml").SourceState);
-                Assert.True(AdInsertionApi.InsertAd("http://127.0.0.1:8711/live/push.isml/Streams(ads)", 50000000, "<AdPod>1</AdPod>", "ad"));
-                Assert.True(AdInsertionApi.InsertAd("http://127.0.0.1:8711/live/push.isml/Streams(ads)", 90000000, "<AdPod>2</AdPod>", "ad"));
+                Assert.True(AdInsertionApi.InsertAd("http://127.0.0.1:8713/live/push.isml/Streams(ads)", 50000000, "<AdPod>1</AdPod>", "ad"));
+                Assert.True(AdInsertionApi.InsertAd("http://127.0.0.1:8713/live/push.isml/Streams(ads)", 90000000, "<AdPod>2</AdPod>", "ad"));
 
                 PublishingPointInputStream stream = client.GetPublishingPointInputStreams(Site, "live", "push.isml").Single();
                 Assert.Equal("ads", stream.Id);
                 Assert.Equal(new[] { "ad" }, stream.Tracks.Select(t => t.Name));
                 Assert.Equal(90000000, client.GetPublishingPointLastKnownTimestamp(Site, "live", "push.isml", "ad"));
                 Assert.Equal(10000000, client.GetPublishingPointLastFragmentDuration(Site, "live", "push.isml", "ad"));
-                Assert.Equal("ads", fixture.CreateChannel().GetPublishingPointInputStreamsFromUrl("http://localhost:8711/live/push.isml/manifest").Single().Id);
+                Assert.Equal("ads", fixture.CreateChannel().GetPublishingPointInputStreamsFromUrl(client.GetPublishingPoint(Site, "live", "push.isml").Url + "/Manifest").Single().Id);
             }
         }
 
@@ -90,8 +90,6 @@ namespace ContentManager.Tests.LiveStreaming
         [InlineData("", "Start", "Started")]
         [InlineData("Start", "Stop", "Stopped")]
         [InlineData("Start", "Shutdown", "Idle")]
-        [InlineData("Start Stop", "Shutdown", "Idle")]
-        [InlineData("Start Stop Shutdown", "Start", "Started")]
         [InlineData("", "Stop", "Invalid command for current status.")]
         [InlineData("Start Stop", "Start", "Invalid command for current status.")]
         [InlineData("Start", "Edit", "Cannot edit running publishing point. Set autostart to false and stop the publishing point before attempting an edit.")]

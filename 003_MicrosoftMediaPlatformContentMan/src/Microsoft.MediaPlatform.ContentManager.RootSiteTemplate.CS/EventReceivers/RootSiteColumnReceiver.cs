@@ -59,6 +59,7 @@ namespace Microsoft.MediaPlatform.ContentManager.RootSiteTemplate.ColumnDefiniti
                             item["ProjectSite"] = web.Url;
                             item["Description"] = web.Description;
                             item["MulticastEnabled"] = false;
+                            item["RCEMagicFolderPath"] = list.Fields["RCEMagicFolderPath"].DefaultValue;
                             item.Update();
                             list.Update();
 

@@ -57,7 +57,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
                                             break;
                                         }
 
-                                        string filePath = Path.GetFullPath(MagicFolder + "\\" + assetid + ".xml");
+                                        string filePath = Path.GetFullPath(Path.Combine(MagicFolder, assetid + ".xml"));
                                         string folderPath = Path.GetFullPath(MagicFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
                                         if (!filePath.StartsWith(folderPath, StringComparison.OrdinalIgnoreCase))
                                         {

@@ -269,7 +269,8 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
 
             string host = uri.Host;
             host = host.ToUpper();
-            if (host.Equals(Dns.GetHostName().ToUpper()) || host.Equals("LOCALHOST"))
+            // A URL by IP address (as GetSitePathUrl builds it) names no host header either.
+            if (host.Equals(Dns.GetHostName().ToUpper()) || host.Equals("LOCALHOST") || uri.HostNameType == UriHostNameType.IPv4 || uri.HostNameType == UriHostNameType.IPv6)
             {
                 Site siteWithoutHost = runningSites.SingleOrDefault(x => x.Bindings.Any(binding => string.IsNullOrEmpty(binding.Host)));
                 if (siteWithoutHost != null)
