@@ -111,7 +111,6 @@ namespace IisMediaServices
                 {
                     throw new IngestException(405, context.Request.HttpMethod + " not allowed on " + context.Request.Url.AbsolutePath);
                 }
-                response.StatusCode = 200;
             }
             catch (IngestException ex)
             {
