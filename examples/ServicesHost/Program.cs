@@ -56,10 +56,17 @@ namespace ServicesHost
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string file in Directory.GetFiles(folder, "*.dll"))
             {
-                Type type = Assembly.LoadFrom(file).GetType(name);
-                if (type != null)
+                try
                 {
-                    return type;
+                    Type type = Assembly.LoadFrom(file).GetType(name);
+                    if (type != null)
+                    {
+                        return type;
+                    }
+                }
+                catch (BadImageFormatException)
+                {
+                    // not a .NET assembly
                 }
             }
             throw new TypeLoadException("Service type not found: " + name);

@@ -96,8 +96,8 @@ namespace SharePointHost
             }
         }
 
-        /// <summary>Adds an item (ContentType=name picks its content type), then raises ItemAdded.</summary>
-        public static string AddItem(string webUrl, string listTitle, IDictionary<string, string> values)
+        /// <summary>Adds an item (ContentType=name picks its content type), then raises ItemAdded; gives the item's ID.</summary>
+        public static int AddItem(string webUrl, string listTitle, IDictionary<string, string> values)
         {
             using (SPSite site = new SPSite(webUrl))
             {
@@ -131,8 +131,7 @@ namespace SharePointHost
                     Create<SPItemEventReceiver>(receiver.Assembly, receiver.Class).ItemAdded(new SPItemEventProperties(list.GetItemById(id)));
                 }
 
-                return "Item " + id + " of " + listTitle + ": " + string.Join(", ", list.GetItemById(id).Element.Elements("Value")
-                    .Select(v => ContentStore.Attr(v, "Field") + "=" + v.Value));
+                return id;
             }
         }
 
@@ -157,13 +156,14 @@ namespace SharePointHost
             }
         }
 
-        /// <summary>Gives a web (without its sub webs) or one of its lists as stored.</summary>
-        public static string Show(string webUrl, string listTitle)
+        /// <summary>Gives a web (without its sub webs), one of its lists or one item as stored.</summary>
+        public static string Show(string webUrl, string listTitle, int itemId)
         {
             using (SPSite site = new SPSite(webUrl))
             {
                 SPWeb web = site.OpenWeb(webUrl);
-                XElement shown = new XElement(listTitle == null ? web.Element : web.Lists[listTitle].Element);
+                XElement shown = new XElement(listTitle == null ? web.Element
+                    : itemId > 0 ? web.Lists[listTitle].GetItemById(itemId).Element : web.Lists[listTitle].Element);
                 shown.Elements("Web").Remove();
                 return shown.ToString();
             }

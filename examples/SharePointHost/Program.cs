@@ -35,14 +35,14 @@ The content file folder is named by the SharePointContentFolder environment vari
                         Console.WriteLine(Farm.NewWeb(a[0], a[1], a[2], a.Length > 3 ? a[3] : string.Empty));
                         return 0;
                     case "add-item" when a.Length >= 2:
-                        Console.WriteLine(Farm.AddItem(a[0], a[1], Pairs(a.Skip(2))));
+                        Console.WriteLine(Farm.Show(a[0], a[1], Farm.AddItem(a[0], a[1], Pairs(a.Skip(2)))));
                         return 0;
                     case "start-workflow" when a.Length == 4:
                         Farm.StartWorkflow(a[0], a[1], int.Parse(a[2]), a[3]);
                         Console.WriteLine("Workflow \"{0}\" started on item {1}.", a[3], a[2]);
                         return 0;
                     case "show" when a.Length >= 1:
-                        Console.WriteLine(Farm.Show(a[0], a.Length > 1 ? a[1] : null));
+                        Console.WriteLine(Farm.Show(a[0], a.Length > 1 ? a[1] : null, 0));
                         return 0;
                     default:
                         Console.Error.WriteLine(Usage);
