@@ -90,7 +90,7 @@ namespace IisMediaServices
                         throw new IngestException(404, "no publishing point " + ismlPath);
                     }
                     log.WriteLine("POST {0} from {1}", context.Request.Url.AbsolutePath, context.Request.RemoteEndPoint);
-                    Ingest(ismlPath, stream.Groups[1].Value, context.Request.RemoteEndPoint.ToString(), context.Request.InputStream);
+                    Ingest(ismlPath, stream.Groups[1].Value, context.Request.RemoteEndPoint.ToString(), IngestArchive.Open(ismlPath, stream.Groups[1].Value, context.Request.InputStream, log));
                 }
                 else if (context.Request.HttpMethod == "GET" || context.Request.HttpMethod == "HEAD")
                 {

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Microsoft.MediaPlatform.ContentManager.LiveDashboardWebPart.LiveDashboardWebPart.LiveDashboardUserControl, Microsoft.MediaPlatform.ContentManager.LiveDashboardWebPart" %>

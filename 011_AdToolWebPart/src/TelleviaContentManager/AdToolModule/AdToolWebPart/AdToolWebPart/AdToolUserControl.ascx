@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Microsoft.MediaPlatform.ContentManager.AdToolWebPart.AdToolUserControl, Microsoft.MediaPlatform.ContentManager.AdToolWebPart" %>

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Microsoft.MediaPlatform.ContentManager.SilverlightPlayer.Player.PlayerUserControl, Microsoft.MediaPlatform.ContentManager.PlayerWebPart" %>
