@@ -21,12 +21,12 @@ namespace Microsoft.MediaPlatform.ContentManager.SilverlightPlayer.Player
 
             if (!cs.IsClientScriptIncludeRegistered("sl_javascript"))
             {
-                cs.RegisterClientScriptInclude(this.GetType(), "sl_javascript", webUrl + "/Silverlight.js");
+                cs.RegisterClientScriptInclude("sl_javascript", webUrl + "/Silverlight.js");
             }
 
             if (!cs.IsClientScriptIncludeRegistered("spsl_javascript"))
             {
-                cs.RegisterClientScriptInclude(this.GetType(), "spsl_javascript", webUrl + "/SPSilverlight.js");
+                cs.RegisterClientScriptInclude("spsl_javascript", webUrl + "/SPSilverlight.js");
             }
         }
 
@@ -43,6 +43,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SilverlightPlayer.Player
             if (item != null)
             {
                 int documentId = int.Parse(item["ID"].ToString(), CultureInfo.InvariantCulture);
+                thumbSource = new SPFieldUrlValue(item["Thumbnail"] as string).Url;
 
                 var contentList = SPContext.Current.Web.Lists["Content"];
                 var contentQuery = new SPQuery
@@ -61,7 +62,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SilverlightPlayer.Player
 
                 if (contentItem != null)
                 {
-                    assetUrl = contentItem["ContentUrl"] as string;
+                    assetUrl = new SPFieldUrlValue(contentItem["ContentUrl"] as string).Url;
                 }
             }
 

@@ -11,7 +11,7 @@ using System.Text;
 using System.Threading;
 using Microsoft.MediaPlatform.ContentManager.AdInsertionLib;
 
-namespace Encoder
+namespace LiveEncoder
 {
     /// <summary>
     /// The encoder: its command listener and the pushing of its streams.

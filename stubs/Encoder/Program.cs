@@ -2,7 +2,7 @@
 using System;
 using System.Threading;
 
-namespace Encoder
+namespace LiveEncoder
 {
     internal static class Program
     {

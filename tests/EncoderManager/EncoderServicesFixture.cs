@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Xml.Linq;
-using Encoder;
+using LiveEncoder;
 using IisMediaServices;
 using Xunit;
 

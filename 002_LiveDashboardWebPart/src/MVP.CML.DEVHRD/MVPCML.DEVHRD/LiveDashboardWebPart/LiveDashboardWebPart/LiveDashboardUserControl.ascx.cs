@@ -18,12 +18,12 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboardWebPart.LiveDashbo
 
             if (!cs.IsClientScriptIncludeRegistered("sl_javascript"))
             {
-                cs.RegisterClientScriptInclude(this.GetType(), "sl_javascript", sSiteUrl + "/LiveDashboardModule/Silverlight.js");
+                cs.RegisterClientScriptInclude("sl_javascript", sSiteUrl + "/LiveDashboardModule/Silverlight.js");
             }
 
             if (!cs.IsClientScriptIncludeRegistered("spsl_javascript"))
             {
-                cs.RegisterClientScriptInclude(this.GetType(), "spsl_javascript", sSiteUrl + "/LiveDashboardModule/SPSilverlight.js");
+                cs.RegisterClientScriptInclude("spsl_javascript", sSiteUrl + "/LiveDashboardModule/SPSilverlight.js");
             }
         }
 

@@ -21,13 +21,13 @@ namespace Microsoft.MediaPlatform.ContentManager.AdToolWebPart
 
             if (!isRegistered)
             {
-                cs.RegisterClientScriptInclude(this.GetType(), "sl_javascript", webUrl + "/AdToolModule/Silverlight.js");
+                cs.RegisterClientScriptInclude("sl_javascript", webUrl + "/AdToolModule/Silverlight.js");
             }
 
             isRegistered = cs.IsClientScriptIncludeRegistered("spsl_javascript");
             if (!isRegistered)
             {
-                cs.RegisterClientScriptInclude(this.GetType(), "spsl_javascript", webUrl + "/AdToolModule/SPSilverlight.js");
+                cs.RegisterClientScriptInclude("spsl_javascript", webUrl + "/AdToolModule/SPSilverlight.js");
             }
         }
 
