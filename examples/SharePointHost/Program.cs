@@ -18,6 +18,8 @@ SharePointHost start-workflow <web url> <list title> <item id> <workflow name>
     starts a workflow of the list on an item and fires the list's workflow starting receivers
 SharePointHost show <web url> [<list title>]
     prints the web (or one of its lists) as stored in the content file
+SharePointHost render <page url> <web part type, assembly> ... [click <button id>]
+    renders a page of a web (a list form page ?ID=<item id> for an item) holding the web parts; click posts it back
 The content file folder is named by the SharePointContentFolder environment variable or appSetting.";
 
         public static int Main(string[] args)
@@ -40,6 +42,9 @@ The content file folder is named by the SharePointContentFolder environment vari
                     case "start-workflow" when a.Length == 4:
                         Farm.StartWorkflow(a[0], a[1], int.Parse(a[2]), a[3]);
                         Console.WriteLine("Workflow \"{0}\" started on item {1}.", a[3], a[2]);
+                        return 0;
+                    case "render" when a.Length >= 2:
+                        Console.WriteLine(WebPartPages.Render(a));
                         return 0;
                     case "show" when a.Length >= 1:
                         Console.WriteLine(Farm.Show(a[0], a.Length > 1 ? a[1] : null, 0));

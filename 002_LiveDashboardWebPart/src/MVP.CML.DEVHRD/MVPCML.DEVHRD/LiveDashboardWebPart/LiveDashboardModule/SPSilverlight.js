@@ -10,7 +10,5 @@ function createSL(divId, width, height, xapUrl, initParams) {
         '<param name="source" value="' + attribute(xapUrl) + '" />' +
         '<param name="initParams" value="' + attribute(initParams) + '" />' +
         '<param name="minRuntimeVersion" value="5.0.61118.0" />' +
-        '<param name="autoUpgrade" value="true" />' +
-        '<a href="http://go.microsoft.com/fwlink/?LinkID=149156" style="text-decoration:none">Get Microsoft Silverlight</a>' +
         '</object>';
 }
