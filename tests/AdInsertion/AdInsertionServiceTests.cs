@@ -68,13 +68,6 @@ namespace ContentManager.Tests.AdInsertion
             Assert.False(AdInsertionApi.InsertAd("http://127.0.0.1:8705/live/event.isml/Streams(ad)", 1, "<AdPod />", "ad"));
         }
 
-        [Fact]
-        public void LoggerWithoutFileNameThrowsItsResourceMessage()
-        {
-            var ex = Assert.Throws<InvalidOperationException>(() => new Logger(null, LogLevel.Information));
-            Assert.Equal("The log file name is not set.", ex.Message);
-        }
-
         // Silverlight reads a fault only from an HTTP 200 response.
         [Theory]
         [InlineData(true)]

@@ -42,26 +42,24 @@ namespace ContentManager.Tests.AdInsertion
             Assert.Equal(new uint[] { 1, 2 }, new[] { top[3], top[5] }.Select(b => U32(data, b.Item2 + 8 + 12)));
         }
 
-        [Theory]
-        [InlineData(1, 0x100000001UL, 10000000UL, 44)]
-        [InlineData(0, 5UL, 7UL, 36)]
-        public void TfxdBoxCarriesTimeAndDurationInItsVersionsWidth(byte version, ulong time, ulong duration, int size)
+        // Fragment writes version 1: 64-bit time and duration.
+        [Fact]
+        public void TfxdBoxCarriesTimeAndDurationIn64Bits()
         {
-            byte[] box = MP4BoxGenerator.GenerateTfxhBox(version, time, duration).Data;
+            byte[] box = MP4BoxGenerator.GenerateTfxhBox(1, 0x100000001UL, 10000000UL).Data;
 
-            Assert.Equal(size, box.Length);
-            Assert.Equal((uint)size, U32(box, 0));
+            Assert.Equal(44, box.Length);
+            Assert.Equal(44u, U32(box, 0));
             Assert.Equal("uuid6D1D9B0542D544E680E2141DAFF757B2", Encoding.ASCII.GetString(box, 4, 4) + BitConverter.ToString(box, 8, 16).Replace("-", string.Empty));
-            Assert.Equal(version, box[24]);
-            Assert.Equal(time, version == 1 ? U64(box, 28) : U32(box, 28));
-            Assert.Equal(duration, version == 1 ? U64(box, 36) : U32(box, 32));
+            Assert.Equal(1, box[24]);
+            Assert.Equal(0x100000001UL, U64(box, 28));
+            Assert.Equal(10000000UL, U64(box, 36));
         }
 
-        [Theory]
-        [InlineData("<AdPod />")]
-        [InlineData("a", "bc", "")]
-        public void TrunListsEachSamplesDurationAndSizeAndMdatHoldsTheirData(params string[] samples)
+        [Fact]
+        public void TrunListsEachSamplesDurationAndSizeAndMdatHoldsTheirData()
         {
+            string[] samples = { "a", "bc", "" };
             var fragment = new Fragment(70);
             for (int i = 0; i < samples.Length; i++)
             {

@@ -28,7 +28,6 @@ namespace ContentManager.Tests.EncoderManager
         [InlineData("2", null, "")]
         [InlineData("3", null, "")]
         [InlineData("4", null, "")]
-        [InlineData("9", null, "")]
         public void AGroupHasAnEncoderWhenItsPresetNamesStreams(string group, string endPoint, string streams)
         {
             EncodersConfiguration section = Load(

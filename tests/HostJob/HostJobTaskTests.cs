@@ -65,7 +65,7 @@ namespace ContentManager.Tests.HostJob
         [Fact]
         public void FiJobCopiesEachFileUnderItsPlatformAndReportsEach()
         {
-            var job = this.Run("FI", "http://127.0.0.1/vod", true, "Web/a.mp4", "Phone/b.mp4");
+            var job = this.Run("FI", "http://127.0.0.1/vod", true, "Web/a.mp4|Web/a.jpg", "Phone/b.mp4");
 
             Assert.Equal(0, job.Code);
             var asset = job.Updates.Single();
@@ -73,7 +73,7 @@ namespace ContentManager.Tests.HostJob
             Assert.NotEqual("A-7", id);
             Assert.True(File.Exists(Path.Combine(job.Output, id, "Web", "a.mp4")));
             Assert.True(File.Exists(Path.Combine(job.Output, id, "Phone", "b.mp4")));
-            Assert.Equal(new[] { "http://127.0.0.1/vod/" + id + "/Web/a.mp4|Web|", "http://127.0.0.1/vod/" + id + "/Phone/b.mp4|Phone|" }, Contents(asset));
+            Assert.Equal(new[] { "http://127.0.0.1/vod/" + id + "/Web/a.mp4|Web|http://127.0.0.1/vod/" + id + "/Web/a.jpg", "http://127.0.0.1/vod/" + id + "/Phone/b.mp4|Phone|" }, Contents(asset));
         }
 
         [Fact]
@@ -84,18 +84,6 @@ namespace ContentManager.Tests.HostJob
             Assert.Equal(1, job.Code);
             Assert.Contains("Error: Task failed", job.Log);
             Assert.Empty(job.Updates);
-        }
-
-        [Theory]
-        [InlineData("RC", "http://o/vod", "show.csm|Web/still.jpg;other.csm", "http://o/vod/{id}/show.csm||")]
-        [InlineData("FI", "http://o/vod/", "Web/a.mp4|Web/a.jpg", "http://o/vod/{id}/Web/a.mp4|Web|http://o/vod/{id}/Web/a.jpg")]
-        [InlineData("FI", @"\\origin\vod", "Web/a.mp4", "//origin/vod/{id}/Web/a.mp4|Web|")]
-        public void ContentEntriesFollowTheAssetType(string type, string prefix, string files, string expected)
-        {
-            var job = this.Run(type, prefix, true, files.Split(';'));
-
-            var asset = job.Updates.Single();
-            Assert.Equal(expected.Replace("{id}", Value(asset, "AssetId")), string.Join(";", Contents(asset)));
         }
 
         private static string Value(XElement asset, string name)

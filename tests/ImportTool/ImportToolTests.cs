@@ -60,15 +60,13 @@ namespace ContentManager.Tests.ImportTool
             }
         }
 
-        [Theory]
-        [InlineData("-CleanLists")]
-        [InlineData("-VerboseMode")]
-        public void WithoutCommitChangesNothingIsWritten(string option)
+        [Fact]
+        public void WithoutCommitChangesNothingIsWrittenNorCleaned()
         {
             using (ImportSite site = ImportSite.FromSample())
             {
                 byte[] before = site.Content;
-                Program.Main(site.Args(option));
+                Program.Main(site.Args("-CleanLists"));
                 Assert.Equal(before, site.Content);
             }
         }

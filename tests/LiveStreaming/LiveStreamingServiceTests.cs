@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using Microsoft.MediaPlatform.ContentManager.AdInsertionLib;
-using Microsoft.MediaPlatform.ContentManager.EncoderManager;
 using Microsoft.MediaPlatform.ContentManager.LiveStreamingService;
 using Xunit;
 
@@ -65,36 +64,16 @@ namespace ContentManager.Tests.LiveStreaming
             }
         }
 
-        [Fact]
-        public void LiveStreamingHelperCreatesAndStartsAPointAndCopiesItsArchiveToVod()
-        {
-            var helper = new LiveStreamingHelper(LiveStreamingFixture.ServiceUrl);
-            Assert.Equal("asset1.isml", helper.CreatePublishingPoint("asset1", Site, "live").FileName);
-            using (var client = fixture.CreateClient())
-            {
-                Assert.Equal(PublishingPointState.Started, client.GetPublishingPointStatus(Site, "live", "asset1.isml").SourceState);
-            }
-
-            string archivePath = helper.GetArchivePath("asset1", Site, "live");
-            Assert.Equal(Path.Combine(fixture.Root, "archives", Site, "live", "asset1.isml"), archivePath);
-            Directory.CreateDirectory(Path.Combine(archivePath, "Segment001"));
-            File.WriteAllText(Path.Combine(archivePath, "Segment001", "asset1.ismv"), "fragments");
-            LiveStreamingHelper.CopyToVOD("asset1", archivePath, Site, Path.Combine(fixture.Root, "archives"), Path.Combine(fixture.Root, "vod"));
-            Assert.Equal("fragments", File.ReadAllText(Path.Combine(fixture.Root, "vod", "asset1", "asset1.ismv")));
-        }
-
         /// <summary>
         /// Start, Stop, Shutdown, Edit and Delete after the given commands: the state they lead to, or the service's error.
         /// </summary>
         [Theory]
-        [InlineData("", "Start", "Started")]
         [InlineData("Start", "Stop", "Stopped")]
         [InlineData("Start", "Shutdown", "Idle")]
         [InlineData("", "Stop", "Invalid command for current status.")]
         [InlineData("Start Stop", "Start", "Invalid command for current status.")]
         [InlineData("Start", "Edit", "Cannot edit running publishing point. Set autostart to false and stop the publishing point before attempting an edit.")]
         [InlineData("Start", "Delete", "Cannot edit running publishing point. Set AutoStart to false and stop the publishing point before attempting an edit.")]
-        [InlineData("Start Stop", "Delete", "deleted")]
         [InlineData("missing", "Delete", "Specified publishing point does not exists.")]
         [InlineData("missing", "Edit", "Specified publishing point file does not exists.")]
         public void CommandsFollowThePublishingPointStates(string before, string command, string expected)

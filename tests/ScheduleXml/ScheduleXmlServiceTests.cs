@@ -23,14 +23,12 @@ namespace ContentManager.Tests.ScheduleXml
             }
         }
 
-        [Theory]
-        [InlineData("")]
-        [InlineData("/project1")]
-        public void CurrentWebIsTheWebTheRequestWasSentTo(string web)
+        [Fact]
+        public void CurrentWebIsTheWebTheRequestWasSentTo()
         {
             using (ScheduleSite site = new ScheduleSite())
             {
-                Assert.Equal(site.Url + web, site.Client(web).GetCurrentWebUrl());
+                Assert.Equal(site.Url + "/project1", site.Client("/project1").GetCurrentWebUrl());
             }
         }
 

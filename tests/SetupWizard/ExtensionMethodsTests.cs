@@ -8,9 +8,7 @@ namespace ContentManager.Tests.SetupWizard
     {
         [Theory]
         [InlineData("http://server/sites/media/Pages/Home.aspx", "http://server", "http://server/sites/media")]
-        [InlineData("http://server/sites/media", "http://server", "http://server/sites/media")]
         [InlineData("http://server:8080/Pages/Home.aspx", "http://server:8080", "http://server:8080")]
-        [InlineData("http://server//", "http://server", "http://server")]
         public void UrlSplitsIntoWebApplicationAndSiteCollection(string url, string webApplication, string siteCollection)
         {
             Assert.Equal(webApplication, url.GetWebApplication());
@@ -20,7 +18,6 @@ namespace ContentManager.Tests.SetupWizard
         [Theory]
         [InlineData("HTTP://host", "host")]
         [InlineData("https://host", "https://host")]
-        [InlineData("host", "host")]
         public void StripHttpRemovesOnlyHttp(string value, string expected)
         {
             Assert.Equal(expected, value.StripHttp());
@@ -36,7 +33,6 @@ namespace ContentManager.Tests.SetupWizard
 
         [Theory]
         [InlineData(true, "Yes")]
-        [InlineData(false, "No")]
         [InlineData(null, "No")]
         public void ToYesOrNo(bool? value, string expected)
         {

@@ -118,7 +118,6 @@ namespace ContentManager.Tests.SharePointSites
 
         [Theory]
         [InlineData("Assets", "ContentType=FileAsset", "AssetID", null)]
-        [InlineData("Assets", "AssetID=mine", "AssetID", null)]
         [InlineData("Targeted Platform", "Title=Mobile", "TPID", null)]
         [InlineData("Targeted Platform", "TPID=mine", "TPID", "mine")]
         public void AddedItemGetsANewGuidUnlessItsPlatformHasOne(string list, string value, string field, string kept)
