@@ -182,19 +182,9 @@ namespace Microsoft.MediaPlatform.ContentManager.SetupWizard
         /// <param name="e">The event arguments.</param>
         private void Finish(object sender, EventArgs e)
         {
-            try
+            using (FileStream stream = File.Create(SettingsPath))
             {
-                // Serialized first, so that a value the XML can't hold (a password with "]]>") leaves no half-written file.
-                using (MemoryStream buffer = new MemoryStream())
-                {
-                    new XmlSerializer(typeof(PackageSettings)).Serialize(buffer, this.ReadSettings());
-                    File.WriteAllBytes(SettingsPath, buffer.ToArray());
-                }
-            }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is InvalidOperationException)
-            {
-                MessageBox.Show(ex.GetBaseException().Message);
-                return;
+                new XmlSerializer(typeof(PackageSettings)).Serialize(stream, this.ReadSettings());
             }
 
             MessageBox.Show("The settings were written to " + SettingsPath);
