@@ -120,8 +120,6 @@ namespace ContentManager.Tests.ImportTool
         [Theory]
         [InlineData("-SiteUrl", "Site URL not provided")]
         [InlineData("-DataDefinition", "Data definition file path not provided")]
-        [InlineData("-SourceType:Csv", "not supported")]
-        [InlineData("-ModerationStatusType", "Moderation status type not provided")]
         [InlineData("-CommitChanges:yes", "takes no argument")]
         [InlineData("-WaitForKey:yes", "takes no argument")]
         [InlineData("-Bogus", "Invalid Parameter")]

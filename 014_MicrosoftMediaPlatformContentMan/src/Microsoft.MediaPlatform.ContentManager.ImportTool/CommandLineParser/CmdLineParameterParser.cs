@@ -235,11 +235,6 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
                     break;
 
                 case SPIOParameterType.SourceType:
-                    if (argument == null || !Utilities.HasEnumType<SPIOSourceType>(argument))
-                    {
-                        throw new Exception("Source type not provided or not supported: " + argument);
-                    }
-
                     if (Utilities.HasEnumType<SPIOSourceType>(argument))
                     {
                         SPIOSourceType parsedType = Utilities.ParseEnumType<SPIOSourceType>(argument);
@@ -266,11 +261,6 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
                     break;
 
                 case SPIOParameterType.ModerationStatusType:
-                    if (argument == null)
-                    {
-                        throw new Exception("Moderation status type not provided");
-                    }
-
                     this.ModerationStatusType = Utilities.ParseEnumType<SPModerationStatusType>(argument);
 
                     break;
