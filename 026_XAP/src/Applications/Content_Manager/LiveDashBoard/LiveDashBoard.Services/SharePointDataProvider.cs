@@ -41,7 +41,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
         {
             // Start by querying content for SS
             ClientContext _currentContext = new ClientContext(projectSiteUrl);
-            _currentContext.Load<Web>(_currentContext.Web);
+            _currentContext.Load(_currentContext.Web);
             List ContentList = _currentContext.Web.Lists.GetByTitle("Content");
             string viewXml = String.Format(CultureInfo.InvariantCulture, ContentQuery, assetId);
             CamlQuery camlQueryForAssets = new CamlQuery { ViewXml = viewXml };
@@ -77,7 +77,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
         public void GetEvents()
         {
             ClientContext _currentContext = new ClientContext(ProjectSiteUrl);
-            _currentContext.Load<Web>(_currentContext.Web);
+            _currentContext.Load(_currentContext.Web);
             List EventsList = _currentContext.Web.Lists.GetByTitle("Assets");
             CamlQuery camlQueryForAssets = new CamlQuery { ViewXml = EventsQuery };
             EventsListItemCollection = EventsList.GetItems(camlQueryForAssets);
@@ -152,7 +152,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
             {
                 //leverage previously existing way to query multicast items
                 ClientContext _currentContext = new ClientContext(ProjectSiteUrl);
-                _currentContext.Load<Web>(_currentContext.Web);
+                _currentContext.Load(_currentContext.Web);
                 List MulticastList = _currentContext.Web.Lists.GetByTitle("Multicast");
 
 

@@ -213,7 +213,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "There is a lot more error handling code here, so this is deceptive.")]
         private void SharePointDataProvider_GetConfigError(object sender, Services.EventArgs.DataEventArgs<ServiceEndpointConfiguration> e)
         {
-            this.LoggerService.Log(new ExceptionLog() { Exception = e.Error, Message = Resources.Bootstrapper_SharePointDataProvider_GetConfigError_Loading_configuration_failed_ });
+            this.logs.Add(new ExceptionLog() { Exception = e.Error, Message = Resources.Bootstrapper_SharePointDataProvider_GetConfigError_Loading_configuration_failed_ });
             this.IsSuccessful = false;
             this.RaiseCompleted();
         }
