@@ -3,7 +3,6 @@
 // receiver once the feature is activated; calls the web, item and workflow receivers registered for an event.
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -30,10 +29,7 @@ namespace SharePointHost
         {
             url = ContentStore.Trim(url);
             string name = new Uri(url).Segments.Last().Trim('/');
-            string setting = Environment.GetEnvironmentVariable(ContentStore.FolderSetting) ?? ConfigurationManager.AppSettings[ContentStore.FolderSetting];
-            string folder = string.IsNullOrEmpty(setting)
-                ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent")
-                : Path.GetFullPath(setting.Split(Path.PathSeparator)[0]);
+            string folder = ContentStore.NamedFolders.FirstOrDefault() ?? ContentStore.DefaultFolder;
             string file = Path.Combine(folder, (name.Length > 0 ? name : new Uri(url).Host) + ".xml");
             if (File.Exists(file))
             {

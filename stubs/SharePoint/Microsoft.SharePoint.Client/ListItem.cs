@@ -95,7 +95,7 @@ namespace Microsoft.SharePoint.Client
                     string name = ContentStore.Attr(condition.Element("FieldRef"), "Name");
                     object actual = ListItem.Read(listElement, item, name);
                     string expected = (string)condition.Element("Value");
-                    return actual != null && string.Equals(ListItem.ToStored(actual), ListItem.ToStored(ListItem.Parse(ListItem.FieldType(listElement, name), expected)), StringComparison.OrdinalIgnoreCase);
+                    return actual != null && string.Equals(ContentStore.ToValueString(actual), ContentStore.ToValueString(ListItem.Parse(ListItem.FieldType(listElement, name), expected)), StringComparison.OrdinalIgnoreCase);
                 default:
                     throw new ServerException("Unsupported CAML element: " + condition.Name.LocalName);
             }
@@ -173,7 +173,7 @@ namespace Microsoft.SharePoint.Client
                         throw new ServerException(string.Format(CultureInfo.InvariantCulture, "Column '{0}' does not exist.", change.Key));
                     }
 
-                    ContentStore.SetValue(item, ContentStore.Attr(field, "Name"), ToStored(change.Value));
+                    ContentStore.SetValue(item, ContentStore.Attr(field, "Name"), ContentStore.ToValueString(change.Value));
                 }
 
                 if (this.Id == 0)
@@ -232,30 +232,6 @@ namespace Microsoft.SharePoint.Client
                 default:
                     return raw;
             }
-        }
-
-        /// <summary>Turns a value into the content file's value string.</summary>
-        /// <param name="value">The value.</param>
-        /// <returns>The stored string, or null.</returns>
-        internal static string ToStored(object value)
-        {
-            if (value == null)
-            {
-                return null;
-            }
-
-            if (value is bool)
-            {
-                return (bool)value ? "1" : "0";
-            }
-
-            if (value is DateTime)
-            {
-                return ((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
-            }
-
-            IFormattable formattable = value as IFormattable;
-            return formattable == null ? value.ToString() : formattable.ToString(null, CultureInfo.InvariantCulture);
         }
 
         /// <inheritdoc />

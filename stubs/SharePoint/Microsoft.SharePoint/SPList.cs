@@ -37,8 +37,8 @@ namespace Microsoft.SharePoint
         /// <summary>Gets or sets a value indicating whether new and changed items wait for approval.</summary>
         public bool EnableModeration
         {
-            get { return string.Equals(ContentStore.Attr(this.Element, "EnableModeration"), "TRUE", StringComparison.OrdinalIgnoreCase); }
-            set { this.Element.SetAttributeValue("EnableModeration", value ? "TRUE" : "FALSE"); }
+            get { return ContentStore.Flag(this.Element, "EnableModeration"); }
+            set { ContentStore.SetFlag(this.Element, "EnableModeration", value); }
         }
 
         /// <summary>Gets the parent web.</summary>
@@ -81,7 +81,8 @@ namespace Microsoft.SharePoint
                 throw new ArgumentNullException("query");
             }
 
-            IEnumerable<XElement> items = this.Element.Elements("Item").Where(i => query.Matches(this, new SPListItem(this, i)));
+            Func<SPListItem, bool> matches = query.Matcher();
+            IEnumerable<XElement> items = this.Element.Elements("Item").Where(i => matches(new SPListItem(this, i)));
             if (query.RowLimit > 0)
             {
                 items = items.Take((int)query.RowLimit);

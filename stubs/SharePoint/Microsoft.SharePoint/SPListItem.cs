@@ -204,10 +204,7 @@ namespace Microsoft.SharePoint
         internal static string ToRaw(XElement field, object value)
         {
             string type = ContentStore.Attr(field, "Type");
-            string text = value is DateTime ? ((DateTime)value).ToString("s", CultureInfo.InvariantCulture)
-                : value is bool ? ((bool)value ? "1" : "0")
-                : value is IFormattable ? ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture)
-                : value == null ? null : value.ToString();
+            string text = ContentStore.ToValueString(value);
             if (text == null || (text.Length == 0 && type != "Text" && type != "Note"))
             {
                 return null;

@@ -22,14 +22,12 @@ namespace Microsoft.SharePoint
         /// <summary>Gets or sets the most items returned; 0 for all.</summary>
         public uint RowLimit { get; set; }
 
-        /// <summary>Tells whether the item satisfies the query's Where.</summary>
-        /// <param name="list">The list.</param>
-        /// <param name="item">The item.</param>
-        /// <returns>True when selected.</returns>
-        internal bool Matches(SPList list, SPListItem item)
+        /// <summary>Gives the test of the query's Where on an item, the CAML parsed once for all the items.</summary>
+        /// <returns>The test: true when the item is selected.</returns>
+        internal Func<SPListItem, bool> Matcher()
         {
             XElement where = string.IsNullOrEmpty(this.Query) ? null : XElement.Parse("<Query>" + this.Query + "</Query>").Element("Where");
-            return where == null || where.Elements().All(e => Evaluate(e, item));
+            return item => where == null || where.Elements().All(e => Evaluate(e, item));
         }
 
         private static bool Evaluate(XElement node, SPListItem item)
@@ -81,7 +79,7 @@ namespace Microsoft.SharePoint
             string type = ContentStore.Attr(field, "Type");
             if (type == "Lookup" || type == "LookupMulti")
             {
-                bool byId = string.Equals(ContentStore.Attr(fieldRef, "LookupId"), "TRUE", StringComparison.OrdinalIgnoreCase);
+                bool byId = ContentStore.Flag(fieldRef, "LookupId");
                 string[] parts = ContentStore.LookupValue(field, raw).Split(new[] { ";#" }, StringSplitOptions.None);
                 return parts.Where((p, i) => i % 2 == (byId ? 0 : 1));
             }

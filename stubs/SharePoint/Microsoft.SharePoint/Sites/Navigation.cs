@@ -173,10 +173,10 @@ namespace Microsoft.SharePoint.Navigation
                 throw new ArgumentNullException("node");
             }
 
-            XElement stored = this.Navigation.Root.Descendants("Node").FirstOrDefault(n => ContentStore.Attr(n, "Id") == node.Id.ToString());
+            SPNavigationNode stored = this.Navigation.GetNodeById(node.Id);
             if (stored != null)
             {
-                stored.Remove();
+                stored.Element.Remove();
                 ContentStore.Save(this.parent);
             }
         }

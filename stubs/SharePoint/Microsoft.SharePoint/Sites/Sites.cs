@@ -51,15 +51,15 @@ namespace Microsoft.SharePoint
         /// <summary>Gets or sets a value indicating whether the list is hidden from the site's navigation.</summary>
         public bool Hidden
         {
-            get { return string.Equals(ContentStore.Attr(this.Element, "Hidden"), "TRUE", StringComparison.OrdinalIgnoreCase); }
-            set { this.Element.SetAttributeValue("Hidden", value ? "TRUE" : "FALSE"); }
+            get { return ContentStore.Flag(this.Element, "Hidden"); }
+            set { ContentStore.SetFlag(this.Element, "Hidden", value); }
         }
 
         /// <summary>Gets or sets a value indicating whether items keep their versions.</summary>
         public bool EnableVersioning
         {
-            get { return string.Equals(ContentStore.Attr(this.Element, "EnableVersioning"), "TRUE", StringComparison.OrdinalIgnoreCase); }
-            set { this.Element.SetAttributeValue("EnableVersioning", value ? "TRUE" : "FALSE"); }
+            get { return ContentStore.Flag(this.Element, "EnableVersioning"); }
+            set { ContentStore.SetFlag(this.Element, "EnableVersioning", value); }
         }
 
         /// <summary>Creates a new item of the list; it is stored by its Update.</summary>

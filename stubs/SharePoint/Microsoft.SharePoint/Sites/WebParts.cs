@@ -87,7 +87,7 @@ namespace Microsoft.SharePoint.WebPartPages
             }
 
             stored.SetAttributeValue("Title", webPart.Title);
-            stored.SetAttributeValue("Visible", webPart.Visible ? "TRUE" : "FALSE");
+            ContentStore.SetFlag(stored, "Visible", webPart.Visible);
             stored.Elements("Property").Remove();
             foreach (PropertyInfo property in Personalizable(webPart.GetType()))
             {

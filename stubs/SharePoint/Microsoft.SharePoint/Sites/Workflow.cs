@@ -175,29 +175,29 @@ namespace Microsoft.SharePoint.Workflow
         /// <summary>Gets or sets a value indicating whether users may start it by hand.</summary>
         public bool AllowManual
         {
-            get { return this.Flag("AllowManual"); }
-            set { this.Flag("AllowManual", value); }
+            get { return ContentStore.Flag(this.Element, "AllowManual"); }
+            set { ContentStore.SetFlag(this.Element, "AllowManual", value); }
         }
 
         /// <summary>Gets or sets a value indicating whether it starts when an item changes.</summary>
         public bool AutoStartChange
         {
-            get { return this.Flag("AutoStartChange"); }
-            set { this.Flag("AutoStartChange", value); }
+            get { return ContentStore.Flag(this.Element, "AutoStartChange"); }
+            set { ContentStore.SetFlag(this.Element, "AutoStartChange", value); }
         }
 
         /// <summary>Gets or sets a value indicating whether it starts when an item is created.</summary>
         public bool AutoStartCreate
         {
-            get { return this.Flag("AutoStartCreate"); }
-            set { this.Flag("AutoStartCreate", value); }
+            get { return ContentStore.Flag(this.Element, "AutoStartCreate"); }
+            set { ContentStore.SetFlag(this.Element, "AutoStartCreate", value); }
         }
 
         /// <summary>Gets or sets a value indicating whether new workflows may start.</summary>
         public bool Enabled
         {
-            get { return this.Flag("Enabled"); }
-            set { this.Flag("Enabled", value); }
+            get { return ContentStore.Flag(this.Element, "Enabled"); }
+            set { ContentStore.SetFlag(this.Element, "Enabled", value); }
         }
 
         /// <summary>Gets or sets the association form data the workflow reads.</summary>
@@ -231,16 +231,6 @@ namespace Microsoft.SharePoint.Workflow
                 new XAttribute("TaskListId", taskList.ID),
                 new XAttribute("HistoryListId", historyList.ID),
                 new XAttribute("Enabled", "TRUE")));
-        }
-
-        private bool Flag(string name)
-        {
-            return string.Equals(ContentStore.Attr(this.Element, name), "TRUE", StringComparison.OrdinalIgnoreCase);
-        }
-
-        private void Flag(string name, bool value)
-        {
-            this.Element.SetAttributeValue(name, value ? "TRUE" : "FALSE");
         }
     }
 

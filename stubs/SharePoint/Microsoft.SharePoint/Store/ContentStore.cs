@@ -51,6 +51,12 @@ namespace Microsoft.SharePoint.Store
         /// <summary>Gets the folders holding the content files.</summary>
         public static IEnumerable<string> Folders
         {
+            get { return NamedFolders.Concat(new[] { DefaultFolder }).Where(Directory.Exists); }
+        }
+
+        /// <summary>Gets the folders the setting names, as full paths, whether they exist or not.</summary>
+        public static IEnumerable<string> NamedFolders
+        {
             get
             {
                 string setting = Environment.GetEnvironmentVariable(FolderSetting);
@@ -59,11 +65,14 @@ namespace Microsoft.SharePoint.Store
                     setting = ConfigurationManager.AppSettings[FolderSetting];
                 }
 
-                List<string> folders = (setting ?? string.Empty).Split(Path.PathSeparator)
-                    .Where(f => f.Length > 0).Select(Path.GetFullPath).ToList();
-                folders.Add(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent"));
-                return folders.Where(Directory.Exists);
+                return (setting ?? string.Empty).Split(Path.PathSeparator).Where(f => f.Length > 0).Select(Path.GetFullPath).ToList();
             }
+        }
+
+        /// <summary>Gets the folder searched always: SharePointContent under the application's base directory.</summary>
+        public static string DefaultFolder
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent"); }
         }
 
         /// <summary>Opens the site collection whose URL prefixes the given URL.</summary>
@@ -203,8 +212,9 @@ namespace Microsoft.SharePoint.Store
         /// <returns>The Field element, or null.</returns>
         public static XElement Field(XElement owner, string name)
         {
-            return Fields(owner).FirstOrDefault(f => Attr(f, "Name") == name)
-                ?? Fields(owner).FirstOrDefault(f => Attr(f, "DisplayName") == name);
+            IEnumerable<XElement> fields = Fields(owner);
+            return fields.FirstOrDefault(f => Attr(f, "Name") == name)
+                ?? fields.FirstOrDefault(f => Attr(f, "DisplayName") == name);
         }
 
         /// <summary>Gets the fields of a list (or web), with the built-in ID and Title of a list.</summary>
@@ -255,6 +265,17 @@ namespace Microsoft.SharePoint.Store
             {
                 item.Add(new XElement("Value", new XAttribute("Field", fieldName), value));
             }
+        }
+
+        /// <summary>Turns a value into its stored value string (see above); null stays null.</summary>
+        /// <param name="value">The value.</param>
+        /// <returns>The value string.</returns>
+        public static string ToValueString(object value)
+        {
+            return value is DateTime ? ((DateTime)value).ToString("s", CultureInfo.InvariantCulture)
+                : value is bool ? ((bool)value ? "1" : "0")
+                : value is IFormattable ? ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture)
+                : value == null ? null : value.ToString();
         }
 
         /// <summary>Adds an item to a list, giving it the next ID.</summary>
@@ -327,6 +348,24 @@ namespace Microsoft.SharePoint.Store
         {
             XAttribute attribute = element.Attribute(name);
             return attribute == null ? null : attribute.Value;
+        }
+
+        /// <summary>Reads a flag attribute ("TRUE", in any case; false when absent).</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="name">The attribute name.</param>
+        /// <returns>The flag.</returns>
+        public static bool Flag(XElement element, string name)
+        {
+            return string.Equals(Attr(element, name), "TRUE", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Writes a flag attribute as "TRUE" or "FALSE".</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="name">The attribute name.</param>
+        /// <param name="value">The flag.</param>
+        public static void SetFlag(XElement element, string name, bool value)
+        {
+            element.SetAttributeValue(name, value ? "TRUE" : "FALSE");
         }
 
         /// <summary>Parses a GUID, with or without braces; Guid.Empty when not one.</summary>
