@@ -103,8 +103,13 @@ namespace IisMediaServices
         /// </summary>
         public static void Delete(string ismlPath)
         {
-            Update(ismlPath, s => { });
-            File.Delete(GetStatePath(ismlPath));
+            lock (FileLock)
+            {
+                using (AcquireFileLock(ismlPath))
+                {
+                    File.Delete(GetStatePath(ismlPath));
+                }
+            }
         }
 
         private static IngestState Read(string ismlPath)
