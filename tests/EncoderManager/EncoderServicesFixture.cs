@@ -29,15 +29,8 @@ namespace ContentManager.Tests.EncoderManager
         public EncoderServicesFixture()
         {
             Root = Path.Combine(Path.GetTempPath(), "cm-encoders-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(Root, "www", "live"));
+            site = IisSite.Start(Root, 8728);
             Directory.CreateDirectory(Path.Combine(Root, "content"));
-            File.WriteAllText(Path.Combine(Root, "applicationHost.config"),
-                "<configuration><system.applicationHost><applicationPools><add name='DefaultAppPool' /></applicationPools>" +
-                "<sites><site name='Default Web Site' id='1'><application path='/' applicationPool='DefaultAppPool'>" +
-                "<virtualDirectory path='/' physicalPath='www' /><virtualDirectory path='/live' physicalPath='www/live' /></application>" +
-                "<bindings><binding protocol='http' bindingInformation='127.0.0.1:8728:' /></bindings></site></sites></system.applicationHost>" +
-                "<system.webServer><media><liveStreaming archivePath='archives' /></media></system.webServer></configuration>");
-            Environment.SetEnvironmentVariable("IIS_APPLICATIONHOST_CONFIG", Path.Combine(Root, "applicationHost.config"));
             ContentFile = Path.Combine(Root, "content", "encoders.xml");
             File.WriteAllText(ContentFile,
                 "<Site Id='" + Guid.NewGuid() + "' Url='http://127.0.0.1:8726/sites/encoders'>" +
@@ -49,8 +42,6 @@ namespace ContentManager.Tests.EncoderManager
             string config = Path.Combine(Root, "services.config");
             File.WriteAllText(config, ServicesConfiguration.Replace("ROOT", Root));
 
-            site = new IngestServer(Path.Combine(Root, "www"), "http://127.0.0.1:8728/", TextWriter.Null);
-            site.Start();
             encoder = new EncoderDevice("http://127.0.0.1:8729/encoder1/", TextWriter.Null);
             encoder.Start();
 

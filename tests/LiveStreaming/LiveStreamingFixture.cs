@@ -14,7 +14,7 @@ namespace ContentManager.Tests.LiveStreaming
     /// </summary>
     public sealed class LiveStreamingFixture : IDisposable
     {
-        public const string Site = "Default Web Site";
+        public const string Site = IisSite.Name;
         public const string ServiceUrl = "http://127.0.0.1:8712/LiveStreamingService.svc";
         public const int SitePort = 8713;
 
@@ -25,22 +25,7 @@ namespace ContentManager.Tests.LiveStreaming
         {
             Root = Path.Combine(Path.GetTempPath(), "cm-live-" + Guid.NewGuid().ToString("N"));
             LiveFolder = Path.Combine(Root, "www", "live");
-            Directory.CreateDirectory(LiveFolder);
-            string config = Path.Combine(Root, "applicationHost.config");
-            File.WriteAllText(config,
-                "<configuration><system.applicationHost>" +
-                "<applicationPools><add name=\"DefaultAppPool\" /></applicationPools>" +
-                "<sites><site name=\"" + Site + "\" id=\"1\">" +
-                "<application path=\"/\" applicationPool=\"DefaultAppPool\">" +
-                "<virtualDirectory path=\"/\" physicalPath=\"www\" />" +
-                "<virtualDirectory path=\"/live\" physicalPath=\"www/live\" /></application>" +
-                "<bindings><binding protocol=\"http\" bindingInformation=\"127.0.0.1:" + SitePort + ":\" /></bindings>" +
-                "</site></sites></system.applicationHost>" +
-                "<system.webServer><media><liveStreaming archivePath=\"archives\" /></media></system.webServer></configuration>");
-            Environment.SetEnvironmentVariable("IIS_APPLICATIONHOST_CONFIG", config);
-
-            site = new IngestServer(Path.Combine(Root, "www"), "http://127.0.0.1:" + SitePort + "/", TextWriter.Null);
-            site.Start();
+            site = IisSite.Start(Root, SitePort);
 
             host = new ServiceHost(typeof(LiveStreamingService), new Uri(ServiceUrl));
             host.AddServiceEndpoint(typeof(Microsoft.Web.Media.LiveStreaming.ServiceLibrary.ILiveStreamingService), new BasicHttpBinding(), string.Empty);

@@ -119,7 +119,8 @@ namespace ContentManager.Tests.ScheduleXml
             File.Delete(this.contentFile);
         }
 
-        private static WebResponse Request(string url, string method)
+        /// <summary>Sends a request to the FTP server as user mmpcm.</summary>
+        public static WebResponse Request(string url, string method)
         {
             FtpWebRequest request = (FtpWebRequest)WebRequest.Create(url);
             request.Method = method;

@@ -7,6 +7,7 @@ namespace ContentManager.Tests.WebParts
     using System.Net;
     using System.Text.RegularExpressions;
     using System.Xml.Linq;
+    using ContentManager.Tests.ScheduleXml;
     using Microsoft.MediaPlatform.ContentManager.AdToolWebPart;
     using Microsoft.MediaPlatform.ContentManager.LiveDashboardWebPart.LiveDashboardWebPart;
     using Microsoft.MediaPlatform.ContentManager.ScheduleXmlWebPart;
@@ -72,18 +73,18 @@ namespace ContentManager.Tests.WebParts
         [Fact]
         public void ScheduleXmlExportButtonExportsToTheFtpSiteOrShowsTheError()
         {
-            string folder = "ftp://127.0.0.1:2121/" + this.name;
-            Ftp(folder, WebRequestMethods.Ftp.MakeDirectory).Close();
+            string folder = "ftp://" + ScheduleSite.Ftp + "/" + this.name;
+            ScheduleSite.Request(folder, WebRequestMethods.Ftp.MakeDirectory).Close();
             Farm.AddItem(this.site, "Config", new Dictionary<string, string>
             {
-                { "FTPServerAddress", "127.0.0.1:2121/" + this.name }, { "FTPServerUsername", "mmpcm" }, { "FTPServerPassword", "mmpcm" },
+                { "FTPServerAddress", ScheduleSite.Ftp + "/" + this.name }, { "FTPServerUsername", "mmpcm" }, { "FTPServerPassword", "mmpcm" },
             });
 
             Assert.Contains("value=\"Export Schedule.xml\"", this.Render("/SitePages/Metadata%20Export.aspx", null, typeof(ScheduleXmlExportWebPart)));
             string page = this.Render("/SitePages/Metadata%20Export.aspx", "ScheduleXmlButton", typeof(ScheduleXmlExportWebPart));
             Assert.Contains("src=\"/_layouts/images/ScheduleXmlWebPart/ok.png\"", page);
             Assert.Contains("Schedule.xml file successfully exported to FTP site", page);
-            using (WebResponse schedule = Ftp(folder + "/Schedule.xml", WebRequestMethods.Ftp.DownloadFile))
+            using (WebResponse schedule = ScheduleSite.Request(folder + "/Schedule.xml", WebRequestMethods.Ftp.DownloadFile))
             {
                 Assert.Equal("Schedule", XElement.Load(schedule.GetResponseStream()).Name.LocalName);
             }
@@ -108,14 +109,6 @@ namespace ContentManager.Tests.WebParts
             Assert.Equal(
                 new[] { folder + "Silverlight.js", folder + "SPSilverlight.js" },
                 Regex.Matches(page, "<script src=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
-        }
-
-        private static WebResponse Ftp(string url, string method)
-        {
-            FtpWebRequest request = (FtpWebRequest)WebRequest.Create(url);
-            request.Method = method;
-            request.Credentials = new NetworkCredential("mmpcm", "mmpcm");
-            return request.GetResponse();
         }
 
         private string Render(string page, string button, params Type[] webParts)
