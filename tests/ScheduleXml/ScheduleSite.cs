@@ -10,11 +10,11 @@ namespace ContentManager.Tests.ScheduleXml
 
     /// <summary>
     /// A site collection of its own (root web, project1, project2) served by the Schedule XML service on 127.0.0.1:8731
-    /// under each web's _vti_bin, exporting to a folder of its own on the FTP server (127.0.0.1:2121, user mmpcm).
+    /// under each web's _vti_bin, exporting to a folder of its own on the FTP server (127.0.0.1:2131, user mmpcm: FtpServer).
     /// </summary>
     internal sealed class ScheduleSite : IDisposable
     {
-        public const string Ftp = "127.0.0.1:2121";
+        public const string Ftp = "127.0.0.1:2131";
 
         private const string Content = @"<Site Id='{0}' Url='$SITE'><Web Id='{1}' Url='$SITE' Title='Root'>
   <List Id='{2}' Title='Projects'><Field Name='ProjectSite' Type='URL' />

@@ -8,6 +8,7 @@ namespace ContentManager.Tests.ScheduleXml
     using Xunit;
 
     /// <summary>The Schedule XML service's operations through a WCF client, and the schedule builder's rules.</summary>
+    [Collection("FTP site")]
     public class ScheduleXmlServiceTests
     {
         private const string LiveUrl = "http://127.0.0.1/live/key.isml/Manifest";

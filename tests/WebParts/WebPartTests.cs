@@ -17,6 +17,7 @@ namespace ContentManager.Tests.WebParts
     using Xunit;
 
     /// <summary>The web parts on pages of a project web of a root site of their own, as the SharePoint host renders them.</summary>
+    [Collection("FTP site")]
     public sealed class WebPartTests : IDisposable
     {
         private readonly string name = "webparts-" + Guid.NewGuid().ToString("N").Substring(0, 8);
