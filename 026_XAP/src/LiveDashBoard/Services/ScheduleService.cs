@@ -23,8 +23,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                                    if (e.Error != null)
                                    {
                                        client.Abort();
-                                       onAirCallback(false);
-                                       return;
+                                       throw e.Error;
                                    }
 
                                    try
@@ -50,8 +49,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                                    if (e.Error != null)
                                    {
                                        client.Abort();
-                                       offAirCallback(false);
-                                       return;
+                                       throw e.Error;
                                    }
 
                                    try

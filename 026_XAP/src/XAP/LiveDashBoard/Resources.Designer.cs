@@ -250,15 +250,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Encoder status request failed..
-        /// </summary>
-        internal static string EncoderBank_HandleUpdateResponse_Encoder_status_request_failed {
-            get {
-                return ResourceManager.GetString("EncoderBank_HandleUpdateResponse_Encoder_status_request_failed", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Encoder Stopped - Asset: {0} - {1}.
         /// </summary>
         internal static string EncoderBank_HandleUpdateResponse_Encoder_Stopped___Asset___0____1__ {

@@ -1,7 +1,6 @@
 namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
 {
     using System;
-    using System.Diagnostics.CodeAnalysis;
     using System.Globalization;
     using Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Logging;
     using Microsoft.MediaPlatform.ContentManager.LiveDashBoard.ScheduleXMLServiceReference;
@@ -28,8 +27,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
 
         private MediaSession updatedSession;
 
-        private bool isStatusFailing;
-
         #endregion
 
         #region Constructors
@@ -43,26 +40,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
         /// <param name="logger">The logger.</param>
         public EncoderBank(IEncoderManagerService encoderManagerService, IScheduleService scheduleService, IEncoderStatusProvider encoderStatusProvider, ILoggerService logger)
         {
-            if (encoderManagerService == null)
-            {
-                throw new ArgumentNullException("encoderManagerService");
-            }
-
-            if (scheduleService == null)
-            {
-                throw new ArgumentNullException("scheduleService");
-            }
-
-            if (encoderStatusProvider == null)
-            {
-                throw new ArgumentNullException("encoderStatusProvider");
-            }
-
-            if (logger == null)
-            {
-                throw new ArgumentNullException("logger");
-            }
-
             this.encoderManagerService = encoderManagerService;
             this.scheduleService = scheduleService;
             this.encoderStatusProvider = encoderStatusProvider;
@@ -79,14 +56,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
         /// Starts the encoders of the session's group (multicast when the session has multicast data).
         /// </summary>
         /// <param name="mediaSession">The media session.</param>
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "A failed request is logged.")]
         public void StartEncoding(MediaSession mediaSession)
         {
-            if (mediaSession == null)
-            {
-                throw new ArgumentNullException("mediaSession");
-            }
-
             string groupId = mediaSession.GroupId.ToString(CultureInfo.InvariantCulture);
             this.logger.Log(new Log() { Message = string.Format(CultureInfo.InvariantCulture, Resources.EncoderBank_StartEncoding_Starting_encoders_on_group__0___Asset___1____2__, groupId, mediaSession.Id, mediaSession.Title) });
             mediaSession.EncodingStatus = EncodingStatus.Starting;
@@ -94,21 +65,13 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
             Action<bool> startCallback = result => this.HandleStartEncodingResponse(mediaSession, result);
             MulticastData multicast = mediaSession.Multicast;
 
-            try
+            if (multicast != null)
             {
-                if (multicast != null)
-                {
-                    this.encoderManagerService.StartMulticast(groupId, mediaSession.Id, multicast.PortFrom, multicast.PortTo, multicast.SourceIP, multicast.DestinationIP, startCallback);
-                }
-                else
-                {
-                    this.encoderManagerService.Start(groupId, mediaSession.Id, startCallback);
-                }
+                this.encoderManagerService.StartMulticast(groupId, mediaSession.Id, multicast.PortFrom, multicast.PortTo, multicast.SourceIP, multicast.DestinationIP, startCallback);
             }
-            catch (Exception ex)
+            else
             {
-                this.logger.Log(new ExceptionLog() { Message = Resources.EncoderBank_HandleStartEncodingResponse_Start_Encoder_Request_Failed, Exception = ex });
-                mediaSession.EncodingStatus = EncodingStatus.NotStarted;
+                this.encoderManagerService.Start(groupId, mediaSession.Id, startCallback);
             }
         }
 
@@ -116,83 +79,43 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
         /// Stops the encoders of the session's group.
         /// </summary>
         /// <param name="mediaSession">The media session.</param>
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "A failed request is logged.")]
         public void StopEncoding(MediaSession mediaSession)
         {
-            if (mediaSession == null)
-            {
-                throw new ArgumentNullException("mediaSession");
-            }
-
             string groupId = mediaSession.GroupId.ToString(CultureInfo.InvariantCulture);
             this.logger.Log(new Log() { Message = string.Format(CultureInfo.InvariantCulture, Resources.EncoderBank_StopEncoding_Stopping_encoders_on_group__0___Asset___1____2__, groupId, mediaSession.Id, mediaSession.Title) });
 
             EncodingStatus previousStatus = mediaSession.EncodingStatus;
             mediaSession.EncodingStatus = EncodingStatus.Stopping;
 
-            try
-            {
-                this.encoderManagerService.Stop(groupId, mediaSession.Id, result => this.HandleStopEncodingResponse(mediaSession, previousStatus, result));
-            }
-            catch (Exception ex)
-            {
-                this.logger.Log(new ExceptionLog() { Message = Resources.EncoderBank_HandleStopEncodingResponse_Stop_Request_Failed, Exception = ex });
-                mediaSession.EncodingStatus = previousStatus;
-            }
+            this.encoderManagerService.Stop(groupId, mediaSession.Id, result => this.HandleStopEncodingResponse(mediaSession, previousStatus, result));
         }
 
         /// <summary>
         /// Puts the session on air: its live publishing point becomes the asset's content.
         /// </summary>
         /// <param name="mediaSession">The media session.</param>
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "A failed request is logged.")]
         public void GoOnAir(MediaSession mediaSession)
         {
-            if (mediaSession == null)
-            {
-                throw new ArgumentNullException("mediaSession");
-            }
-
             this.logger.Log(new Log() { Message = string.Format(CultureInfo.InvariantCulture, Resources.EncoderBank_GoOnAir_Going_On_Air_for_Asset___0____1__, mediaSession.Id, mediaSession.Title) });
 
             Asset asset = mediaSession.ToAssetClone();
             asset.AssetPublishingPoint = mediaSession.LivePublishingPoint;
 
-            try
-            {
-                this.scheduleService.OnAir(asset, result => this.HandleOnAirResponse(mediaSession, result));
-            }
-            catch (Exception ex)
-            {
-                this.logger.Log(new ExceptionLog() { Message = string.Format(CultureInfo.InvariantCulture, Resources.EncoderBank_HandleOnAirResponse_On_Air_Failed___Asset___0____1__, mediaSession.Id, mediaSession.Title), Exception = ex });
-            }
+            this.scheduleService.OnAir(asset, result => this.HandleOnAirResponse(mediaSession, result));
         }
 
         /// <summary>
         /// Takes the session off air: its VOD publishing point becomes the asset's content.
         /// </summary>
         /// <param name="mediaSession">The media session.</param>
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "A failed request is logged.")]
         public void GoOffAir(MediaSession mediaSession)
         {
-            if (mediaSession == null)
-            {
-                throw new ArgumentNullException("mediaSession");
-            }
-
             this.logger.Log(new Log() { Message = string.Format(CultureInfo.InvariantCulture, Resources.EncoderBank_GoOffAir_Going_Off_Air_for_Asset___0____1__, mediaSession.Id, mediaSession.Title) });
 
             Asset asset = mediaSession.ToAssetClone();
             asset.AssetPublishingPoint = mediaSession.VodPublishingPoint;
 
-            try
-            {
-                this.scheduleService.OffAir(asset, result => this.HandleOffAirResponse(mediaSession, result));
-            }
-            catch (Exception ex)
-            {
-                this.logger.Log(new ExceptionLog() { Message = string.Format(CultureInfo.InvariantCulture, Resources.EncoderBank_HandleOffAirResponse_Off_Air_Failed___Asset___0____1__, mediaSession.Id, mediaSession.Title), Exception = ex });
-            }
+            this.scheduleService.OffAir(asset, result => this.HandleOffAirResponse(mediaSession, result));
         }
 
         /// <summary>
@@ -201,11 +124,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
         /// <param name="mediaSession">The media session.</param>
         public void Update(MediaSession mediaSession)
         {
-            if (mediaSession == null)
-            {
-                throw new ArgumentNullException("mediaSession");
-            }
-
             this.updatedSession = mediaSession;
             this.encoderStatusProvider.FetchStatus(mediaSession.Id, StatusPollingInterval);
         }
@@ -285,29 +203,16 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
         }
 
         /// <summary>
-        /// Handles an encoder status read from the "Encoder Status" list. The list reports what the encoder manager
-        /// wrote: it is taken for a session not started yet, and to complete a start or a stop; the on air and
-        /// off air states are the dashboard's own.
+        /// Handles an encoder status read from the "Encoder Status" list: the status the encoder manager wrote stands
+        /// (after on air or off air, the next poll brings the session back to Started).
         /// </summary>
         /// <param name="encoder">The encoder status.</param>
         private void HandleUpdateResponse(Encoder encoder)
         {
             MediaSession mediaSession = this.updatedSession;
-
-            if (encoder == null || mediaSession == null || encoder.EventId != mediaSession.Id)
-            {
-                return;
-            }
-
-            EncodingStatus current = mediaSession.EncodingStatus;
             EncodingStatus reported = encoder.EncoderStatus;
 
-            bool isNewStatus =
-                (current == EncodingStatus.NotStarted && reported != EncodingStatus.NotStarted) ||
-                (current == EncodingStatus.Starting && reported == EncodingStatus.Started) ||
-                (current == EncodingStatus.Stopping && reported == EncodingStatus.Stopped);
-
-            if (!isNewStatus)
+            if (encoder.EventId != mediaSession.Id || reported == mediaSession.EncodingStatus)
             {
                 return;
             }
@@ -337,25 +242,16 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
         }
 
         /// <summary>
-        /// Handles the FetchCompleted event of the encoder status provider; a failing request is logged once until it succeeds again.
+        /// Handles the FetchCompleted event of the encoder status provider; a failed request is polled again by the provider.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services.EventArgs.DataEventArgs&lt;Encoder&gt;"/> instance containing the event data.</param>
         private void EncoderStatusProvider_FetchCompleted(object sender, DataEventArgs<Encoder> e)
         {
-            if (e.Error != null)
+            if (e.Error == null)
             {
-                if (!this.isStatusFailing)
-                {
-                    this.isStatusFailing = true;
-                    this.logger.Log(new ExceptionLog() { Message = Resources.EncoderBank_HandleUpdateResponse_Encoder_status_request_failed, Exception = e.Error });
-                }
-
-                return;
+                this.HandleUpdateResponse(e.Data);
             }
-
-            this.isStatusFailing = false;
-            this.HandleUpdateResponse(e.Data);
         }
 
         #endregion

@@ -40,7 +40,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
             }
 
             this.asset = asset;
-            this.mediaType = string.IsNullOrEmpty(asset.AssetState) ? MediaType.NotAvailable : (MediaType)Enum.Parse(typeof(MediaType), asset.AssetState, true);
+            this.mediaType = (MediaType)Enum.Parse(typeof(MediaType), asset.AssetState, true);
 
             if (this.MediaType == MediaType.Live)
             {
@@ -73,17 +73,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
             get
             {
                 return this.asset.AssetId;
-            }
-        }
-
-        /// <summary>
-        /// Gets the name.
-        /// </summary>
-        public string Name
-        {
-            get
-            {
-                return this.asset.AssetShortTitle;
             }
         }
 
@@ -218,18 +207,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
                     this.vodPublishingPoint = value;
                     this.RaisePropertyChanged("VodPublishingPoint");
                 }
-            }
-        }
-
-        /// <summary>
-        /// Gets the project URI.
-        /// </summary>
-        /// <value>The project URI.</value>
-        public string ProjectUri
-        {
-            get
-            {
-                return this.asset.ProjectUri;
             }
         }
 

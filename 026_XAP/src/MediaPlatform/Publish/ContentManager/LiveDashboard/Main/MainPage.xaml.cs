@@ -447,9 +447,9 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         private void UpdateEncoderButtonsIsEnabled()
         {
             IsStartEncoderButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && SelectedMediaSession.EncodingStatus == EncodingStatus.NotStarted;
-            IsStopEncoderButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.VOD && (SelectedMediaSession.EncodingStatus == EncodingStatus.Started || SelectedMediaSession.EncodingStatus == EncodingStatus.OffAir);
+            IsStopEncoderButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.VOD && SelectedMediaSession.EncodingStatus == EncodingStatus.Started;
             IsGoOnAirButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && SelectedMediaSession.EncodingStatus == EncodingStatus.Started;
-            IsGoOffAirButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && (SelectedMediaSession.EncodingStatus == EncodingStatus.Started || SelectedMediaSession.EncodingStatus == EncodingStatus.OnAir);
+            IsGoOffAirButtonEnabled = !IsBusy && SelectedMediaSession != null && SelectedMediaSession.MediaType == MediaType.Live && SelectedMediaSession.EncodingStatus == EncodingStatus.Started;
         }
 
         private void AppendLog(Log log)

@@ -32,8 +32,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                 {
                     encoderServiceClient.Abort();
 
-                    startCallback(false);
-                    return;
+                    throw e.Error;
                 }
 
                 try
@@ -68,8 +67,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                 {
                     encoderServiceClient.Abort();
 
-                    stopCallback(false);
-                    return;
+                    throw e.Error;
                 }
 
                 try
@@ -107,8 +105,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                 {
                     encoderServiceClient.Abort();
 
-                    startMulticastCallback(false);
-                    return;
+                    throw e.Error;
                 }
 
                 try
