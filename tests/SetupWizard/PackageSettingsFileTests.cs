@@ -9,22 +9,22 @@ namespace ContentManager.Tests.SetupWizard
     public class PackageSettingsFileTests
     {
         [Fact]
-        public void FinishWritesEveryGroupAndPasswordsInCData()
+        public void SettingsFileHoldsEveryGroupWithPasswordsInCData()
         {
             var settings = new PackageSettings
             {
                 Domain = "CONTOSO",
                 Username = "setup",
                 Password = "p<a&ss".CDataXml(),
-                WebApplication = new SiteCollectionParams { Url = "http://localhost/sites/media".GetWebApplication() },
-                SiteCollection = new SiteCollectionParams { Url = "http://localhost/sites/media/Pages".GetSiteCollection() },
+                WebApplication = new SiteCollectionParams { Url = "http://localhost" },
+                SiteCollection = new SiteCollectionParams { Url = "http://localhost/sites/media" },
                 Installer = new InstallerParams
                 {
                     SiteTemplate = new SiteTemplateParams { RootSite = new SiteParams { Name = "Root" }, ProjectSite = new SiteParams(), ConferenceSite = new SiteParams() },
                     TransformManagerTasks = new TransformManagerTasksParams
                     {
                         SharePoint = new SharePointParams { InstallAssetService = true },
-                        Encoder = new EncoderParams { HostName = "http://encoder".StripHttp(), WatchFolders = new WatchFoldersParams { File = @"tm\File".EnsureDoubleBar() }, TargetedPlatformsGUIDs = new TargetedPlatformsGUIDsParams(), RCE = new RCEWatchFolderParams() },
+                        Encoder = new EncoderParams { HostName = "encoder", WatchFolders = new WatchFoldersParams { File = @"\\tm\File" }, TargetedPlatformsGUIDs = new TargetedPlatformsGUIDsParams(), RCE = new RCEWatchFolderParams() },
                         Origin = new OriginParams { HostName = "origin" }
                     },
                     RCE = new RCEParams { Install = true },

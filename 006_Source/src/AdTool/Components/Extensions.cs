@@ -16,7 +16,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         /// </summary>
         /// <param name="xml">the in string</param>
         /// <returns>boolean result</returns>
-        public static bool Valid( string xml )
+        public static bool Valid( this string xml )
         {
             var root = XElement.Parse( xml );
             var entries = root.Descendants( "entry" )
@@ -63,7 +63,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         /// <returns>
         /// 	<c>true</c> if the specified e is double click; otherwise, <c>false</c>.
         /// </returns>
-        public static bool IsDoubleClick( MouseButtonEventArgs e )
+        public static bool IsDoubleClick( this MouseButtonEventArgs e )
         {
             if ( e == null )
             {

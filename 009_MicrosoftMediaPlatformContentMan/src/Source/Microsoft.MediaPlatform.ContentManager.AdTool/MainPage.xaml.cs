@@ -238,7 +238,6 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         {
             var dataStr = System.Text.Encoding.UTF8.GetString(e.Data, 0, e.Data.Length);
             var adBreaks = AdProvider.ExtractAdData(dataStr);
-            if (adBreaks == null) return;
 
             TimeSpan? startTime = e.DataChunk.Timestamp;
 

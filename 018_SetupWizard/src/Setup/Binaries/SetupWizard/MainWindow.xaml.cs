@@ -97,7 +97,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SetupWizard
         }
 
         /// <summary>
-        /// Checks the site collection URL and skips the pages whose Install box is off.
+        /// Skips the pages whose Install box is off.
         /// </summary>
         /// <param name="sender">The navigator.</param>
         /// <param name="eventType">The navigator event.</param>
@@ -107,12 +107,6 @@ namespace Microsoft.MediaPlatform.ContentManager.SetupWizard
             if (eventType != NavigatorEventType.Next)
             {
                 return true;
-            }
-
-            if (this.txtSiteUrl.Text.Length > 0 && !Uri.IsWellFormedUriString(this.txtSiteUrl.Text, UriKind.Absolute))
-            {
-                MessageBox.Show("The site collection URL must be absolute, such as http://localhost/sites/media.");
-                return false;
             }
 
             this.tabRce.SetTabVisibility(ToVisibility(this.chkInstallRce));
