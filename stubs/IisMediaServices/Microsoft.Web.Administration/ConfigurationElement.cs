@@ -110,11 +110,6 @@ namespace Microsoft.Web.Administration
             get { return this.items.Count; }
         }
 
-        public T this[int index]
-        {
-            get { return this.items[index]; }
-        }
-
         public T Add(T element)
         {
             this.items.Add(element);
@@ -159,7 +154,7 @@ namespace Microsoft.Web.Administration
     /// <summary>
     /// The attributes of a configuration element, by name.
     /// </summary>
-    public class ConfigurationAttributeCollection : IEnumerable<ConfigurationAttribute>
+    public class ConfigurationAttributeCollection
     {
         private readonly List<ConfigurationAttribute> items = new List<ConfigurationAttribute>();
 
@@ -169,16 +164,6 @@ namespace Microsoft.Web.Administration
         public ConfigurationAttribute this[string name]
         {
             get { return this.items.Find(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase)); }
-        }
-
-        public IEnumerator<ConfigurationAttribute> GetEnumerator()
-        {
-            return this.items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
         }
 
         internal void Set(string name, object value)
@@ -227,13 +212,10 @@ namespace Microsoft.Web.Administration
     {
         private readonly Action<ConfigurationMethodInstance> body;
 
-        internal ConfigurationMethod(string name, Action<ConfigurationMethodInstance> body)
+        internal ConfigurationMethod(Action<ConfigurationMethodInstance> body)
         {
-            this.Name = name;
             this.body = body;
         }
-
-        public string Name { get; private set; }
 
         public ConfigurationMethodInstance CreateInstance()
         {
@@ -286,7 +268,7 @@ namespace Microsoft.Web.Administration
 
         internal void Add(string name, Action<ConfigurationMethodInstance> body)
         {
-            this.items[name] = new ConfigurationMethod(name, body);
+            this.items[name] = new ConfigurationMethod(body);
         }
     }
 

@@ -16,11 +16,8 @@ namespace Microsoft.Web.Administration
     /// </summary>
     public enum ObjectState
     {
-        Starting = 0,
         Started = 1,
-        Stopping = 2,
-        Stopped = 3,
-        Unknown = 4
+        Stopped = 3
     }
 
     /// <summary>
