@@ -1,7 +1,7 @@
-// Stand-in for IIS Media Services (Live Smooth Streaming ingest): an HTTP listener serving a folder as the
-// web site. Encoders POST fragmented MP4 (chunked) to http://host/path/name.isml/Streams(id); the boxes are
+// Stand-in for IIS Media Services (Live Smooth Streaming ingest): an HTTP listener on the folder of a web
+// site. Encoders POST fragmented MP4 (chunked) to http://host/path/name.isml/Streams(id); the boxes are
 // parsed (ftyp, live server manifest uuid, moov, moof with mfhd/tfhd/tfxd/trun, mdat, mfra) and recorded in
-// the point's state file (see IngestState.cs). Other requests get the site's files.
+// the point's state file (see IngestState.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,21 +91,6 @@ namespace IisMediaServices
                     }
                     log.WriteLine("POST {0} from {1}", context.Request.Url.AbsolutePath, context.Request.RemoteEndPoint);
                     Ingest(ismlPath, stream.Groups[1].Value, context.Request.RemoteEndPoint.ToString(), IngestArchive.Open(ismlPath, stream.Groups[1].Value, context.Request.InputStream, log));
-                }
-                else if (context.Request.HttpMethod == "GET" || context.Request.HttpMethod == "HEAD")
-                {
-                    string path = Path.Combine(siteFolder, string.Join(Path.DirectorySeparatorChar.ToString(), segments));
-                    if (!File.Exists(path))
-                    {
-                        throw new IngestException(404, "not found: " + context.Request.Url.AbsolutePath);
-                    }
-                    byte[] content = File.ReadAllBytes(path);
-                    response.ContentType = path.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) || path.EndsWith(".isml", StringComparison.OrdinalIgnoreCase) ? "text/xml" : "application/octet-stream";
-                    response.ContentLength64 = content.Length;
-                    if (context.Request.HttpMethod == "GET")
-                    {
-                        response.OutputStream.Write(content, 0, content.Length);
-                    }
                 }
                 else
                 {
@@ -259,11 +244,9 @@ namespace IisMediaServices
         private static PendingFragment ParseMoof(byte[] moof)
         {
             var fragment = new PendingFragment();
-            uint defaultDuration = 0, defaultSize = 0;
             foreach (KeyValuePair<string, byte[]> box in Children(moof, 0).Concat(Children(moof, 0).Where(b => b.Key == "traf").SelectMany(b => Children(b.Value, 0))))
             {
                 byte[] b = box.Value;
-                uint flags = ReadUInt32(b, 0) & 0xFFFFFF;
                 if (box.Key == "mfhd")
                 {
                     fragment.Sequence = ReadUInt32(b, 4);
@@ -271,33 +254,19 @@ namespace IisMediaServices
                 else if (box.Key == "tfhd")
                 {
                     fragment.TrackId = ReadUInt32(b, 4);
-                    int i = 8 + ((flags & 1) != 0 ? 8 : 0) + ((flags & 2) != 0 ? 4 : 0);
-                    if ((flags & 8) != 0)
-                    {
-                        defaultDuration = ReadUInt32(b, i);
-                        i += 4;
-                    }
-                    if ((flags & 0x10) != 0)
-                    {
-                        defaultSize = ReadUInt32(b, i);
-                    }
                 }
                 else if (box.Key == "uuid" && ExtendedType(b) == TfxdBoxType)
                 {
-                    bool large = b[16] == 1;
-                    fragment.Time = large ? ReadUInt64(b, 20) : ReadUInt32(b, 20);
-                    fragment.Duration = large ? ReadUInt64(b, 28) : ReadUInt32(b, 24);
+                    fragment.Time = ReadUInt64(b, 20);
+                    fragment.Duration = ReadUInt64(b, 28);
                 }
                 else if (box.Key == "trun")
                 {
                     uint count = ReadUInt32(b, 4);
-                    int i = 8 + ((flags & 1) != 0 ? 4 : 0) + ((flags & 4) != 0 ? 4 : 0);
-                    for (uint n = 0; n < count; n++)
+                    for (int i = 8; i < 8 + 8 * count; i += 8)
                     {
-                        fragment.SampleDurations += (flags & 0x100) != 0 ? ReadUInt32(b, i) : defaultDuration;
-                        i += (flags & 0x100) != 0 ? 4 : 0;
-                        fragment.SampleSizes += (flags & 0x200) != 0 ? ReadUInt32(b, i) : defaultSize;
-                        i += ((flags & 0x200) != 0 ? 4 : 0) + ((flags & 0x400) != 0 ? 4 : 0) + ((flags & 0x800) != 0 ? 4 : 0);
+                        fragment.SampleDurations += ReadUInt32(b, i);
+                        fragment.SampleSizes += ReadUInt32(b, i + 4);
                     }
                 }
             }
@@ -332,31 +301,13 @@ namespace IisMediaServices
                 throw new IngestException(400, "truncated box header");
             }
 
-            ulong size = ReadUInt32(header, 0);
+            uint size = ReadUInt32(header, 0);
             type = Encoding.ASCII.GetString(header, 4, 4);
-            ulong headerSize = 8;
-            if (size == 1)
-            {
-                byte[] large = new byte[8];
-                if (ReadFully(input, large, 0, 8) < 8)
-                {
-                    throw new IngestException(400, "truncated box header");
-                }
-                size = ReadUInt64(large, 0);
-                headerSize = 16;
-            }
-            if (size == 0)
-            {
-                var rest = new MemoryStream();
-                input.CopyTo(rest);
-                body = rest.ToArray();
-                return true;
-            }
-            if (size < headerSize || size - headerSize > int.MaxValue)
+            if (size < 8)
             {
                 throw new IngestException(400, "bad size " + size + " of " + type + " box");
             }
-            body = new byte[size - headerSize];
+            body = new byte[size - 8];
             if (ReadFully(input, body, 0, body.Length) < body.Length)
             {
                 throw new IngestException(400, "truncated " + type + " box");

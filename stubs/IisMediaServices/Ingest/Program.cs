@@ -1,5 +1,5 @@
 // Stand-in for IIS Media Services (Live Smooth Streaming publishing points): starts the ingest listener
-// that serves a folder as the web site and records what encoders push to its .isml publishing points.
+// on a web site's folder that records what encoders push to its .isml publishing points.
 using System;
 using System.IO;
 using System.Threading;
