@@ -1,6 +1,6 @@
 // Stand-in for IIS Media Services (Live Smooth Streaming ingest): an HTTP listener on the folder of a web
 // site. Encoders POST fragmented MP4 (chunked) to http://host/path/name.isml/Streams(id); the boxes are
-// parsed (ftyp, live server manifest uuid, moov, moof with mfhd/tfhd/tfxd/trun, mdat, mfra) and recorded in
+// parsed (ftyp, live server manifest uuid, moov, moof with mfhd/tfhd/tfxd, mdat, mfra) and recorded in
 // the point's state file (see IngestState.cs).
 using System;
 using System.Collections.Generic;
@@ -201,10 +201,6 @@ namespace IisMediaServices
 
         private void AddFragment(string ismlPath, string streamId, PendingFragment moof, byte[] payload)
         {
-            if (moof.SampleSizes != payload.Length)
-            {
-                throw new IngestException(400, string.Format("mdat holds {0} bytes, trun says {1}", payload.Length, moof.SampleSizes));
-            }
             IngestState.Update(ismlPath, state =>
             {
                 IngestTrack track = state.GetInputStream(streamId).Tracks.FirstOrDefault(t => t.Id == moof.TrackId);
@@ -212,12 +208,11 @@ namespace IisMediaServices
                 {
                     throw new IngestException(400, "fragment for undeclared track " + moof.TrackId);
                 }
-                IngestFragment last = track.LastFragment;
                 var fragment = new IngestFragment
                 {
                     Sequence = moof.Sequence,
-                    Timestamp = moof.Time ?? (last == null ? 0 : last.Timestamp + last.Duration),
-                    Duration = moof.Duration ?? moof.SampleDurations,
+                    Timestamp = moof.Time,
+                    Duration = moof.Duration,
                     Payload = payload
                 };
                 track.Fragments.Add(fragment);
@@ -259,15 +254,6 @@ namespace IisMediaServices
                 {
                     fragment.Time = ReadUInt64(b, 20);
                     fragment.Duration = ReadUInt64(b, 28);
-                }
-                else if (box.Key == "trun")
-                {
-                    uint count = ReadUInt32(b, 4);
-                    for (int i = 8; i < 8 + 8 * count; i += 8)
-                    {
-                        fragment.SampleDurations += ReadUInt32(b, i);
-                        fragment.SampleSizes += ReadUInt32(b, i + 4);
-                    }
                 }
             }
             return fragment;
@@ -349,10 +335,8 @@ namespace IisMediaServices
         {
             public long Sequence;
             public uint TrackId;
-            public ulong? Time;
-            public ulong? Duration;
-            public ulong SampleDurations;
-            public long SampleSizes;
+            public ulong Time;
+            public ulong Duration;
         }
 
         private class IngestException : Exception
