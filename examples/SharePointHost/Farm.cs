@@ -23,13 +23,13 @@ namespace SharePointHost
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates"); }
         }
 
-        /// <summary>Creates a site collection (a content file in the first folder SharePointContentFolder names) whose top web
+        /// <summary>Creates a site collection (a content file in the folder SharePointContentFolder names) whose top web
         /// is a root site; the Projects list's RCE magic folder defaults to the given one.</summary>
         public static string NewSite(string url, string title, string rceFolder)
         {
             url = ContentStore.Trim(url);
             string name = new Uri(url).Segments.Last().Trim('/');
-            string folder = ContentStore.NamedFolders.FirstOrDefault() ?? ContentStore.DefaultFolder;
+            string folder = ContentStore.Folder;
             string file = Path.Combine(folder, (name.Length > 0 ? name : new Uri(url).Host) + ".xml");
             if (File.Exists(file))
             {

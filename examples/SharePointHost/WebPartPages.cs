@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Security;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -72,12 +71,10 @@ namespace SharePointHost
                 Copy(file, target);
             }
 
-            // The content folders: the variable's (which the application inherits) and this program's SharePointContent.
-            // Every .aspx URL is a web part page.
+            // The content folder is the variable's, which the application inherits. Every .aspx URL is a web part page.
             File.WriteAllText(Path.Combine(folder, "web.config"), string.Format(
-                "<configuration><appSettings><add key=\"SharePointContentFolder\" value=\"{0}\" /></appSettings><system.web><httpHandlers>" +
-                "<remove verb=\"*\" path=\"*.aspx\" /><add verb=\"*\" path=\"*.aspx\" type=\"{1}, {2}\" /></httpHandlers></system.web></configuration>",
-                SecurityElement.Escape(Path.Combine(source, "SharePointContent")),
+                "<configuration><system.web><httpHandlers>" +
+                "<remove verb=\"*\" path=\"*.aspx\" /><add verb=\"*\" path=\"*.aspx\" type=\"{0}, {1}\" /></httpHandlers></system.web></configuration>",
                 typeof(WebPartPage).FullName,
                 typeof(WebPartPage).Assembly.GetName().Name));
             return folder;

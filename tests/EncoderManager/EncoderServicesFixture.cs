@@ -13,7 +13,7 @@ namespace ContentManager.Tests.EncoderManager
     /// The encoder manager, encoder status and live streaming services opened as ServicesHost opens them (from a
     /// configuration file, in an application domain of their own: 127.0.0.1:8725, 8726, 8727), over a temporary IIS
     /// stand-in site served by the ingest stand-in (127.0.0.1:8728), a project site content file and the encoder
-    /// stand-in of group 1 (127.0.0.1:8729). The collection runs alone: it sets IIS_APPLICATIONHOST_CONFIG.
+    /// stand-in of group 1 (127.0.0.1:8729). The collection runs alone: it sets IIS_APPLICATIONHOST_CONFIG and SharePointContentFolder.
     /// </summary>
     public sealed class EncoderServicesFixture : IDisposable
     {
@@ -31,6 +31,7 @@ namespace ContentManager.Tests.EncoderManager
             Root = Path.Combine(Path.GetTempPath(), "cm-encoders-" + Guid.NewGuid().ToString("N"));
             site = IisSite.Start(Root, 8728);
             Directory.CreateDirectory(Path.Combine(Root, "content"));
+            Environment.SetEnvironmentVariable("SharePointContentFolder", Path.Combine(Root, "content"));
             ContentFile = Path.Combine(Root, "content", "encoders.xml");
             File.WriteAllText(ContentFile,
                 "<Site Id='" + Guid.NewGuid() + "' Url='http://127.0.0.1:8726/sites/encoders'>" +
@@ -100,7 +101,6 @@ namespace ContentManager.Tests.EncoderManager
     <Presets><add Preset='Smooth' StreamName1='video.ismv' StreamName2='audio.isma' /></Presets>
   </EncodersConfiguration>
   <appSettings>
-    <add key='SharePointContentFolder' value='ROOT/content' />
     <add key='LiveStreamingServiceEndPoint' value='http://127.0.0.1:8727/LiveStreamingService.svc' />
     <add key='EncoderStatusServiceEndPoint' value='http://127.0.0.1:8726/EncoderStatusService.svc' />
     <add key='SiteName' value='Default Web Site' />

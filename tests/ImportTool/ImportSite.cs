@@ -22,6 +22,7 @@ namespace ContentManager.Tests.ImportTool
             Directory.CreateDirectory(this.Folder);
             string store = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent");
             Directory.CreateDirectory(store);
+            Environment.SetEnvironmentVariable("SharePointContentFolder", store);
             this.contentFile = Path.Combine(store, name + ".xml");
             File.WriteAllText(this.contentFile, content.Replace(SampleUrl, this.Url));
         }

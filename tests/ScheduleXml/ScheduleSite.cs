@@ -75,6 +75,7 @@ namespace ContentManager.Tests.ScheduleXml
                 .Replace("$CONTENT2", ContentFields.Replace("$ASSETS", "{9}").Replace("$PLATFORMS", "{10}"));
             string store = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent");
             Directory.CreateDirectory(store);
+            Environment.SetEnvironmentVariable("SharePointContentFolder", store);
             this.contentFile = Path.Combine(store, name + ".xml");
             File.WriteAllText(this.contentFile, string.Format(content, ids)
                 .Replace("$SITE", this.Url).Replace("$FTP", ftpAddress));

@@ -18,6 +18,7 @@ namespace ContentManager.Tests.SharePointSites
             this.RceFolder = Path.Combine(Path.GetTempPath(), name);
             this.contentFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent", name + ".xml");
             Directory.CreateDirectory(this.RceFolder);
+            Environment.SetEnvironmentVariable("SharePointContentFolder", Path.GetDirectoryName(this.contentFile));
             Farm.NewSite(this.SiteUrl, "MMPCM", this.RceFolder);
             Farm.NewWeb(this.SiteUrl, "project1", "Project 1", "First project");
         }

@@ -30,6 +30,7 @@ namespace ContentManager.Tests.WebParts
         {
             this.site = "http://localhost/sites/" + this.name;
             this.web = this.site + "/project1";
+            Environment.SetEnvironmentVariable("SharePointContentFolder", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent"));
             Farm.NewSite(this.site, "MMPCM", null);
             Farm.NewWeb(this.site, "project1", "Project 1", string.Empty);
         }

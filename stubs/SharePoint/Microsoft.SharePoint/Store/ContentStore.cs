@@ -1,11 +1,9 @@
 // Stand-in for the SharePoint content database (read and written by the Microsoft.SharePoint server object
 // model stand-in; plain XML and no object model types, so the client object model stand-in can compile it too).
 //
-// A site collection is one XML content file (*.xml) in a content folder. The folders searched are the ones the
-// environment variable SharePointContentFolder names (several joined by the path separator), else the one the
-// appSetting of that name gives, and always "SharePointContent" under the application's base directory (tests put
-// their files there, each with its own site URL, and leave the variable alone). Files whose root is not <Site> are
-// ignored; the longest site URL that prefixes the requested URL wins.
+// A site collection is one XML content file (*.xml) in the content folder: the one the environment variable
+// SharePointContentFolder names, else the appSetting of that name. Files whose root is not <Site> are ignored; the
+// longest site URL that prefixes the requested URL wins.
 //
 // <Site Id="guid" Url="http://localhost/sites/media">          the site collection; Url is absolute
 //   <Web Id="guid" Url="http://localhost/sites/media" Title="Media" Locale="1033">   root web; webs nest
@@ -48,31 +46,14 @@ namespace Microsoft.SharePoint.Store
 
         private static readonly Dictionary<string, Entry> Cache = new Dictionary<string, Entry>(StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>Gets the folders holding the content files.</summary>
-        public static IEnumerable<string> Folders
-        {
-            get { return NamedFolders.Concat(new[] { DefaultFolder }).Where(Directory.Exists); }
-        }
-
-        /// <summary>Gets the folders the setting names, as full paths, whether they exist or not.</summary>
-        public static IEnumerable<string> NamedFolders
+        /// <summary>Gets the folder holding the content files, as the setting names it (null when none does).</summary>
+        public static string Folder
         {
             get
             {
                 string setting = Environment.GetEnvironmentVariable(FolderSetting);
-                if (string.IsNullOrEmpty(setting))
-                {
-                    setting = ConfigurationManager.AppSettings[FolderSetting];
-                }
-
-                return (setting ?? string.Empty).Split(Path.PathSeparator).Where(f => f.Length > 0).Select(Path.GetFullPath).ToList();
+                return string.IsNullOrEmpty(setting) ? ConfigurationManager.AppSettings[FolderSetting] : setting;
             }
-        }
-
-        /// <summary>Gets the folder searched always: SharePointContent under the application's base directory.</summary>
-        public static string DefaultFolder
-        {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent"); }
         }
 
         /// <summary>Opens the site collection whose URL prefixes the given URL.</summary>
@@ -82,7 +63,8 @@ namespace Microsoft.SharePoint.Store
         {
             string best = null;
             int bestLength = -1;
-            foreach (string file in Folders.SelectMany(f => Directory.GetFiles(f, "*.xml")))
+            string folder = Folder;
+            foreach (string file in Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml") : new string[0])
             {
                 string siteUrl = ReadSiteUrl(file);
                 if (siteUrl != null && IsUnder(url, siteUrl) && siteUrl.Length > bestLength)
@@ -95,7 +77,7 @@ namespace Microsoft.SharePoint.Store
             if (best == null)
             {
                 throw new FileNotFoundException(string.Format(
-                    CultureInfo.InvariantCulture, "No site collection content file in {0} holds {1}", string.Join(", ", Folders), url));
+                    CultureInfo.InvariantCulture, "No site collection content file in {0} holds {1}", folder, url));
             }
 
             return Load(best).Root;
