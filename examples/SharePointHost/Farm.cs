@@ -207,7 +207,7 @@ namespace SharePointHost
             if (receiver != null)
             {
                 Create<SPFeatureReceiver>((string)feature.Attribute("ReceiverAssembly"), receiver)
-                    .FeatureActivated(new SPFeatureReceiverProperties(new SPFeature(id, web)));
+                    .FeatureActivated(new SPFeatureReceiverProperties(new SPFeature(web)));
             }
         }
 

@@ -17,11 +17,6 @@ namespace Microsoft.SharePoint.Taxonomy
         /// <param name="site">The site collection.</param>
         public TaxonomySession(SPSite site)
         {
-            if (site == null)
-            {
-                throw new ArgumentNullException("site");
-            }
-
             this.TermStores = new TermStoreCollection(site.Element);
         }
 
@@ -41,26 +36,21 @@ namespace Microsoft.SharePoint.Taxonomy
             this.site = site;
         }
 
-        /// <summary>Gets the number of term stores.</summary>
-        public int Count
-        {
-            get { return this.site.Elements("TermStore").Count(); }
-        }
-
         /// <summary>Gets a term store by id.</summary>
         /// <param name="id">The id (a taxonomy field's SspId).</param>
         /// <returns>The term store.</returns>
         public TermStore this[Guid id]
         {
-            get { return this.Find(s => s.Id == id, id.ToString()); }
-        }
+            get
+            {
+                TermStore store = Enumerable.FirstOrDefault(this, s => s.Id == id);
+                if (store == null)
+                {
+                    throw new ArgumentOutOfRangeException("id", "There is no term store " + id);
+                }
 
-        /// <summary>Gets a term store by name.</summary>
-        /// <param name="name">The name.</param>
-        /// <returns>The term store.</returns>
-        public TermStore this[string name]
-        {
-            get { return this.Find(s => s.Name == name, name); }
+                return store;
+            }
         }
 
         /// <summary>Enumerates the term stores.</summary>
@@ -75,17 +65,6 @@ namespace Microsoft.SharePoint.Taxonomy
         IEnumerator IEnumerable.GetEnumerator()
         {
             return this.GetEnumerator();
-        }
-
-        private TermStore Find(Func<TermStore, bool> match, string name)
-        {
-            TermStore store = Enumerable.FirstOrDefault(this, match);
-            if (store == null)
-            {
-                throw new ArgumentOutOfRangeException("name", "There is no term store " + name);
-            }
-
-            return store;
         }
     }
 
@@ -103,12 +82,6 @@ namespace Microsoft.SharePoint.Taxonomy
         public Guid Id
         {
             get { return ContentStore.ToGuid(ContentStore.Attr(this.Element, "Id")); }
-        }
-
-        /// <summary>Gets the name.</summary>
-        public string Name
-        {
-            get { return ContentStore.Attr(this.Element, "Name"); }
         }
 
         /// <summary>Gets the TermStore element.</summary>
@@ -138,18 +111,6 @@ namespace Microsoft.SharePoint.Taxonomy
         internal TermSet(XElement element)
         {
             this.Element = element;
-        }
-
-        /// <summary>Gets the id.</summary>
-        public Guid Id
-        {
-            get { return ContentStore.ToGuid(ContentStore.Attr(this.Element, "Id")); }
-        }
-
-        /// <summary>Gets the name.</summary>
-        public string Name
-        {
-            get { return ContentStore.Attr(this.Element, "Name"); }
         }
 
         /// <summary>Gets the terms.</summary>
@@ -188,20 +149,6 @@ namespace Microsoft.SharePoint.Taxonomy
         internal TermCollection(IEnumerable<Term> terms)
         {
             this.terms = terms.ToList();
-        }
-
-        /// <summary>Gets the number of terms.</summary>
-        public int Count
-        {
-            get { return this.terms.Count; }
-        }
-
-        /// <summary>Gets a term by label.</summary>
-        /// <param name="name">The label.</param>
-        /// <returns>The term.</returns>
-        public Term this[string name]
-        {
-            get { return this.terms.First(t => t.Name == name); }
         }
 
         /// <summary>Enumerates the terms.</summary>
@@ -273,7 +220,7 @@ namespace Microsoft.SharePoint.Taxonomy
         /// <param name="taxValue">The value.</param>
         public void SetFieldValue(SPListItem item, TaxonomyFieldValue taxValue)
         {
-            item[this.InternalName] = taxValue == null ? null : taxValue.ToString();
+            item[this.InternalName] = taxValue.ToString();
         }
 
         /// <summary>Sets several terms on the item.</summary>
@@ -281,12 +228,7 @@ namespace Microsoft.SharePoint.Taxonomy
         /// <param name="taxValueCollection">The values.</param>
         public void SetFieldValue(SPListItem item, TaxonomyFieldValueCollection taxValueCollection)
         {
-            if (!this.AllowMultipleValues && taxValueCollection != null && taxValueCollection.Count > 1)
-            {
-                throw new ArgumentException("Field " + this.InternalName + " takes one term only");
-            }
-
-            item[this.InternalName] = taxValueCollection == null ? null : taxValueCollection.ToString();
+            item[this.InternalName] = taxValueCollection.ToString();
         }
     }
 

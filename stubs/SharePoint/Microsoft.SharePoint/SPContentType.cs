@@ -18,11 +18,6 @@ namespace Microsoft.SharePoint
         /// <param name="id">The hexadecimal id.</param>
         public SPContentTypeId(string id)
         {
-            if (id == null || !id.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
-            {
-                throw new ArgumentException("Invalid content type id: " + id);
-            }
-
             this.id = id.ToUpperInvariant().Replace("0X", "0x");
         }
 
@@ -99,11 +94,10 @@ namespace Microsoft.SharePoint
             get { return new SPContentTypeId(ContentStore.Attr(this.Element, "Id")); }
         }
 
-        /// <summary>Gets or sets the name.</summary>
+        /// <summary>Gets the name.</summary>
         public string Name
         {
             get { return ContentStore.Attr(this.Element, "Name"); }
-            set { this.Element.SetAttributeValue("Name", value); }
         }
 
         /// <summary>Gets the ContentType element.</summary>
@@ -118,12 +112,6 @@ namespace Microsoft.SharePoint
         internal SPContentTypeCollection(XElement owner)
         {
             this.Owner = owner;
-        }
-
-        /// <summary>Gets the number of content types.</summary>
-        public int Count
-        {
-            get { return this.Owner.Elements("ContentType").Count(); }
         }
 
         /// <summary>Gets the element holding the ContentType elements.</summary>

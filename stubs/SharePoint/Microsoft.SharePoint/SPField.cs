@@ -3,9 +3,6 @@
 namespace Microsoft.SharePoint
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.Linq;
     using System.Reflection;
     using System.Xml.Linq;
     using Microsoft.SharePoint.Store;
@@ -22,12 +19,6 @@ namespace Microsoft.SharePoint
             this.Element = element;
         }
 
-        /// <summary>Gets the field id.</summary>
-        public Guid Id
-        {
-            get { return ContentStore.ToGuid(this.GetProperty("Id")); }
-        }
-
         /// <summary>Gets the internal name.</summary>
         public string InternalName
         {
@@ -41,23 +32,10 @@ namespace Microsoft.SharePoint
             set { this.Element.SetAttributeValue("StaticName", value); }
         }
 
-        /// <summary>Gets or sets the display name (the internal name when none is given).</summary>
-        public string Title
-        {
-            get { return this.GetProperty("DisplayName") ?? this.InternalName; }
-            set { this.Element.SetAttributeValue("DisplayName", value); }
-        }
-
         /// <summary>Gets the type name, e.g. Text, Lookup, LookupMulti, TaxonomyFieldTypeMulti.</summary>
         public string TypeAsString
         {
             get { return this.GetProperty("Type"); }
-        }
-
-        /// <summary>Gets the schema XML.</summary>
-        public string SchemaXml
-        {
-            get { return this.Element.ToString(SaveOptions.DisableFormatting); }
         }
 
         /// <summary>Gets the Field element.</summary>
@@ -99,13 +77,6 @@ namespace Microsoft.SharePoint
             set { this.Element.SetAttributeValue("List", value); }
         }
 
-        /// <summary>Gets or sets the target web id.</summary>
-        public Guid LookupWebId
-        {
-            get { return ContentStore.ToGuid(this.GetProperty("WebId")); }
-            set { this.Element.SetAttributeValue("WebId", value); }
-        }
-
         /// <summary>Gets or sets the shown field of the target list.</summary>
         public string LookupField
         {
@@ -122,7 +93,7 @@ namespace Microsoft.SharePoint
     }
 
     /// <summary>The fields of a list or the site columns of a web.</summary>
-    public partial class SPFieldCollection : IEnumerable<SPField>
+    public partial class SPFieldCollection
     {
         /// <summary>Initializes a new instance of the <see cref="SPFieldCollection"/> class.</summary>
         /// <param name="web">The web.</param>
@@ -131,12 +102,6 @@ namespace Microsoft.SharePoint
         {
             this.Web = web;
             this.List = list;
-        }
-
-        /// <summary>Gets the number of fields.</summary>
-        public int Count
-        {
-            get { return ContentStore.Fields(this.Owner).Count(); }
         }
 
         /// <summary>Gets the web.</summary>
@@ -166,42 +131,6 @@ namespace Microsoft.SharePoint
 
                 return this.Create(field);
             }
-        }
-
-        /// <summary>Tells whether a field of that name exists.</summary>
-        /// <param name="strDisplayName">The name.</param>
-        /// <returns>True when it exists.</returns>
-        public bool ContainsField(string strDisplayName)
-        {
-            return ContentStore.Field(this.Owner, strDisplayName) != null;
-        }
-
-        /// <summary>Gets a field by internal name.</summary>
-        /// <param name="strName">The internal name.</param>
-        /// <returns>The field.</returns>
-        public SPField GetFieldByInternalName(string strName)
-        {
-            XElement field = ContentStore.Fields(this.Owner).FirstOrDefault(f => ContentStore.Attr(f, "Name") == strName);
-            if (field == null)
-            {
-                throw new ArgumentException("Value does not fall within the expected range. Field: " + strName);
-            }
-
-            return this.Create(field);
-        }
-
-        /// <summary>Enumerates the fields.</summary>
-        /// <returns>The enumerator.</returns>
-        public IEnumerator<SPField> GetEnumerator()
-        {
-            return ContentStore.Fields(this.Owner).Select(this.Create).ToList().GetEnumerator();
-        }
-
-        /// <summary>Enumerates the fields.</summary>
-        /// <returns>The enumerator.</returns>
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
         }
 
         /// <summary>Makes the field object of the element's type (taxonomy fields come from Microsoft.SharePoint.Taxonomy).</summary>

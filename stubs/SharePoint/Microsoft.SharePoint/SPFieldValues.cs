@@ -24,25 +24,11 @@ namespace Microsoft.SharePoint
             this.LookupValue = lookupValue;
         }
 
-        /// <summary>Initializes a new instance of the <see cref="SPFieldLookupValue"/> class from "id;#text".</summary>
-        /// <param name="fieldValue">The field value.</param>
-        public SPFieldLookupValue(string fieldValue)
-        {
-            if (string.IsNullOrEmpty(fieldValue))
-            {
-                return;
-            }
-
-            string[] parts = fieldValue.Split(new[] { ";#" }, 2, StringSplitOptions.None);
-            this.LookupId = int.Parse(parts[0], CultureInfo.InvariantCulture);
-            this.LookupValue = parts.Length > 1 ? parts[1] : null;
-        }
-
         /// <summary>Gets or sets the target item ID.</summary>
         public int LookupId { get; set; }
 
         /// <summary>Gets the target item text.</summary>
-        public string LookupValue { get; internal set; }
+        public string LookupValue { get; private set; }
 
         /// <summary>Gives "id;#text".</summary>
         /// <returns>The field value.</returns>
@@ -82,11 +68,6 @@ namespace Microsoft.SharePoint
     /// <summary>A hyperlink value "url, description".</summary>
     public partial class SPFieldUrlValue
     {
-        /// <summary>Initializes a new instance of the <see cref="SPFieldUrlValue"/> class.</summary>
-        public SPFieldUrlValue()
-        {
-        }
-
         /// <summary>Initializes a new instance of the <see cref="SPFieldUrlValue"/> class from "url, description".</summary>
         /// <param name="fieldValue">The field value.</param>
         public SPFieldUrlValue(string fieldValue)

@@ -27,11 +27,10 @@ namespace Microsoft.SharePoint
             get { return ContentStore.ToGuid(ContentStore.Attr(this.Element, "Id")); }
         }
 
-        /// <summary>Gets or sets the title.</summary>
+        /// <summary>Gets the title.</summary>
         public string Title
         {
             get { return ContentStore.Attr(this.Element, "Title"); }
-            set { this.Element.SetAttributeValue("Title", value); }
         }
 
         /// <summary>Gets or sets a value indicating whether new and changed items wait for approval.</summary>
@@ -76,11 +75,6 @@ namespace Microsoft.SharePoint
         /// <returns>The items.</returns>
         public SPListItemCollection GetItems(SPQuery query)
         {
-            if (query == null)
-            {
-                throw new ArgumentNullException("query");
-            }
-
             Func<SPListItem, bool> matches = query.Matcher();
             IEnumerable<XElement> items = this.Element.Elements("Item").Where(i => matches(new SPListItem(this, i)));
             if (query.RowLimit > 0)
@@ -122,12 +116,6 @@ namespace Microsoft.SharePoint
             this.Web = web;
         }
 
-        /// <summary>Gets the number of lists.</summary>
-        public int Count
-        {
-            get { return this.Web.Element.Elements("List").Count(); }
-        }
-
         /// <summary>Gets the web.</summary>
         internal SPWeb Web { get; private set; }
 
@@ -138,13 +126,13 @@ namespace Microsoft.SharePoint
         {
             get
             {
-                SPList list = this.TryGetList(strListName);
+                XElement list = ContentStore.ListByTitle(this.Web.Element, strListName);
                 if (list == null)
                 {
                     throw new ArgumentException("List '" + strListName + "' does not exist at site with URL '" + this.Web.Url + "'.");
                 }
 
-                return list;
+                return new SPList(this.Web, list);
             }
         }
 
@@ -163,15 +151,6 @@ namespace Microsoft.SharePoint
 
                 return new SPList(this.Web, list);
             }
-        }
-
-        /// <summary>Finds a list by title.</summary>
-        /// <param name="listTitle">The title.</param>
-        /// <returns>The list, or null.</returns>
-        public SPList TryGetList(string listTitle)
-        {
-            XElement list = ContentStore.ListByTitle(this.Web.Element, listTitle);
-            return list == null ? null : new SPList(this.Web, list);
         }
 
         /// <summary>Enumerates the lists.</summary>

@@ -20,13 +20,7 @@ namespace Microsoft.SharePoint
         Denied = 1,
 
         /// <summary>Waiting for approval.</summary>
-        Pending = 2,
-
-        /// <summary>Not yet submitted.</summary>
-        Draft = 3,
-
-        /// <summary>Scheduled for approval.</summary>
-        Scheduled = 4
+        Pending = 2
     }
 
     /// <summary>An item with field values.</summary>
@@ -92,21 +86,21 @@ namespace Microsoft.SharePoint
                     return null;
                 }
 
-                return this.moderation ?? (this.moderation = new SPModerationInformation { Status = this.StoredStatus ?? SPModerationStatusType.Pending });
+                if (this.moderation == null)
+                {
+                    string status = ContentStore.Attr(this.Element, "ModerationStatus");
+                    this.moderation = new SPModerationInformation
+                    {
+                        Status = status == null ? SPModerationStatusType.Pending : (SPModerationStatusType)Enum.Parse(typeof(SPModerationStatusType), status)
+                    };
+                }
+
+                return this.moderation;
             }
         }
 
         /// <summary>Gets the item's working copy of its Item element.</summary>
         internal XElement Element { get; private set; }
-
-        private SPModerationStatusType? StoredStatus
-        {
-            get
-            {
-                string status = ContentStore.Attr(this.Element, "ModerationStatus");
-                return status == null ? (SPModerationStatusType?)null : (SPModerationStatusType)Enum.Parse(typeof(SPModerationStatusType), status);
-            }
-        }
 
         /// <summary>Gets or sets a field value by internal or display name, typed as the field's type.</summary>
         /// <param name="fieldName">The field name.</param>
@@ -115,12 +109,6 @@ namespace Microsoft.SharePoint
         {
             get
             {
-                if (fieldName == "_ModerationStatus")
-                {
-                    SPModerationStatusType? status = this.StoredStatus;
-                    return status.HasValue ? (object)(int)status.Value : null;
-                }
-
                 XElement field = this.FieldElement(fieldName);
                 string raw = ContentStore.GetValue(this.Element, ContentStore.Attr(field, "Name"));
                 return raw == null ? null : FromRaw(field, raw);
@@ -158,16 +146,6 @@ namespace Microsoft.SharePoint
             this.OnUpdated(added);
         }
 
-        /// <summary>Removes the item from its list.</summary>
-        public void Delete()
-        {
-            if (this.stored != null && this.stored.Parent != null)
-            {
-                this.stored.Remove();
-                ContentStore.Save(this.ParentList.Element);
-            }
-        }
-
         /// <summary>Converts a stored value to the type the field gives.</summary>
         /// <param name="field">The Field element.</param>
         /// <param name="raw">The stored value.</param>
@@ -177,11 +155,8 @@ namespace Microsoft.SharePoint
             switch (ContentStore.Attr(field, "Type"))
             {
                 case "Counter":
-                case "Integer":
                     return ContentStore.ToInt(raw);
                 case "Number":
-                case "Currency":
-                case "AverageRating":
                     return double.Parse(raw, CultureInfo.InvariantCulture);
                 case "Boolean":
                     return raw == "1" || raw.Equals("TRUE", StringComparison.OrdinalIgnoreCase);
@@ -212,7 +187,7 @@ namespace Microsoft.SharePoint
 
             double number;
             DateTime date;
-            if ((type == "Number" || type == "Currency") && !double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+            if (type == "Number" && !double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
             {
                 throw new ArgumentException("Invalid number value for field " + ContentStore.Attr(field, "Name") + ": " + text);
             }
@@ -282,20 +257,6 @@ namespace Microsoft.SharePoint
             return new SPListItem(this.List, null);
         }
 
-        /// <summary>Gets an item of the set by ID.</summary>
-        /// <param name="id">The item ID.</param>
-        /// <returns>The item.</returns>
-        public SPListItem GetItemById(int id)
-        {
-            SPListItem item = this.items.FirstOrDefault(i => i.ID == id);
-            if (item == null)
-            {
-                throw new ArgumentException("Item does not exist. It may have been deleted by another user.");
-            }
-
-            return item;
-        }
-
         /// <summary>Enumerates the items.</summary>
         /// <returns>The enumerator.</returns>
         public IEnumerator<SPListItem> GetEnumerator()
@@ -316,8 +277,5 @@ namespace Microsoft.SharePoint
     {
         /// <summary>Gets or sets the status (written by the item's Update).</summary>
         public SPModerationStatusType Status { get; set; }
-
-        /// <summary>Gets or sets the approver's comment.</summary>
-        public string Comment { get; set; }
     }
 }

@@ -1,11 +1,10 @@
 // Stand-in for Microsoft.SharePoint.SPQuery (SharePoint 2010 server object model): a CAML query evaluated on
-// the items of a content file. Where supports And, Or, Eq, Neq, Contains, IsNull and IsNotNull; a FieldRef with
-// LookupId='TRUE' compares lookup IDs, otherwise lookup texts; _ModerationStatus compares the status name or number.
+// the items of a content file. Where holds one Eq on a Text or Lookup value; a FieldRef with LookupId='TRUE'
+// compares lookup IDs, otherwise lookup texts (read from the target list).
 namespace Microsoft.SharePoint
 {
     using System;
     using System.Collections.Generic;
-    using System.Globalization;
     using System.Linq;
     using System.Xml.Linq;
     using Microsoft.SharePoint.Store;
@@ -13,11 +12,8 @@ namespace Microsoft.SharePoint
     /// <summary>A CAML query on a list.</summary>
     public partial class SPQuery
     {
-        /// <summary>Gets or sets the CAML (a Where element, optionally an OrderBy).</summary>
+        /// <summary>Gets or sets the CAML (a Where element).</summary>
         public string Query { get; set; }
-
-        /// <summary>Gets or sets the view fields (all fields are returned).</summary>
-        public string ViewFields { get; set; }
 
         /// <summary>Gets or sets the most items returned; 0 for all.</summary>
         public uint RowLimit { get; set; }
@@ -26,50 +22,15 @@ namespace Microsoft.SharePoint
         /// <returns>The test: true when the item is selected.</returns>
         internal Func<SPListItem, bool> Matcher()
         {
-            XElement where = string.IsNullOrEmpty(this.Query) ? null : XElement.Parse("<Query>" + this.Query + "</Query>").Element("Where");
-            return item => where == null || where.Elements().All(e => Evaluate(e, item));
-        }
-
-        private static bool Evaluate(XElement node, SPListItem item)
-        {
-            switch (node.Name.LocalName)
-            {
-                case "And":
-                    return node.Elements().All(e => Evaluate(e, item));
-                case "Or":
-                    return node.Elements().Any(e => Evaluate(e, item));
-            }
-
-            XElement fieldRef = node.Element("FieldRef");
-            string value = (string)node.Element("Value");
-            List<string> actual = Values(item, fieldRef).ToList();
-            switch (node.Name.LocalName)
-            {
-                case "Eq":
-                    return actual.Any(a => Same(a, value));
-                case "Neq":
-                    return !actual.Any(a => Same(a, value));
-                case "Contains":
-                    return actual.Any(a => a.IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0);
-                case "IsNull":
-                    return actual.Count == 0;
-                case "IsNotNull":
-                    return actual.Count > 0;
-                default:
-                    throw new SPException("Unsupported CAML element: " + node.Name.LocalName);
-            }
+            XElement eq = XElement.Parse("<Query>" + this.Query + "</Query>").Element("Where").Element("Eq");
+            XElement fieldRef = eq.Element("FieldRef");
+            string value = (string)eq.Element("Value");
+            return item => Values(item, fieldRef).Any(a => string.Equals(a, value, StringComparison.OrdinalIgnoreCase));
         }
 
         private static IEnumerable<string> Values(SPListItem item, XElement fieldRef)
         {
-            string name = ContentStore.Attr(fieldRef, "Name");
-            if (name == "_ModerationStatus")
-            {
-                object status = item[name];
-                return status == null ? new string[0] : new[] { ((SPModerationStatusType)(int)status).ToString(), status.ToString() };
-            }
-
-            XElement field = item.FieldElement(name);
+            XElement field = item.FieldElement(ContentStore.Attr(fieldRef, "Name"));
             string raw = ContentStore.GetValue(item.Element, ContentStore.Attr(field, "Name"));
             if (raw == null)
             {
@@ -85,30 +46,6 @@ namespace Microsoft.SharePoint
             }
 
             return new[] { raw };
-        }
-
-        private static bool Same(string actual, string expected)
-        {
-            double a, b;
-            DateTime x, y;
-            if (string.Equals(actual, expected, StringComparison.OrdinalIgnoreCase))
-            {
-                return true;
-            }
-
-            if (double.TryParse(actual, NumberStyles.Float, CultureInfo.InvariantCulture, out a)
-                && double.TryParse(expected, NumberStyles.Float, CultureInfo.InvariantCulture, out b))
-            {
-                return a == b;
-            }
-
-            if ((expected == "TRUE" && actual == "1") || (expected == "FALSE" && actual == "0"))
-            {
-                return true;
-            }
-
-            return actual.Contains("-") && DateTime.TryParse(actual, CultureInfo.InvariantCulture, DateTimeStyles.None, out x)
-                && DateTime.TryParse(expected, CultureInfo.InvariantCulture, DateTimeStyles.None, out y) && x == y;
         }
     }
 }

@@ -15,19 +15,8 @@ namespace Microsoft.SharePoint
         /// <param name="requestUrl">An absolute URL.</param>
         public SPSite(string requestUrl)
         {
-            if (requestUrl == null)
-            {
-                throw new ArgumentNullException("requestUrl");
-            }
-
             this.requestUrl = requestUrl;
             this.Element = ContentStore.OpenSite(requestUrl);
-        }
-
-        /// <summary>Gets the site collection id.</summary>
-        public Guid ID
-        {
-            get { return ContentStore.ToGuid(ContentStore.Attr(this.Element, "Id")); }
         }
 
         /// <summary>Gets the absolute URL of the site collection.</summary>

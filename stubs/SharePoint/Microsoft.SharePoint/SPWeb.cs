@@ -3,7 +3,6 @@
 namespace Microsoft.SharePoint
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
@@ -44,17 +43,10 @@ namespace Microsoft.SharePoint
             }
         }
 
-        /// <summary>Gets the last URL segment.</summary>
-        public string Name
-        {
-            get { return this.IsRootWeb ? string.Empty : this.Url.Substring(this.Url.LastIndexOf('/') + 1); }
-        }
-
-        /// <summary>Gets or sets the title.</summary>
+        /// <summary>Gets the title.</summary>
         public string Title
         {
             get { return ContentStore.Attr(this.Element, "Title"); }
-            set { this.Element.SetAttributeValue("Title", value); }
         }
 
         /// <summary>Gets the locale (Locale attribute, an LCID; 1033 when absent).</summary>
@@ -82,12 +74,6 @@ namespace Microsoft.SharePoint
             get { return this.IsRootWeb ? null : new SPWeb(this.Site, this.Element.Parent); }
         }
 
-        /// <summary>Gets the direct sub webs.</summary>
-        public SPWebCollection Webs
-        {
-            get { return new SPWebCollection(this.Site, this.Element.Elements("Web")); }
-        }
-
         /// <summary>Gets the lists.</summary>
         public SPListCollection Lists
         {
@@ -103,35 +89,20 @@ namespace Microsoft.SharePoint
         /// <summary>Gets the Web element.</summary>
         internal XElement Element { get; private set; }
 
-        /// <summary>Runs a batch of methods; the Delete command removes the item named by ID from the list named by SetList.</summary>
+        /// <summary>Runs a batch of Delete methods: each removes the item named by ID from the list named by SetList.</summary>
         /// <param name="strBatchData">The Batch XML.</param>
-        /// <returns>The Results XML, one Result per method.</returns>
+        /// <returns>The Results XML (empty: callers do not read it).</returns>
         public string ProcessBatchData(string strBatchData)
         {
-            XElement batch = XElement.Parse(strBatchData);
-            XElement results = new XElement("Results");
-            foreach (XElement method in batch.Elements("Method"))
+            foreach (XElement method in XElement.Parse(strBatchData).Elements("Method"))
             {
-                Guid listId = ContentStore.ToGuid((string)method.Element("SetList"));
-                Func<string, string> var = name => method.Elements("SetVar")
-                    .Where(v => ContentStore.Attr(v, "Name") == name).Select(v => v.Value).FirstOrDefault();
-                XElement list = ContentStore.ById(this.Site.Element, "List", listId);
-                XElement item = list == null ? null : ContentStore.Item(list, ContentStore.ToInt(var("ID")));
-                int code = 0;
-                if (item == null || var("Cmd") != "Delete")
-                {
-                    code = -1;
-                }
-                else
-                {
-                    item.Remove();
-                }
-
-                results.Add(new XElement("Result", new XAttribute("ID", var("ID") ?? string.Empty), new XAttribute("Code", code)));
+                XElement list = ContentStore.ById(this.Site.Element, "List", ContentStore.ToGuid((string)method.Element("SetList")));
+                string id = method.Elements("SetVar").Where(v => ContentStore.Attr(v, "Name") == "ID").Select(v => v.Value).First();
+                ContentStore.Item(list, ContentStore.ToInt(id)).Remove();
             }
 
             ContentStore.Save(this.Site.Element);
-            return results.ToString(SaveOptions.DisableFormatting);
+            return "<Results />";
         }
 
         /// <summary>Writes the web's changes.</summary>
@@ -153,7 +124,7 @@ namespace Microsoft.SharePoint
     }
 
     /// <summary>A collection of webs.</summary>
-    public partial class SPWebCollection : IEnumerable<SPWeb>
+    public partial class SPWebCollection
     {
         private readonly SPSite site;
 
@@ -166,20 +137,6 @@ namespace Microsoft.SharePoint
         {
             this.site = site;
             this.webs = webs.ToList();
-        }
-
-        /// <summary>Gets the number of webs.</summary>
-        public int Count
-        {
-            get { return this.webs.Count; }
-        }
-
-        /// <summary>Gets a web by position.</summary>
-        /// <param name="index">The index.</param>
-        /// <returns>The web.</returns>
-        public SPWeb this[int index]
-        {
-            get { return new SPWeb(this.site, this.webs[index]); }
         }
 
         /// <summary>Gets a web by id.</summary>
@@ -200,20 +157,6 @@ namespace Microsoft.SharePoint
                 XElement web = ContentStore.WebAt(this.site.Element, strUrl);
                 return this.Find(w => w == web, strUrl);
             }
-        }
-
-        /// <summary>Enumerates the webs.</summary>
-        /// <returns>The enumerator.</returns>
-        public IEnumerator<SPWeb> GetEnumerator()
-        {
-            return this.webs.Select(w => new SPWeb(this.site, w)).GetEnumerator();
-        }
-
-        /// <summary>Enumerates the webs.</summary>
-        /// <returns>The enumerator.</returns>
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
         }
 
         private SPWeb Find(Func<XElement, bool> match, string name)

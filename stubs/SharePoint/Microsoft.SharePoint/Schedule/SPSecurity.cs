@@ -2,7 +2,6 @@
 // users, so code run with elevated privileges runs as it is, on the caller's thread.
 namespace Microsoft.SharePoint
 {
-    using System;
 
     /// <summary>Security helpers.</summary>
     public static partial class SPSecurity
@@ -14,11 +13,6 @@ namespace Microsoft.SharePoint
         /// <param name="secureCode">The code.</param>
         public static void RunWithElevatedPrivileges(CodeToRunElevated secureCode)
         {
-            if (secureCode == null)
-            {
-                throw new ArgumentNullException("secureCode");
-            }
-
             secureCode();
         }
     }

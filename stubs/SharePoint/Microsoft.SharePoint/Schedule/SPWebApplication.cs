@@ -45,10 +45,10 @@ namespace Microsoft.SharePoint.Administration
         {
             get
             {
-                string url = strSiteName != null && strSiteName.StartsWith("/", StringComparison.Ordinal)
+                string url = strSiteName.StartsWith("/", StringComparison.Ordinal)
                     ? this.webApplication.Url + strSiteName
                     : strSiteName;
-                if (url == null || !ContentStore.IsUnder(url, this.webApplication.Url))
+                if (!ContentStore.IsUnder(url, this.webApplication.Url))
                 {
                     throw new ArgumentException("The site " + strSiteName + " is not in the web application " + this.webApplication.Url + ".");
                 }

@@ -3,9 +3,6 @@
 // Update(true), which pushes links and form templates down to the copies held by lists of this web and below.
 namespace Microsoft.SharePoint
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.Linq;
     using System.Xml.Linq;
     using Microsoft.SharePoint.Store;
@@ -98,11 +95,6 @@ namespace Microsoft.SharePoint
         /// <param name="field">The field.</param>
         public SPFieldLink(SPField field)
         {
-            if (field == null)
-            {
-                throw new ArgumentNullException("field");
-            }
-
             this.Name = field.InternalName;
         }
 
@@ -111,7 +103,7 @@ namespace Microsoft.SharePoint
     }
 
     /// <summary>The field links of a content type.</summary>
-    public partial class SPFieldLinkCollection : IEnumerable<SPFieldLink>
+    public partial class SPFieldLinkCollection
     {
         private readonly XElement contentType;
 
@@ -122,47 +114,26 @@ namespace Microsoft.SharePoint
             this.contentType = contentType;
         }
 
-        /// <summary>Gets the number of links.</summary>
-        public int Count
-        {
-            get { return this.contentType.Elements("FieldRef").Count(); }
-        }
-
         /// <summary>Gets a link by field name, or null.</summary>
         /// <param name="fieldName">The internal name.</param>
         /// <returns>The link.</returns>
         public SPFieldLink this[string fieldName]
         {
-            get { return this.FirstOrDefault(l => l.Name == fieldName); }
+            get
+            {
+                XElement link = this.contentType.Elements("FieldRef").FirstOrDefault(f => ContentStore.Attr(f, "Name") == fieldName);
+                return link == null ? null : new SPFieldLink(fieldName);
+            }
         }
 
         /// <summary>Links a field (stored by the content type's Update).</summary>
         /// <param name="fieldLink">The link.</param>
         public void Add(SPFieldLink fieldLink)
         {
-            if (fieldLink == null)
-            {
-                throw new ArgumentNullException("fieldLink");
-            }
-
             if (this[fieldLink.Name] == null)
             {
                 this.contentType.Add(new XElement("FieldRef", new XAttribute("Name", fieldLink.Name)));
             }
-        }
-
-        /// <summary>Enumerates the links.</summary>
-        /// <returns>The enumerator.</returns>
-        public IEnumerator<SPFieldLink> GetEnumerator()
-        {
-            return this.contentType.Elements("FieldRef").Select(f => new SPFieldLink(ContentStore.Attr(f, "Name"))).ToList().GetEnumerator();
-        }
-
-        /// <summary>Enumerates the links.</summary>
-        /// <returns>The enumerator.</returns>
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
         }
     }
 

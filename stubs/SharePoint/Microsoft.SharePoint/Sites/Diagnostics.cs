@@ -8,39 +8,15 @@ namespace Microsoft.SharePoint.Administration
     /// <summary>Severity of a trace entry.</summary>
     public enum TraceSeverity
     {
-        /// <summary>No trace.</summary>
-        None = 0,
-
-        /// <summary>Verbose.</summary>
-        Verbose = 100,
-
         /// <summary>Unexpected.</summary>
-        Unexpected = 10,
-
-        /// <summary>Monitorable.</summary>
-        Monitorable = 15,
-
-        /// <summary>High.</summary>
-        High = 20,
-
-        /// <summary>Medium.</summary>
-        Medium = 50
+        Unexpected = 10
     }
 
     /// <summary>Severity of an event log entry.</summary>
     public enum EventSeverity
     {
-        /// <summary>No event.</summary>
-        None = 0,
-
         /// <summary>Error.</summary>
-        Error = 40,
-
-        /// <summary>Warning.</summary>
-        Warning = 50,
-
-        /// <summary>Information.</summary>
-        Information = 80
+        Error = 40
     }
 
     /// <summary>A category of trace entries.</summary>
@@ -48,23 +24,15 @@ namespace Microsoft.SharePoint.Administration
     {
         /// <summary>Initializes a new instance of the <see cref="SPDiagnosticsCategory"/> class.</summary>
         /// <param name="name">The name.</param>
-        /// <param name="traceDefault">The default trace severity.</param>
-        /// <param name="eventDefault">The default event severity.</param>
+        /// <param name="traceDefault">The default trace severity (not kept).</param>
+        /// <param name="eventDefault">The default event severity (not kept).</param>
         public SPDiagnosticsCategory(string name, TraceSeverity traceDefault, EventSeverity eventDefault)
         {
             this.Name = name;
-            this.TraceSeverity = traceDefault;
-            this.EventSeverity = eventDefault;
         }
 
         /// <summary>Gets the name.</summary>
         public string Name { get; private set; }
-
-        /// <summary>Gets the default trace severity.</summary>
-        public TraceSeverity TraceSeverity { get; private set; }
-
-        /// <summary>Gets the default event severity.</summary>
-        public EventSeverity EventSeverity { get; private set; }
     }
 
     /// <summary>Writes the trace log.</summary>
@@ -102,7 +70,7 @@ namespace Microsoft.SharePoint.Administration
             Console.Error.WriteLine(
                 "{0:u}\t{1}\t{2}\t{3}\t{4}",
                 DateTime.UtcNow,
-                category == null ? string.Empty : category.Name,
+                category.Name,
                 severity,
                 id,
                 message);

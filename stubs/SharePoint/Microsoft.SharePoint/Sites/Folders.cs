@@ -37,18 +37,13 @@ namespace Microsoft.SharePoint
     {
         /// <summary>Initializes a new instance of the <see cref="SPFile"/> class.</summary>
         /// <param name="name">The file name.</param>
-        /// <param name="url">The URL relative to the web.</param>
-        internal SPFile(string name, string url)
+        internal SPFile(string name)
         {
             this.Name = name;
-            this.Url = url;
         }
 
         /// <summary>Gets the file name.</summary>
         public string Name { get; private set; }
-
-        /// <summary>Gets the URL relative to the web.</summary>
-        public string Url { get; private set; }
     }
 
     /// <summary>A web: its root folder.</summary>
@@ -70,7 +65,7 @@ namespace Microsoft.SharePoint
             get
             {
                 string name = ContentStore.GetValue(this.Element, "FileLeafRef");
-                return name == null ? null : new SPFile(name, this.Url);
+                return name == null ? null : new SPFile(name);
             }
         }
 

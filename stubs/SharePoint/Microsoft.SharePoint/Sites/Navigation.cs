@@ -18,11 +18,6 @@ namespace Microsoft.SharePoint.Navigation
         internal SPNavigation(XElement web)
         {
             this.Root = web.Element("QuickLaunch");
-            if (this.Root == null)
-            {
-                this.Root = new XElement("QuickLaunch");
-                web.Add(this.Root);
-            }
         }
 
         /// <summary>Gets the top nodes of the quick launch.</summary>
@@ -56,20 +51,15 @@ namespace Microsoft.SharePoint.Navigation
     /// <summary>A navigation link.</summary>
     public class SPNavigationNode
     {
-        private SPNavigation navigation;
+        private readonly SPNavigation navigation;
 
         /// <summary>Initializes a new instance of the <see cref="SPNavigationNode"/> class, not yet in a navigation.</summary>
         /// <param name="title">The title.</param>
         /// <param name="url">The link.</param>
-        /// <param name="isExternal">Whether the link leaves the site collection.</param>
+        /// <param name="isExternal">Whether the link leaves the site collection (the callers' links do not).</param>
         public SPNavigationNode(string title, string url, bool isExternal)
         {
-            this.Element = new XElement(
-                "Node", new XAttribute("Title", title ?? string.Empty), new XAttribute("Url", url ?? string.Empty));
-            if (isExternal)
-            {
-                this.Element.SetAttributeValue("External", "TRUE");
-            }
+            this.Element = new XElement("Node", new XAttribute("Title", title), new XAttribute("Url", url));
         }
 
         /// <summary>Initializes a new instance of the <see cref="SPNavigationNode"/> class over a stored node.</summary>
@@ -81,36 +71,16 @@ namespace Microsoft.SharePoint.Navigation
             this.Element = element;
         }
 
-        /// <summary>Gets the node id (0 until added).</summary>
-        public int Id
-        {
-            get { return ContentStore.ToInt(ContentStore.Attr(this.Element, "Id")); }
-        }
-
         /// <summary>Gets the title.</summary>
         public string Title
         {
             get { return ContentStore.Attr(this.Element, "Title"); }
         }
 
-        /// <summary>Gets the link.</summary>
-        public string Url
-        {
-            get { return ContentStore.Attr(this.Element, "Url"); }
-        }
-
-        /// <summary>Gets the child nodes; the node must have been added first.</summary>
+        /// <summary>Gets the child nodes of an added node.</summary>
         public SPNavigationNodeCollection Children
         {
-            get
-            {
-                if (this.navigation == null)
-                {
-                    throw new InvalidOperationException("The node has not been added to a navigation yet.");
-                }
-
-                return new SPNavigationNodeCollection(this.navigation, this.Element);
-            }
+            get { return new SPNavigationNodeCollection(this.navigation, this.Element); }
         }
 
         /// <summary>Gets the Node element.</summary>
@@ -134,51 +104,24 @@ namespace Microsoft.SharePoint.Navigation
         /// <summary>Gets the navigation the nodes belong to.</summary>
         public SPNavigation Navigation { get; private set; }
 
-        /// <summary>Gets the number of nodes.</summary>
-        public int Count
-        {
-            get { return this.parent.Elements("Node").Count(); }
-        }
-
-        /// <summary>Gets a node by position.</summary>
-        /// <param name="index">The index.</param>
-        /// <returns>The node.</returns>
-        public SPNavigationNode this[int index]
-        {
-            get { return new SPNavigationNode(this.Navigation, this.parent.Elements("Node").ElementAt(index)); }
-        }
-
-        /// <summary>Adds a node first and stores it.</summary>
+        /// <summary>Adds a new node first and stores it.</summary>
         /// <param name="node">The new node.</param>
         /// <returns>The stored node.</returns>
         public SPNavigationNode AddAsFirst(SPNavigationNode node)
         {
-            return this.Add(node, true);
+            XElement element = new XElement(node.Element);
+            element.SetAttributeValue("Id", this.Navigation.NextId());
+            this.parent.AddFirst(element);
+            ContentStore.Save(this.parent);
+            return new SPNavigationNode(this.Navigation, element);
         }
 
-        /// <summary>Adds a node last and stores it.</summary>
-        /// <param name="node">The new node.</param>
-        /// <returns>The stored node.</returns>
-        public SPNavigationNode AddAsLast(SPNavigationNode node)
-        {
-            return this.Add(node, false);
-        }
-
-        /// <summary>Removes a node (with its children) and stores the change.</summary>
+        /// <summary>Removes a stored node (with its children) and stores the change.</summary>
         /// <param name="node">The node.</param>
         public void Delete(SPNavigationNode node)
         {
-            if (node == null)
-            {
-                throw new ArgumentNullException("node");
-            }
-
-            SPNavigationNode stored = this.Navigation.GetNodeById(node.Id);
-            if (stored != null)
-            {
-                stored.Element.Remove();
-                ContentStore.Save(this.parent);
-            }
+            node.Element.Remove();
+            ContentStore.Save(this.parent);
         }
 
         /// <summary>Enumerates the nodes.</summary>
@@ -193,33 +136,6 @@ namespace Microsoft.SharePoint.Navigation
         IEnumerator IEnumerable.GetEnumerator()
         {
             return this.GetEnumerator();
-        }
-
-        private SPNavigationNode Add(SPNavigationNode node, bool first)
-        {
-            if (node == null)
-            {
-                throw new ArgumentNullException("node");
-            }
-
-            if (node.Id != 0)
-            {
-                throw new InvalidOperationException("The node has already been added.");
-            }
-
-            XElement element = new XElement(node.Element);
-            element.SetAttributeValue("Id", this.Navigation.NextId());
-            if (first)
-            {
-                this.parent.AddFirst(element);
-            }
-            else
-            {
-                this.parent.Add(element);
-            }
-
-            ContentStore.Save(this.parent);
-            return new SPNavigationNode(this.Navigation, element);
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the event receiver classes of the SharePoint 2010 server object model (SPWebEventReceiver,
 // SPItemEventReceiver, SPFeatureReceiver, their properties, SPFeature and SPEventReceiverDefinitionCollection).
-// Registrations are <Receiver Type="..." Assembly="..." Class="..." Sequence="..."/> elements of a Web or List
+// Registrations are <Receiver Type="..." Assembly="..." Class="..."/> elements of a Web or List
 // in the content file; the host (SharePoint) reads them and calls the receivers.
 namespace Microsoft.SharePoint
 {
@@ -52,12 +52,6 @@ namespace Microsoft.SharePoint
             get { return ContentStore.Attr(this.Element, "Class"); }
         }
 
-        /// <summary>Gets the order among the receivers of an event.</summary>
-        public int SequenceNumber
-        {
-            get { return ContentStore.ToInt(ContentStore.Attr(this.Element, "Sequence")); }
-        }
-
         /// <summary>Gets the Receiver element.</summary>
         internal XElement Element { get; private set; }
     }
@@ -80,22 +74,19 @@ namespace Microsoft.SharePoint
         /// <param name="className">The receiver class name.</param>
         public void Add(SPEventReceiverType receiverType, string assembly, string className)
         {
-            int sequence = this.owner.Elements("Receiver").Count() + 10000;
             this.owner.Add(new XElement(
                 "Receiver",
                 new XAttribute("Type", receiverType),
                 new XAttribute("Assembly", assembly),
-                new XAttribute("Class", className),
-                new XAttribute("Sequence", sequence)));
+                new XAttribute("Class", className)));
             ContentStore.Save(this.owner);
         }
 
-        /// <summary>Enumerates the registrations in sequence order.</summary>
+        /// <summary>Enumerates the registrations in the order they were added.</summary>
         /// <returns>The enumerator.</returns>
         public IEnumerator<SPEventReceiverDefinition> GetEnumerator()
         {
-            return this.owner.Elements("Receiver").Select(r => new SPEventReceiverDefinition(r))
-                .OrderBy(r => r.SequenceNumber).ToList().GetEnumerator();
+            return this.owner.Elements("Receiver").Select(r => new SPEventReceiverDefinition(r)).ToList().GetEnumerator();
         }
 
         /// <summary>Enumerates the registrations.</summary>
@@ -182,16 +173,11 @@ namespace Microsoft.SharePoint
     public class SPFeature
     {
         /// <summary>Initializes a new instance of the <see cref="SPFeature"/> class.</summary>
-        /// <param name="definitionId">The feature id.</param>
         /// <param name="parent">The SPWeb or SPSite it is activated on.</param>
-        public SPFeature(Guid definitionId, object parent)
+        public SPFeature(object parent)
         {
-            this.DefinitionId = definitionId;
             this.Parent = parent;
         }
-
-        /// <summary>Gets the feature id.</summary>
-        public Guid DefinitionId { get; private set; }
 
         /// <summary>Gets the SPWeb or SPSite the feature is activated on.</summary>
         public object Parent { get; private set; }

@@ -15,9 +15,6 @@ namespace Microsoft.SharePoint
     /// <summary>The list templates SharePoint ships that the sites use.</summary>
     public enum SPListTemplateType
     {
-        /// <summary>A custom list.</summary>
-        GenericList = 100,
-
         /// <summary>A document library.</summary>
         DocumentLibrary = 101,
 
@@ -80,11 +77,6 @@ namespace Microsoft.SharePoint
         /// <returns>The list id.</returns>
         public Guid Add(string title, string description, SPListTemplateType templateType)
         {
-            if (this.TryGetList(title) != null)
-            {
-                throw new SPException("A list, survey, discussion board, or document library with the specified title already exists in this Web site.");
-            }
-
             Guid id = Guid.NewGuid();
             this.Web.Element.Add(new XElement(
                 "List",

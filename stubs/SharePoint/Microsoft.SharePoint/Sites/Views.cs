@@ -3,8 +3,6 @@
 namespace Microsoft.SharePoint
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.Linq;
     using System.Xml.Linq;
@@ -26,12 +24,6 @@ namespace Microsoft.SharePoint
             get { return ContentStore.ToGuid(ContentStore.Attr(this.Element, "Id")); }
         }
 
-        /// <summary>Gets the view name.</summary>
-        public string Title
-        {
-            get { return ContentStore.Attr(this.Element, "Name"); }
-        }
-
         /// <summary>Gets the CAML query (the Where clause and ordering).</summary>
         public string Query
         {
@@ -43,7 +35,7 @@ namespace Microsoft.SharePoint
     }
 
     /// <summary>The views of a list.</summary>
-    public partial class SPViewCollection : IEnumerable<SPView>
+    public partial class SPViewCollection
     {
         private readonly XElement list;
 
@@ -52,12 +44,6 @@ namespace Microsoft.SharePoint
         internal SPViewCollection(XElement list)
         {
             this.list = list;
-        }
-
-        /// <summary>Gets the number of views.</summary>
-        public int Count
-        {
-            get { return this.list.Elements("View").Count(); }
         }
 
         /// <summary>Gets a view by position.</summary>
@@ -91,49 +77,21 @@ namespace Microsoft.SharePoint
         /// <param name="strQuery">The CAML query.</param>
         /// <param name="iRowLimit">The number of rows a page shows.</param>
         /// <param name="bPaged">Whether the view pages.</param>
-        /// <param name="bMakeViewDefault">Whether it becomes the list's default view.</param>
+        /// <param name="bMakeViewDefault">Whether it becomes the list's default view (the callers' views do not).</param>
         /// <returns>The view.</returns>
         public SPView Add(string strViewName, StringCollection strCollViewFields, string strQuery, uint iRowLimit, bool bPaged, bool bMakeViewDefault)
         {
-            if (this.list.Elements("View").Any(v => ContentStore.Attr(v, "Name") == strViewName))
-            {
-                throw new SPException("A view named \"" + strViewName + "\" already exists in this list.");
-            }
-
-            if (bMakeViewDefault)
-            {
-                foreach (XElement other in this.list.Elements("View"))
-                {
-                    other.SetAttributeValue("DefaultView", null);
-                }
-            }
-
             XElement view = new XElement(
                 "View",
                 new XAttribute("Id", Guid.NewGuid()),
                 new XAttribute("Name", strViewName),
                 new XAttribute("RowLimit", iRowLimit),
                 new XAttribute("Paged", bPaged ? "TRUE" : "FALSE"),
-                bMakeViewDefault ? new XAttribute("DefaultView", "TRUE") : null,
-                new XElement("ViewFields", (strCollViewFields ?? new StringCollection()).Cast<string>().Select(f => new XElement("FieldRef", new XAttribute("Name", f)))),
-                new XElement("Query", string.IsNullOrEmpty(strQuery) ? null : XElement.Parse("<Query>" + strQuery + "</Query>").Nodes()));
+                new XElement("ViewFields", strCollViewFields.Cast<string>().Select(f => new XElement("FieldRef", new XAttribute("Name", f)))),
+                new XElement("Query", XElement.Parse("<Query>" + strQuery + "</Query>").Nodes()));
             this.list.Add(view);
             ContentStore.Save(this.list);
             return new SPView(view);
-        }
-
-        /// <summary>Enumerates the views.</summary>
-        /// <returns>The enumerator.</returns>
-        public IEnumerator<SPView> GetEnumerator()
-        {
-            return this.list.Elements("View").Select(v => new SPView(v)).ToList().GetEnumerator();
-        }
-
-        /// <summary>Enumerates the views.</summary>
-        /// <returns>The enumerator.</returns>
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
         }
     }
 

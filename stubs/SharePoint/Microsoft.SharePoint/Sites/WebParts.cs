@@ -56,17 +56,12 @@ namespace Microsoft.SharePoint.WebPartPages
         /// <param name="zoneIndex">The position in the zone.</param>
         public void AddWebPart(WebPart webPart, string zoneId, int zoneIndex)
         {
-            if (webPart == null)
-            {
-                throw new ArgumentNullException("webPart");
-            }
-
             webPart.ID = "g_" + Guid.NewGuid().ToString("N");
             this.page.Add(new XElement(
                 "WebPart",
                 new XAttribute("Id", webPart.ID),
                 new XAttribute("Type", webPart.GetType().AssemblyQualifiedName),
-                new XAttribute("Zone", zoneId ?? string.Empty),
+                new XAttribute("Zone", zoneId),
                 new XAttribute("Index", zoneIndex)));
             this.SaveChanges(webPart);
         }
@@ -75,17 +70,7 @@ namespace Microsoft.SharePoint.WebPartPages
         /// <param name="webPart">A web part of this page.</param>
         public void SaveChanges(WebPart webPart)
         {
-            if (webPart == null)
-            {
-                throw new ArgumentNullException("webPart");
-            }
-
-            XElement stored = this.page.Elements("WebPart").FirstOrDefault(w => ContentStore.Attr(w, "Id") == webPart.ID);
-            if (stored == null)
-            {
-                throw new ArgumentException("The web part is not on this page.");
-            }
-
+            XElement stored = this.page.Elements("WebPart").First(w => ContentStore.Attr(w, "Id") == webPart.ID);
             stored.SetAttributeValue("Title", webPart.Title);
             ContentStore.SetFlag(stored, "Visible", webPart.Visible);
             stored.Elements("Property").Remove();
@@ -148,12 +133,6 @@ namespace Microsoft.SharePoint.WebPartPages
             this.webParts = webParts;
         }
 
-        /// <summary>Gets the number of web parts.</summary>
-        public int Count
-        {
-            get { return this.webParts.Count; }
-        }
-
         /// <summary>Gets a web part by position.</summary>
         /// <param name="index">The index.</param>
         /// <returns>The web part.</returns>
@@ -180,31 +159,10 @@ namespace Microsoft.SharePoint.WebPartPages
 
 namespace Microsoft.SharePoint.WebControls
 {
-    using System.ComponentModel;
     using System.Web.UI;
 
     /// <summary>A named control template of a form (the ID names it), given in a control template (.ascx) file.</summary>
-    [ParseChildren(true)]
     public class RenderingTemplate : Control
-    {
-        /// <summary>Gets or sets the template.</summary>
-        [Browsable(false)]
-        [PersistenceMode(PersistenceMode.InnerProperty)]
-        [TemplateContainer(typeof(TemplateContainer))]
-        public ITemplate Template { get; set; }
-
-        /// <summary>Builds the template's controls.</summary>
-        protected override void CreateChildControls()
-        {
-            if (this.Template != null)
-            {
-                this.Template.InstantiateIn(this);
-            }
-        }
-    }
-
-    /// <summary>The naming container a rendering template is instantiated in.</summary>
-    public class TemplateContainer : Control, INamingContainer
     {
     }
 }
@@ -227,22 +185,9 @@ namespace Microsoft.SharePoint
         /// <returns>The manager.</returns>
         public SPLimitedWebPartManager GetLimitedWebPartManager(string strUrl, PersonalizationScope scope)
         {
-            string url = Uri.UnescapeDataString(strUrl ?? string.Empty).TrimStart('/');
-            if (url.StartsWith(this.Url + "/", StringComparison.OrdinalIgnoreCase))
-            {
-                url = url.Substring(this.Url.Length + 1);
-            }
-
-            XElement page = this.Element.Elements("List")
-                .Where(l => url.StartsWith(ContentStore.Attr(l, "Url") + "/", StringComparison.OrdinalIgnoreCase))
-                .SelectMany(l => l.Elements("Item").Where(i => string.Equals(
-                    ContentStore.Attr(l, "Url") + "/" + ContentStore.GetValue(i, "FileLeafRef"), url, StringComparison.OrdinalIgnoreCase)))
-                .FirstOrDefault();
-            if (page == null)
-            {
-                throw new System.IO.FileNotFoundException("The page " + strUrl + " does not exist in " + this.Url + ".");
-            }
-
+            string url = Uri.UnescapeDataString(strUrl);
+            XElement page = this.Element.Elements("List").Elements("Item").First(i => string.Equals(
+                ContentStore.Attr(i.Parent, "Url") + "/" + ContentStore.GetValue(i, "FileLeafRef"), url, StringComparison.OrdinalIgnoreCase));
             return new SPLimitedWebPartManager(page);
         }
     }

@@ -4,8 +4,6 @@
 namespace Microsoft.SharePoint.Workflow
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
     using System.Xml.Linq;
@@ -43,11 +41,6 @@ namespace Microsoft.SharePoint.Workflow
         /// <param name="item">The item it starts on.</param>
         public SPWorkflowActivationProperties(SPWorkflowAssociation association, SPListItem item)
         {
-            if (association == null || item == null)
-            {
-                throw new ArgumentNullException(association == null ? "association" : "item");
-            }
-
             this.TemplateName = association.Name;
             this.Item = item;
         }
@@ -81,53 +74,23 @@ namespace Microsoft.SharePoint.Workflow
     public class SPWorkflowTemplate
     {
         /// <summary>Initializes a new instance of the <see cref="SPWorkflowTemplate"/> class.</summary>
-        /// <param name="id">The template id.</param>
-        /// <param name="name">The template name.</param>
-        internal SPWorkflowTemplate(Guid id, string name)
+        internal SPWorkflowTemplate()
         {
-            this.Id = id;
-            this.Name = name;
         }
-
-        /// <summary>Gets the template id.</summary>
-        public Guid Id { get; private set; }
-
-        /// <summary>Gets the template name.</summary>
-        public string Name { get; private set; }
     }
 
-    /// <summary>The workflow templates a web offers: those SharePoint Server 2010 installs.</summary>
-    public class SPWorkflowTemplateCollection : IEnumerable<SPWorkflowTemplate>
+    /// <summary>The workflow templates a web offers: the one the sites use of those SharePoint Server 2010 installs.</summary>
+    public class SPWorkflowTemplateCollection
     {
-        private static readonly SPWorkflowTemplate[] Installed =
-        {
-            new SPWorkflowTemplate(new Guid("8ad4d8f0-93a7-4941-9657-cf3706f00409"), "Approval - SharePoint 2010"),
-            new SPWorkflowTemplate(new Guid("3bc0c1e1-b7d5-4e82-afd7-9f7e59b60409"), "Collect Feedback - SharePoint 2010"),
-            new SPWorkflowTemplate(new Guid("77c71f43-f403-484b-bcb2-303710e00409"), "Collect Signatures - SharePoint 2010"),
-            new SPWorkflowTemplate(new Guid("c6964bff-bf8d-41ac-ad5e-b61ec111731c"), "Three-state")
-        };
+        private static readonly SPWorkflowTemplate Approval = new SPWorkflowTemplate();
 
-        /// <summary>Finds a template by name (case does not matter).</summary>
+        /// <summary>Finds a template by name (case does not matter): "Approval - SharePoint 2010".</summary>
         /// <param name="templateName">The name.</param>
         /// <param name="cultureInfo">The culture of the name.</param>
         /// <returns>The template, or null.</returns>
         public SPWorkflowTemplate GetTemplateByName(string templateName, CultureInfo cultureInfo)
         {
-            return Installed.FirstOrDefault(t => string.Equals(t.Name, templateName, StringComparison.OrdinalIgnoreCase));
-        }
-
-        /// <summary>Enumerates the templates.</summary>
-        /// <returns>The enumerator.</returns>
-        public IEnumerator<SPWorkflowTemplate> GetEnumerator()
-        {
-            return ((IEnumerable<SPWorkflowTemplate>)Installed).GetEnumerator();
-        }
-
-        /// <summary>Enumerates the templates.</summary>
-        /// <returns>The enumerator.</returns>
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
+            return string.Equals(templateName, "Approval - SharePoint 2010", StringComparison.OrdinalIgnoreCase) ? Approval : null;
         }
     }
 
@@ -141,23 +104,10 @@ namespace Microsoft.SharePoint.Workflow
             this.Element = element;
         }
 
-        /// <summary>Gets the association id.</summary>
-        public Guid Id
-        {
-            get { return ContentStore.ToGuid(ContentStore.Attr(this.Element, "Id")); }
-        }
-
-        /// <summary>Gets or sets the name workflows of this association start under.</summary>
+        /// <summary>Gets the name workflows of this association start under.</summary>
         public string Name
         {
             get { return ContentStore.Attr(this.Element, "Name"); }
-            set { this.Element.SetAttributeValue("Name", value); }
-        }
-
-        /// <summary>Gets the template id.</summary>
-        public Guid BaseId
-        {
-            get { return ContentStore.ToGuid(ContentStore.Attr(this.Element, "BaseId")); }
         }
 
         /// <summary>Gets the task list id.</summary>
@@ -211,23 +161,16 @@ namespace Microsoft.SharePoint.Workflow
         internal XElement Element { get; private set; }
 
         /// <summary>Creates an association of a template with a list, stored once added to the list's associations.</summary>
-        /// <param name="baseTemplate">The template.</param>
+        /// <param name="baseTemplate">The template (the approval workflow's).</param>
         /// <param name="name">The association name.</param>
         /// <param name="taskList">The list receiving the workflow's tasks.</param>
         /// <param name="historyList">The list receiving the workflow's history.</param>
         /// <returns>The association.</returns>
         public static SPWorkflowAssociation CreateListAssociation(SPWorkflowTemplate baseTemplate, string name, SPList taskList, SPList historyList)
         {
-            if (baseTemplate == null || taskList == null || historyList == null)
-            {
-                throw new ArgumentNullException(baseTemplate == null ? "baseTemplate" : taskList == null ? "taskList" : "historyList");
-            }
-
             return new SPWorkflowAssociation(new XElement(
                 "WorkflowAssociation",
-                new XAttribute("Id", Guid.NewGuid()),
                 new XAttribute("Name", name),
-                new XAttribute("BaseId", baseTemplate.Id),
                 new XAttribute("TaskListId", taskList.ID),
                 new XAttribute("HistoryListId", historyList.ID),
                 new XAttribute("Enabled", "TRUE")));
@@ -235,7 +178,7 @@ namespace Microsoft.SharePoint.Workflow
     }
 
     /// <summary>The workflow associations of a list.</summary>
-    public class SPWorkflowAssociationCollection : IEnumerable<SPWorkflowAssociation>
+    public class SPWorkflowAssociationCollection
     {
         private readonly XElement list;
 
@@ -246,19 +189,15 @@ namespace Microsoft.SharePoint.Workflow
             this.list = list;
         }
 
-        /// <summary>Gets the number of associations.</summary>
-        public int Count
-        {
-            get { return this.list.Elements("WorkflowAssociation").Count(); }
-        }
-
         /// <summary>Finds an association by name.</summary>
         /// <param name="name">The name.</param>
         /// <param name="cultureInfo">The culture of the name.</param>
         /// <returns>The association, or null.</returns>
         public SPWorkflowAssociation GetAssociationByName(string name, CultureInfo cultureInfo)
         {
-            return this.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
+            XElement association = this.list.Elements("WorkflowAssociation")
+                .FirstOrDefault(a => string.Equals(ContentStore.Attr(a, "Name"), name, StringComparison.OrdinalIgnoreCase));
+            return association == null ? null : new SPWorkflowAssociation(association);
         }
 
         /// <summary>Adds the association to the list and stores it; later changes to it go with the list's Update.</summary>
@@ -266,33 +205,9 @@ namespace Microsoft.SharePoint.Workflow
         /// <returns>The association.</returns>
         public SPWorkflowAssociation Add(SPWorkflowAssociation association)
         {
-            if (association == null)
-            {
-                throw new ArgumentNullException("association");
-            }
-
-            if (this.GetAssociationByName(association.Name, CultureInfo.InvariantCulture) != null)
-            {
-                throw new SPException("A workflow association named \"" + association.Name + "\" already exists on this list.");
-            }
-
             this.list.Add(association.Element);
             ContentStore.Save(this.list);
             return association;
-        }
-
-        /// <summary>Enumerates the associations.</summary>
-        /// <returns>The enumerator.</returns>
-        public IEnumerator<SPWorkflowAssociation> GetEnumerator()
-        {
-            return this.list.Elements("WorkflowAssociation").Select(a => new SPWorkflowAssociation(a)).ToList().GetEnumerator();
-        }
-
-        /// <summary>Enumerates the associations.</summary>
-        /// <returns>The enumerator.</returns>
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
         }
     }
 }

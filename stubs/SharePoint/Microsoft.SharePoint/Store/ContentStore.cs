@@ -288,14 +288,9 @@ namespace Microsoft.SharePoint.Store
         /// <summary>Builds a lookup value string "id;#text;#id;#text" reading each text from the target list.</summary>
         /// <param name="field">The Lookup Field element.</param>
         /// <param name="raw">The stored value.</param>
-        /// <returns>The value with current texts, or null.</returns>
+        /// <returns>The value with current texts.</returns>
         public static string LookupValue(XElement field, string raw)
         {
-            if (string.IsNullOrEmpty(raw))
-            {
-                return null;
-            }
-
             XElement target = LookupList(field);
             string showField = Attr(field, "ShowField") ?? "Title";
             string[] parts = raw.Split(new[] { ";#" }, StringSplitOptions.None);
