@@ -66,7 +66,7 @@ namespace ContentManager.Tests.EncoderManager
             // this domain's configuration names no ProjectSiteUrl
             new EncoderStatus().UpdateStatus(1, "asset1", "Started");
 
-            Assert.Contains("webFullUrl", File.ReadAllText(log).Substring((int)before));
+            Assert.Contains("No site collection content file", File.ReadAllText(log).Substring((int)before));
         }
 
         private EncodersConfiguration Load(string content)

@@ -19,11 +19,6 @@ namespace Microsoft.SharePoint.Client
         /// <param name="webFullUrl">The absolute URL of the web.</param>
         public ClientRuntimeContext(string webFullUrl)
         {
-            if (webFullUrl == null)
-            {
-                throw new ArgumentNullException("webFullUrl");
-            }
-
             this.Url = webFullUrl;
         }
 
@@ -33,18 +28,13 @@ namespace Microsoft.SharePoint.Client
         /// <summary>Gets or sets the credentials sent with the requests (the content files have no permissions).</summary>
         public ICredentials Credentials { get; set; }
 
-        /// <summary>Asks for the object's properties (and a collection's items) to be read by the next ExecuteQuery.</summary>
+        /// <summary>Asks for a collection's items to be read by the next ExecuteQuery (the items a query selects are what callers load).</summary>
         /// <typeparam name="T">The client object type.</typeparam>
-        /// <param name="clientObject">The object.</param>
+        /// <param name="clientObject">The collection.</param>
         /// <param name="retrievals">The properties to read (all are read).</param>
         public void Load<T>(T clientObject, params Expression<Func<T, object>>[] retrievals) where T : ClientObject
         {
-            if (clientObject == null)
-            {
-                throw new ArgumentNullException("clientObject");
-            }
-
-            this.AddQuery(clientObject.Retrieve);
+            this.AddQuery(((ListItemCollection)(ClientObject)clientObject).Retrieve);
         }
 
         /// <summary>Runs the queued requests in order and writes the content file when one changed it.</summary>
@@ -100,13 +90,6 @@ namespace Microsoft.SharePoint.Client
             this.Web = new Web(this);
         }
 
-        /// <summary>Initializes a new instance of the <see cref="ClientContext"/> class.</summary>
-        /// <param name="webFullUrl">The absolute URL of the web.</param>
-        public ClientContext(Uri webFullUrl)
-            : this(webFullUrl == null ? null : webFullUrl.AbsoluteUri)
-        {
-        }
-
         /// <summary>Gets the web of the context.</summary>
         public Web Web { get; private set; }
     }
@@ -123,10 +106,6 @@ namespace Microsoft.SharePoint.Client
 
         /// <summary>Gets the context.</summary>
         public ClientRuntimeContext Context { get; private set; }
-
-        /// <summary>Reads the object's properties from the site collection (run by ExecuteQuery).</summary>
-        /// <param name="site">The Site element.</param>
-        internal abstract void Retrieve(XElement site);
     }
 
     /// <summary>An error the server returned for a request.</summary>

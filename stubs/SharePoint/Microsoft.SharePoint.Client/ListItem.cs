@@ -1,9 +1,8 @@
 // Stand-in for Microsoft.SharePoint.Client.ListItem and ListItemCollection (SharePoint 2010 client object model):
-// <Item> elements of a list in a site collection's content file, with values typed by their fields.
+// <Item> elements of a list in a site collection's content file.
 namespace Microsoft.SharePoint.Client
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
@@ -11,7 +10,7 @@ namespace Microsoft.SharePoint.Client
     using Microsoft.SharePoint.Store;
 
     /// <summary>The items of a list that a CAML query selects.</summary>
-    public class ListItemCollection : ClientObject, IEnumerable<ListItem>
+    public class ListItemCollection : ClientObject
     {
         private readonly List list;
         private readonly CamlQuery query;
@@ -27,23 +26,10 @@ namespace Microsoft.SharePoint.Client
             this.query = query;
         }
 
-        /// <summary>Gets the number of items.</summary>
+        /// <summary>Gets the number of items (once loaded).</summary>
         public int Count
         {
-            get { return this.Items.Count; }
-        }
-
-        private List<ListItem> Items
-        {
-            get
-            {
-                if (this.items == null)
-                {
-                    throw new InvalidOperationException("The collection has not been initialized: load it and execute the query first.");
-                }
-
-                return this.items;
-            }
+            get { return this.items.Count; }
         }
 
         /// <summary>Gets an item by position.</summary>
@@ -51,54 +37,19 @@ namespace Microsoft.SharePoint.Client
         /// <returns>The item.</returns>
         public ListItem this[int index]
         {
-            get { return this.Items[index]; }
+            get { return this.items[index]; }
         }
 
-        /// <inheritdoc />
-        public IEnumerator<ListItem> GetEnumerator()
+        /// <summary>Reads the items the query's Eq selects (run by ExecuteQuery).</summary>
+        /// <param name="site">The Site element.</param>
+        internal void Retrieve(XElement site)
         {
-            return this.Items.GetEnumerator();
-        }
-
-        /// <inheritdoc />
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
-        }
-
-        /// <inheritdoc />
-        internal override void Retrieve(XElement site)
-        {
-            XElement listElement = this.list.Find(site);
-            XElement view = string.IsNullOrEmpty(this.query.ViewXml) ? new XElement("View") : XElement.Parse(this.query.ViewXml);
-            XElement where = view.Descendants("Where").FirstOrDefault();
-            int limit = ContentStore.ToInt((string)view.Element("RowLimit"));
-            IEnumerable<XElement> selected = listElement.Elements("Item")
-                .Where(i => where == null || where.Elements().All(condition => Matches(listElement, i, condition)));
-            if (limit > 0)
-            {
-                selected = selected.Take(limit);
-            }
-
-            this.items = selected.Select(i => new ListItem(this.list, listElement, i)).ToList();
-        }
-
-        private static bool Matches(XElement listElement, XElement item, XElement condition)
-        {
-            switch (condition.Name.LocalName)
-            {
-                case "And":
-                    return condition.Elements().All(c => Matches(listElement, item, c));
-                case "Or":
-                    return condition.Elements().Any(c => Matches(listElement, item, c));
-                case "Eq":
-                    string name = ContentStore.Attr(condition.Element("FieldRef"), "Name");
-                    object actual = ListItem.Read(listElement, item, name);
-                    string expected = (string)condition.Element("Value");
-                    return actual != null && string.Equals(ContentStore.ToValueString(actual), ContentStore.ToValueString(ListItem.Parse(ListItem.FieldType(listElement, name), expected)), StringComparison.OrdinalIgnoreCase);
-                default:
-                    throw new ServerException("Unsupported CAML element: " + condition.Name.LocalName);
-            }
+            XElement eq = XElement.Parse(this.query.ViewXml).Descendants("Where").Elements("Eq").First();
+            string name = ContentStore.Attr(eq.Element("FieldRef"), "Name");
+            string value = (string)eq.Element("Value");
+            this.items = this.list.Find(site).Elements("Item")
+                .Where(i => string.Equals(ContentStore.GetValue(i, name), value, StringComparison.OrdinalIgnoreCase))
+                .Select(i => new ListItem(this.list, ContentStore.ToInt(ContentStore.Attr(i, "ID")))).ToList();
         }
     }
 
@@ -106,7 +57,6 @@ namespace Microsoft.SharePoint.Client
     public class ListItem : ClientObject
     {
         private readonly List list;
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.Ordinal);
         private readonly Dictionary<string, object> changes = new Dictionary<string, object>(StringComparer.Ordinal);
 
         /// <summary>Initializes a new instance of the <see cref="ListItem"/> class.</summary>
@@ -119,41 +69,14 @@ namespace Microsoft.SharePoint.Client
             this.Id = id;
         }
 
-        /// <summary>Initializes a new instance of the <see cref="ListItem"/> class with the values of a stored item.</summary>
-        /// <param name="list">The list.</param>
-        /// <param name="listElement">The List element.</param>
-        /// <param name="item">The Item element.</param>
-        internal ListItem(List list, XElement listElement, XElement item)
-            : this(list, ContentStore.ToInt(ContentStore.Attr(item, "ID")))
-        {
-            this.ReadValues(listElement, item);
-        }
-
         /// <summary>Gets the item ID (0 until a new item's Update has run).</summary>
         public int Id { get; private set; }
 
-        /// <summary>Gets the loaded field values by internal name.</summary>
-        public Dictionary<string, object> FieldValues
-        {
-            get { return this.values; }
-        }
-
-        /// <summary>Gets or sets a field value; a value set is written by Update and the next ExecuteQuery.</summary>
+        /// <summary>Sets a field value, written by Update and the next ExecuteQuery.</summary>
         /// <param name="fieldName">The internal field name.</param>
-        /// <returns>The value, or null.</returns>
         public object this[string fieldName]
         {
-            get
-            {
-                object value;
-                return this.values.TryGetValue(fieldName, out value) ? value : null;
-            }
-
-            set
-            {
-                this.values[fieldName] = value;
-                this.changes[fieldName] = value;
-            }
+            set { this.changes[fieldName] = value; }
         }
 
         /// <summary>Queues the writing of the values set (adding the item when new).</summary>
@@ -164,7 +87,7 @@ namespace Microsoft.SharePoint.Client
             this.Context.AddQuery(site =>
             {
                 XElement listElement = this.list.Find(site);
-                XElement item = this.Id == 0 ? new XElement("Item") : this.Find(listElement);
+                XElement item = this.Id == 0 ? new XElement("Item") : ContentStore.Item(listElement, this.Id);
                 foreach (KeyValuePair<string, object> change in written)
                 {
                     XElement field = ContentStore.Field(listElement, change.Key);
@@ -180,90 +103,7 @@ namespace Microsoft.SharePoint.Client
                 {
                     this.Id = ContentStore.AddItem(listElement, item);
                 }
-
-                this.ReadValues(listElement, item);
             });
-        }
-
-        /// <summary>Reads an item's value typed by its field.</summary>
-        /// <param name="listElement">The List element.</param>
-        /// <param name="item">The Item element.</param>
-        /// <param name="fieldName">The field name.</param>
-        /// <returns>The value, or null.</returns>
-        internal static object Read(XElement listElement, XElement item, string fieldName)
-        {
-            XElement field = ContentStore.Field(listElement, fieldName);
-            return field == null ? null : Parse(ContentStore.Attr(field, "Type"), ContentStore.GetValue(item, ContentStore.Attr(field, "Name")));
-        }
-
-        /// <summary>Gets the type of a list's field.</summary>
-        /// <param name="listElement">The List element.</param>
-        /// <param name="fieldName">The field name.</param>
-        /// <returns>The type name, or null.</returns>
-        internal static string FieldType(XElement listElement, string fieldName)
-        {
-            XElement field = ContentStore.Field(listElement, fieldName);
-            return field == null ? null : ContentStore.Attr(field, "Type");
-        }
-
-        /// <summary>Turns a stored value string into the value the client object model gives for the field type.</summary>
-        /// <param name="type">The field type.</param>
-        /// <param name="raw">The stored value.</param>
-        /// <returns>The typed value, or null.</returns>
-        internal static object Parse(string type, string raw)
-        {
-            if (raw == null)
-            {
-                return null;
-            }
-
-            switch (type)
-            {
-                case "Counter":
-                case "Integer":
-                    return int.Parse(raw, CultureInfo.InvariantCulture);
-                case "Number":
-                case "Currency":
-                    return double.Parse(raw, CultureInfo.InvariantCulture);
-                case "Boolean":
-                    return raw == "1" || string.Equals(raw, "TRUE", StringComparison.OrdinalIgnoreCase);
-                case "DateTime":
-                    return DateTime.Parse(raw, CultureInfo.InvariantCulture);
-                default:
-                    return raw;
-            }
-        }
-
-        /// <inheritdoc />
-        internal override void Retrieve(XElement site)
-        {
-            XElement listElement = this.list.Find(site);
-            this.ReadValues(listElement, this.Find(listElement));
-        }
-
-        private XElement Find(XElement listElement)
-        {
-            XElement item = ContentStore.Item(listElement, this.Id);
-            if (item == null)
-            {
-                throw new ServerException("Item does not exist. It may have been deleted by another user.");
-            }
-
-            return item;
-        }
-
-        private void ReadValues(XElement listElement, XElement item)
-        {
-            this.values.Clear();
-            foreach (XElement field in ContentStore.Fields(listElement))
-            {
-                string name = ContentStore.Attr(field, "Name");
-                object value = Parse(ContentStore.Attr(field, "Type"), ContentStore.GetValue(item, name));
-                if (value != null)
-                {
-                    this.values[name] = value;
-                }
-            }
         }
     }
 }

@@ -2,9 +2,7 @@
 // (SharePoint 2010 client object model): a <Web> and its <List> elements in a site collection's content file.
 namespace Microsoft.SharePoint.Client
 {
-    using System;
     using System.Globalization;
-    using System.Linq;
     using System.Xml.Linq;
     using Microsoft.SharePoint.Store;
 
@@ -18,9 +16,6 @@ namespace Microsoft.SharePoint.Client
         {
             this.Lists = new ListCollection(this);
         }
-
-        /// <summary>Gets the title (once loaded).</summary>
-        public string Title { get; private set; }
 
         /// <summary>Gets the lists of the web.</summary>
         public ListCollection Lists { get; private set; }
@@ -37,12 +32,6 @@ namespace Microsoft.SharePoint.Client
             }
 
             return web;
-        }
-
-        /// <inheritdoc />
-        internal override void Retrieve(XElement site)
-        {
-            this.Title = ContentStore.Attr(this.Find(site), "Title");
         }
     }
 
@@ -66,12 +55,6 @@ namespace Microsoft.SharePoint.Client
         {
             return new List(this.web, title);
         }
-
-        /// <inheritdoc />
-        internal override void Retrieve(XElement site)
-        {
-            this.web.Find(site);
-        }
     }
 
     /// <summary>A list of a web.</summary>
@@ -92,19 +75,11 @@ namespace Microsoft.SharePoint.Client
         /// <summary>Gets the title.</summary>
         public string Title { get; private set; }
 
-        /// <summary>Gets the number of items (once loaded).</summary>
-        public int ItemCount { get; private set; }
-
         /// <summary>Gets the items the query selects (read when the collection is loaded).</summary>
         /// <param name="query">The CAML query.</param>
         /// <returns>The items.</returns>
         public ListItemCollection GetItems(CamlQuery query)
         {
-            if (query == null)
-            {
-                throw new ArgumentNullException("query");
-            }
-
             return new ListItemCollection(this, query);
         }
 
@@ -138,15 +113,9 @@ namespace Microsoft.SharePoint.Client
 
             return list;
         }
-
-        /// <inheritdoc />
-        internal override void Retrieve(XElement site)
-        {
-            this.ItemCount = this.Find(site).Elements("Item").Count();
-        }
     }
 
-    /// <summary>A CAML query: a View element with a Query/Where (Eq, And, Or) and a RowLimit.</summary>
+    /// <summary>A CAML query: a View element with a Query/Where holding one Eq on a field's stored value.</summary>
     public class CamlQuery
     {
         /// <summary>Gets or sets the view XML.</summary>
