@@ -20,10 +20,7 @@ namespace ContentManager.Tests.ImportTool
             this.Url = "http://localhost/sites/" + name;
             this.Folder = Path.Combine(Path.GetTempPath(), name);
             Directory.CreateDirectory(this.Folder);
-            string store = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent");
-            Directory.CreateDirectory(store);
-            Environment.SetEnvironmentVariable("SharePointContentFolder", store);
-            this.contentFile = Path.Combine(store, name + ".xml");
+            this.contentFile = SharePointContent.ContentFile(name);
             File.WriteAllText(this.contentFile, content.Replace(SampleUrl, this.Url));
         }
 

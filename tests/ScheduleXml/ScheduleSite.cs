@@ -73,10 +73,7 @@ namespace ContentManager.Tests.ScheduleXml
             string content = Content.Replace("$ASSETFIELDS", AssetFields)
                 .Replace("$CONTENT1", ContentFields.Replace("$ASSETS", "{5}").Replace("$PLATFORMS", "{6}"))
                 .Replace("$CONTENT2", ContentFields.Replace("$ASSETS", "{9}").Replace("$PLATFORMS", "{10}"));
-            string store = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent");
-            Directory.CreateDirectory(store);
-            Environment.SetEnvironmentVariable("SharePointContentFolder", store);
-            this.contentFile = Path.Combine(store, name + ".xml");
+            this.contentFile = SharePointContent.ContentFile(name);
             File.WriteAllText(this.contentFile, string.Format(content, ids)
                 .Replace("$SITE", this.Url).Replace("$FTP", ftpAddress));
 

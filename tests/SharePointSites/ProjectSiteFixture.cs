@@ -16,9 +16,8 @@ namespace ContentManager.Tests.SharePointSites
             this.SiteUrl = "http://localhost/sites/" + name;
             this.WebUrl = this.SiteUrl + "/project1";
             this.RceFolder = Path.Combine(Path.GetTempPath(), name);
-            this.contentFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent", name + ".xml");
+            this.contentFile = SharePointContent.ContentFile(name);
             Directory.CreateDirectory(this.RceFolder);
-            Environment.SetEnvironmentVariable("SharePointContentFolder", Path.GetDirectoryName(this.contentFile));
             Farm.NewSite(this.SiteUrl, "MMPCM", this.RceFolder);
             Farm.NewWeb(this.SiteUrl, "project1", "Project 1", "First project");
         }

@@ -26,11 +26,13 @@ namespace ContentManager.Tests.WebParts
 
         private readonly string web;
 
+        private readonly string contentFile;
+
         public WebPartTests()
         {
             this.site = "http://localhost/sites/" + this.name;
             this.web = this.site + "/project1";
-            Environment.SetEnvironmentVariable("SharePointContentFolder", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent"));
+            this.contentFile = SharePointContent.ContentFile(this.name);
             Farm.NewSite(this.site, "MMPCM", null);
             Farm.NewWeb(this.site, "project1", "Project 1", string.Empty);
         }
@@ -102,7 +104,7 @@ namespace ContentManager.Tests.WebParts
 
         public void Dispose()
         {
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SharePointContent", this.name + ".xml"));
+            File.Delete(this.contentFile);
         }
 
         /// <summary>Asserts that the page includes Silverlight.js and SPSilverlight.js once, from the first web part's folder.</summary>
