@@ -247,9 +247,14 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
             {
                 foreach (var timelineItem in timelineItemGroup.TimelineItems)
                 {
-                    if (timelineItem.Content == newValue)
+                    object value;
+                    if (this.itemToContentMap.TryGetValue(timelineItem, out value) && value == newValue)
                     {
                         timelineItem.IsSelected = true;
+                    }
+                    else
+                    {
+                        timelineItem.IsSelected = false;
                     }
                 }
             }
@@ -302,6 +307,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
             else
             {
                 itemToContentMap.Add(timelineItem, timelineItem);
+                timelineItem.IsSelectedChanged += new EventHandler(this.TimelineItem_IsSelectedChanged);
             }
 
             AddTimeline(timelineItem, item);
@@ -385,6 +391,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
             this.timelineHeaderPanel.Children.Clear();
             this.timelinePanel.Children.Clear();
             this.timelineItemGroups.Clear();
+            this.itemToContentMap.Clear();
         }
 
         /// <summary>

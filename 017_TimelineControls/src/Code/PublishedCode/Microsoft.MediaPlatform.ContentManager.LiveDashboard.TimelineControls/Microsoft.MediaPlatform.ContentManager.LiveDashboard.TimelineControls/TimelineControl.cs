@@ -208,9 +208,14 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
             {
                 foreach (TimelineItem timelineItem in timelineItemGroup.TimelineItems)
                 {
-                    if (timelineItem.Content == newValue)
+                    object timelineItemContent;
+                    if (itemToContentMap.TryGetValue(timelineItem, out timelineItemContent) && timelineItemContent == newValue)
                     {
                         timelineItem.IsSelected = true;
+                    }
+                    else
+                    {
+                        timelineItem.IsSelected = false;
                     }
                 }
             }
@@ -267,6 +272,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
             {
                 // Map timeline item to its item source content.
                 itemToContentMap.Add(timelineItem, timelineItem);
+                timelineItem.IsSelectedChanged += new EventHandler(TimelineItem_IsSelectedChanged);
             }
 
             AddTimeline(timelineItem, item);
