@@ -149,6 +149,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         {
             base.OnApplyTemplate();
             UpdateCarryOverVisualState();
+            UpdateSelectionVisualState();
         }
 
         /// <summary>

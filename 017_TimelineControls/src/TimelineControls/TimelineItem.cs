@@ -203,6 +203,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
             base.OnApplyTemplate();
 
             UpdateCarryOverVisualState();
+            UpdateSelectionVisualState();
         }
 
         /// <summary>

@@ -226,7 +226,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
 
                 if (totalTime > TimeSpan.Zero)
                 {
-                    width = (hourWidth * totalTime.Hours) + (hourWidth * (totalTime.Minutes / 60.0));
+                    width = (hourWidth * timelineItem.EndDateTime.Hour) + (hourWidth * (timelineItem.EndDateTime.Minute / 60.0)) - leftMargin;
                 }
             }
             else

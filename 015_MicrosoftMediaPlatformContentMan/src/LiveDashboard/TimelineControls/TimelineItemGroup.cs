@@ -156,7 +156,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
                 var duration = timelineItem.EndDateTime - timelineItem.StartDateTime;
                 if (duration > TimeSpan.Zero)
                 {
-                    w = (width * duration.Hours) + (width * (duration.Minutes / 60.0));
+                    w = (width * timelineItem.EndDateTime.Hour) + (width * (timelineItem.EndDateTime.Minute / 60.0)) - left;
                 }
             }
             else
