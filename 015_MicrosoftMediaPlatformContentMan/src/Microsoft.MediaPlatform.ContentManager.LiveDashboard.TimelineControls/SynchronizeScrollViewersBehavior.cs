@@ -112,6 +112,13 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         {
             this.DetachEventHandlers();
             this.AssociatedObject.Loaded -= new System.Windows.RoutedEventHandler(this.ScrollViewer_Loaded);
+
+            List<ScrollViewer> scrollViewers;
+            if (this.GroupName != null && groupedScrollViewers.TryGetValue(this.GroupName, out scrollViewers))
+            {
+                scrollViewers.Remove(this.AssociatedObject);
+            }
+
             base.OnDetaching();
         }
 
@@ -122,6 +129,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void ScrollViewer_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
+            this.DetachEventHandlers();
             this.AttachEventHandlers();
         }
 

@@ -122,6 +122,12 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
 
             this.AssociatedObject.Loaded -= new RoutedEventHandler(ScrollViewer_Loaded);
 
+            List<ScrollViewer> scrollViewers;
+            if (this.GroupName != null && groupedScrollViewers.TryGetValue(this.GroupName, out scrollViewers))
+            {
+                scrollViewers.Remove(this.AssociatedObject);
+            }
+
             base.OnDetaching();
         }
         
@@ -137,6 +143,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         /// <param name="e">Event arguments.</param>
         private void ScrollViewer_Loaded(object sender, RoutedEventArgs e)
         {
+            DetachEventHandlers();
             AttachEventHandlers();
         }
 
