@@ -23,7 +23,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                                    if (e.Error != null)
                                    {
                                        client.Abort();
-                                       throw e.Error;
+                                       onAirCallback(false);
+                                       return;
                                    }
 
                                    try
@@ -49,7 +50,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                                    if (e.Error != null)
                                    {
                                        client.Abort();
-                                       throw e.Error;
+                                       offAirCallback(false);
+                                       return;
                                    }
 
                                    try

@@ -201,7 +201,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
                     duration = TimeSpan.Zero;
                 }
 
-                this.Duration = duration.ToString(@"hh\:mm\:ss", System.Globalization.CultureInfo.InvariantCulture);
+                this.Duration = string.Format(System.Globalization.CultureInfo.InvariantCulture, @"{0:00}:{1:mm\:ss}", (int)duration.TotalHours, duration);
             }
             else
             {

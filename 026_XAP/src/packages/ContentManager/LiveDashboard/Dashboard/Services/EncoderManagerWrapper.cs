@@ -32,7 +32,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                 {
                     encoderServiceClient.Abort();
 
-                    throw e.Error;
+                    startCallback(false);
+                    return;
                 }
 
                 try
@@ -67,7 +68,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                 {
                     encoderServiceClient.Abort();
 
-                    throw e.Error;
+                    stopCallback(false);
+                    return;
                 }
 
                 try
@@ -105,7 +107,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                 {
                     encoderServiceClient.Abort();
 
-                    throw e.Error;
+                    startMulticastCallback(false);
+                    return;
                 }
 
                 try

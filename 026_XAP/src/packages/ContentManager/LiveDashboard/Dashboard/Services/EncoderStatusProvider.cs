@@ -158,7 +158,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
 
                 System.Windows.Deployment.Current.Dispatcher.BeginInvoke(() =>
                 {
-                    if (timer != null)
+                    if (timer != null && isEnabled)
                     {
                         timer.Start();
                     }
