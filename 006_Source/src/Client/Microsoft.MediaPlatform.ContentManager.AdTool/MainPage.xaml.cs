@@ -587,7 +587,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
 
             long currentTimeInSeconds = Player.PlaybackPosition.Ticks;
             
-            AdInsertionService.InsertAd(new Uri(SelectedMediaSession.LivePublishingPoint.NormalizeLiveEventUrl(SelectedStream)), currentTimeInSeconds, "TrackName", selectedAdPod.Ad, AdInsertCallBack);
+            AdInsertionService.InsertAd(new Uri(SelectedMediaSession.LivePublishingPoint.NormalizeLiveEventUrl(SelectedStream)), currentTimeInSeconds, "ad", selectedAdPod.Ad, AdInsertCallBack);
 
         }
 

@@ -562,7 +562,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
 
             long timeStamp = this.Player.PlaybackPosition.Ticks;
 
-            this.AdInsertionService.InsertAd(new Uri(SelectedMediaSession.LivePublishingPoint.NormalizeLiveEventUrl(this.SelectedStream)), timeStamp, "TrackName", selectedAdPod.Ad,
+            this.AdInsertionService.InsertAd(new Uri(SelectedMediaSession.LivePublishingPoint.NormalizeLiveEventUrl(this.SelectedStream)), timeStamp, "ad", selectedAdPod.Ad,
                 AdInsertCallBack);
         }
 

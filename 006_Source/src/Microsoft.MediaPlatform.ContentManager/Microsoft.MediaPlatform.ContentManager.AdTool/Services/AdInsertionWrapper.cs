@@ -33,7 +33,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                 }
             };
 
-            client.InsertAdAsync(publishingPointUrl, Convert.ToUInt64(time), "ad", ad);
+            client.InsertAdAsync(publishingPointUrl, Convert.ToUInt64(time), trackName, ad);
 
             return result;
         }
