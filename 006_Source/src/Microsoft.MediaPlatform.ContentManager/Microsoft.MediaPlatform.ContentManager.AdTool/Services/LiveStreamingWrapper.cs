@@ -19,7 +19,8 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                 if (e.Error != null)
                 {
                     client.Abort();
-                    throw e.Error;
+                    getStreamsCallback(new List<string>());
+                    return;
                 }
 
                 try

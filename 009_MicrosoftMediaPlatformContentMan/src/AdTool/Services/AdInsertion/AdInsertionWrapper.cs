@@ -38,7 +38,8 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                 if (e.Error != null)
                 {
                     client.Abort();
-                    throw e.Error;
+                    getDataCallback(false);
+                    return;
                 }
 
                 try
