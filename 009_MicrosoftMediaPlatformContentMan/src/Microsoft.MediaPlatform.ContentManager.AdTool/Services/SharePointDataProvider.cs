@@ -250,7 +250,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                     var singleEvent = new Asset
                     {
                         AssetId = item["AssetID"] as string,
-                        GroupId = Convert.ToByte((double)item["EncoderGroupID"]),
+                        GroupId = item["EncoderGroupID"] != null ? Convert.ToByte((double)item["EncoderGroupID"]) : (byte)0,
                         AssetShortTitle = item["ShortTitle"] != null ? item["ShortTitle"] as string : "NO_ID",
                         AssetName = item["Title"] as string,
                         AssetPublishingPoint = url,
@@ -258,7 +258,8 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                         AssetState = item["AssetState"] as string,
                         AssetStartTime = startTime,
                         AssetEndTime = endTime,
-                        AdPods = adTool.GetAdPodsNow(((FieldLookupValue[])item["AdPod"]).GetIdsFromLookupValueCollection())
+                        AdPods = item["AdPod"] != null
+                            ? adTool.GetAdPodsNow(((FieldLookupValue[])item["AdPod"]).GetIdsFromLookupValueCollection()) : new List<AdPod>()
                     };
 
                     results.Add(singleEvent);
@@ -364,6 +365,13 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                 Deployment.Current.Dispatcher.BeginInvoke(() =>
                     {
                         this.GetConfigComplete(this, new DataEventArgs<ServiceEndpointConfiguration>(configItem));
+                    });
+            }
+            else
+            {
+                Deployment.Current.Dispatcher.BeginInvoke(() =>
+                    {
+                        OnGetConfigError(new DataEventArgs<ConfigItem>(new InvalidOperationException("The Config list has no items.")));
                     });
             }
         }

@@ -203,7 +203,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                 var asset = new Asset
                                 {
                                     AssetId = listItem["AssetID"] as string, // guid created from onet web service.
-                                    GroupId = Convert.ToByte((double)listItem["EncoderGroupID"]),
+                                    GroupId = listItem["EncoderGroupID"] != null ? Convert.ToByte((double)listItem["EncoderGroupID"]) : (byte)0,
                                     AssetShortTitle = listItem["ShortTitle"] != null ? listItem["ShortTitle"] as string : "NO_ID",
                                     AssetName = listItem["Title"] as string,
                                     AssetPublishingPoint = manifestUrl, // parsed from the smoothstreaming Content
@@ -211,7 +211,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                                     AssetState = listItem["AssetState"] as string,
                                     AssetStartTime = startTime,
                                     AssetEndTime = endTime,
-                                    AdPods = adPodSvc.GetAdPodsNow(((FieldLookupValue[])listItem["AdPod"]).GetIdsFromLookupValueCollection())
+                                    AdPods = listItem["AdPod"] != null ? adPodSvc.GetAdPodsNow(((FieldLookupValue[])listItem["AdPod"]).GetIdsFromLookupValueCollection()) : new List<AdPod>()
                                 };
                 results.Add(asset);
             }
@@ -286,13 +286,18 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                 Deployment.Current.Dispatcher.BeginInvoke(
                     () => this.GetConfigComplete(this, new DataEventArgs<ServiceEndpointConfiguration>(configItem)));
             }
+            else
+            {
+                Deployment.Current.Dispatcher.BeginInvoke(
+                    () => this.OnGetConfigError(new DataEventArgs<ConfigItem>(new InvalidOperationException("The Config list has no items."))));
+            }
         }
 
         private void OnGetConfigError(DataEventArgs<ConfigItem> e)
         {
             if (this.GetConfigError != null)
             {
-                this.GetConfigError(this, null);
+                this.GetConfigError(this, new DataEventArgs<ServiceEndpointConfiguration>(e.Error));
             }
         }
 
