@@ -73,7 +73,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                     Selected = adPodListItem == adPodsListItems[0],
                     Id = (int)adPodListItem["ID"],
                     Title = (string)adPodListItem["Title"],
-                    Ads = adLists.GetIdsFromLookupValueCollection(),
+                    Ads = adLists != null ? adLists.GetIdsFromLookupValueCollection() : new List<int>(),
                     Guid = adPodListItem["GUID"]
                 };
 

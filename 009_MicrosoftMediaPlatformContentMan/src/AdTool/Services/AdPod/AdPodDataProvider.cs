@@ -83,7 +83,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                     Selected = item == items[0],
                     Id = (int)item["ID"],
                     Title = (string)item["Title"],
-                    Ads = ((FieldLookupValue[])item["AdAssets"]).GetIdsFromLookupValueCollection(),
+                    Ads = item["AdAssets"] != null ? ((FieldLookupValue[])item["AdAssets"]).GetIdsFromLookupValueCollection() : new List<int>(),
                     Guid = item["GUID"]
                 };
                 adProvider.MakeAd(adpod);
