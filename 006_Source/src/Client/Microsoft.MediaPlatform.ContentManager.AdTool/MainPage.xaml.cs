@@ -430,7 +430,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         {
             switch (e.PropertyName)
             {
-                case "EncoderStatus":
+                case "EncodingStatus":
                     UpdateButtonsIsEnabled();
                     break;
                 case "AssetState":
@@ -507,6 +507,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
 
         private void LoadStreams()
         {
+            if (SelectedMediaSession == null) return;
             LiveStreamingService.GetStreams(SelectedMediaSession.LivePublishingPoint, GetStreamsCompleted);
         }
 
@@ -531,7 +532,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         {
             
             AdPods.Clear();
-            if (SelectedMediaSession.AdPods.Count() == 0)
+            if (SelectedMediaSession == null || SelectedMediaSession.AdPods.Count() == 0)
             {
                 return;
             }

@@ -167,7 +167,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
                 if (this.encodingStatus != value)
                 {
                     this.encodingStatus = value;
-                    this.RaisePropertyChanged("EncoderStatus");
+                    this.RaisePropertyChanged("EncodingStatus");
                 }
             }
         }
