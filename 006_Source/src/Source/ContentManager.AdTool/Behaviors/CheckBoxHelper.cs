@@ -33,10 +33,12 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Behaviors
             if ((bool)e.NewValue)
             {
                 checkBox.Checked += OnCheckedChanged;
+                checkBox.Unchecked += OnCheckedChanged;
             }
             else
             {
                 checkBox.Checked -= OnCheckedChanged;
+                checkBox.Unchecked -= OnCheckedChanged;
             }
         }
 
