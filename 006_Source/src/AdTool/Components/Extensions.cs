@@ -4,6 +4,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
     using System.Linq;
     using System.Windows;
     using System.Windows.Input;
+    using System.Xml;
     using System.Xml.Linq;
 
     /// <summary>
@@ -18,15 +19,24 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         /// <returns>boolean result</returns>
         public static bool Valid( this string xml )
         {
-            var root = XElement.Parse( xml );
+            XElement root;
+            try
+            {
+                root = XElement.Parse( xml );
+            }
+            catch ( XmlException )
+            {
+                return false;
+            }
+
             var entries = root.Descendants( "entry" )
                               .Select( e => new
                               {
                                   Key = e.Attribute( "key" ),
-                                  Value = e.Attribute( "value" ).Value
+                                  Value = (string)e.Attribute( "value" )
                               } );
 
-            switch ( entries.FirstOrDefault().Value.ToString() )
+            switch ( entries.FirstOrDefault()?.Value )
             {
                 case "Start request Sent":
                     return true;

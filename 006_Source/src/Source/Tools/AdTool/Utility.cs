@@ -6,6 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Microsoft.SharePoint.Client;
+using System.Xml;
 using System.Xml.Linq;
 using System.Linq;
 using System.Collections.Generic;
@@ -125,7 +126,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
                 {
                     continue;
                 }
-                tmp = tmp.Substring(0, tmp.IndexOf("|", StringComparison.OrdinalIgnoreCase));
+                tmp = tmp.Split('|')[0];
                 if (!values.Contains(tmp))
                 {
                     values.Add(tmp);
@@ -175,11 +176,19 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         // this method only ever reads the first status entry of a given pub point request
         public static bool Valid(this string xml)
         {
-            var psrModel = XElement.Parse(xml);
+            XElement psrModel;
+            try
+            {
+                psrModel = XElement.Parse(xml);
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
             string statusMessage =
                 psrModel.Descendants("entry").Select(
-                    e => new { key = e.Attribute("key"), value = e.Attribute("value").Value })
-                    .FirstOrDefault().value.ToString();
+                    e => new { key = e.Attribute("key"), value = (string)e.Attribute("value") })
+                    .FirstOrDefault()?.value;
             switch (statusMessage)
             {
                 case "Start request Sent":
