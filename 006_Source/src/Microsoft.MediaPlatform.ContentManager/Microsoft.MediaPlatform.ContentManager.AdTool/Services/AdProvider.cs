@@ -3,6 +3,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
     using System;
     using System.Collections.Generic;
     using System.Globalization;
+    using System.Windows.Browser;
     using System.Xml.Linq;
 
     using Microsoft.MediaPlatform.ContentManager.AdTool.Models;
@@ -178,7 +179,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
 
             adpod.Duration = duration;
             adpod.DurationString = new TimeSpan(duration).ToString();
-            adpod.Ad = string.Format(CultureInfo.InvariantCulture, AdPodTag, this.CurrentAdPod.Title, this.CurrentAdPod.Guid, duration, ad);
+            adpod.Ad = string.Format(CultureInfo.InvariantCulture, AdPodTag, HttpUtility.HtmlEncode(this.CurrentAdPod.Title), this.CurrentAdPod.Guid, duration, ad);
             adpod.Tags = tags.ToString("; ");
         }
         #endregion

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
+using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
@@ -128,7 +129,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
             }
             adpod.Duration = duration;
             adpod.DurationString = new TimeSpan(duration).ToString();
-            adpod.Ad = string.Format(CultureInfo.InvariantCulture, AdPodTag, CurrentAdPod.Title, CurrentAdPod.Guid, duration, innerTags);
+            adpod.Ad = string.Format(CultureInfo.InvariantCulture, AdPodTag, HttpUtility.HtmlEncode(CurrentAdPod.Title), CurrentAdPod.Guid, duration, innerTags);
             adpod.Tags = adTags.ToString("; ");
         } 
 
