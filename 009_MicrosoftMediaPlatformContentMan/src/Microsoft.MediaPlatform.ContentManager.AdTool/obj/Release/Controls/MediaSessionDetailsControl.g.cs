@@ -27,7 +27,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool {
                 return;
             }
             _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/Microsoft.MediaPlatform.ContentManager.AdTool;component/MediaSessionDetailsCo" +
+            System.Windows.Application.LoadComponent(this, new System.Uri("/Microsoft.MediaPlatform.ContentManager.AdTool;component/Controls/MediaSessionDetailsCo" +
                         "ntrol.xaml", System.UriKind.Relative));
             this.Page = ((System.Windows.Controls.UserControl)(this.FindName("Page")));
             this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
