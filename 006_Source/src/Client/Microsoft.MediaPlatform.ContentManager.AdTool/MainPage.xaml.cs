@@ -587,21 +587,22 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
             LogText(Resources.MainPage_btnInsert_Click_Inserting_AdPod__ + selectedAdPod.Title);
 
             long currentTimeInSeconds = Player.PlaybackPosition.Ticks;
+            var insertedAdPod = selectedAdPod;
             
-            AdInsertionService.InsertAd(new Uri(SelectedMediaSession.LivePublishingPoint.NormalizeLiveEventUrl(SelectedStream)), currentTimeInSeconds, "ad", selectedAdPod.Ad, AdInsertCallBack);
+            AdInsertionService.InsertAd(new Uri(SelectedMediaSession.LivePublishingPoint.NormalizeLiveEventUrl(SelectedStream)), currentTimeInSeconds, "ad", selectedAdPod.Ad, result => AdInsertCallBack(insertedAdPod, result));
 
         }
 
-        private void AdInsertCallBack(bool obj)
+        private void AdInsertCallBack(AdPod insertedAdPod, bool obj)
         {
-            selectedAdPod.Selected = false;
-            if (AdPods.IndexOf(selectedAdPod) == 0)
+            insertedAdPod.Selected = false;
+            if (AdPods.IndexOf(insertedAdPod) == 0)
             {//must move it to be at the bottom of the list otherwise we will insert on the same location in the media item
 
-                AdPods.Remove(selectedAdPod);
-                AdPods.Add(selectedAdPod);
+                AdPods.Remove(insertedAdPod);
+                AdPods.Add(insertedAdPod);
             }
-            AdPods[0].Selected = true;
+            if (AdPods.Count > 0) AdPods[0].Selected = true;
             logger.Log(new Log() {Message = Resources.MainPage_AdInsertCallBack_Insertion_result__ + obj});
 
         }

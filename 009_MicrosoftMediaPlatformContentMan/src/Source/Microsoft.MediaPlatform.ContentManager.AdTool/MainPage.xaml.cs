@@ -561,24 +561,28 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
 
 
             long timeStamp = this.Player.PlaybackPosition.Ticks;
+            AdPod insertedAdPod = selectedAdPod;
 
             this.AdInsertionService.InsertAd(new Uri(SelectedMediaSession.LivePublishingPoint.NormalizeLiveEventUrl(this.SelectedStream)), timeStamp, "ad", selectedAdPod.Ad,
-                AdInsertCallBack);
+                result => AdInsertCallBack(insertedAdPod, result));
         }
 
-        void AdInsertCallBack(bool obj)
+        void AdInsertCallBack(AdPod insertedAdPod, bool obj)
         {
-            selectedAdPod.Selected = false;
+            insertedAdPod.Selected = false;
 
             // if we inserted the top one (most latent) move it to the bottom
-            if (AdPods.IndexOf(selectedAdPod)==0)
+            if (AdPods.IndexOf(insertedAdPod)==0)
             {
-                AdPods.Remove(selectedAdPod);
-                AdPods.Add(selectedAdPod);
+                AdPods.Remove(insertedAdPod);
+                AdPods.Add(insertedAdPod);
             }
 
             // always select the top one
-            AdPods[0].Selected = true;
+            if (AdPods.Count > 0)
+            {
+                AdPods[0].Selected = true;
+            }
             
             logger.Log(new Log {Message = AdTool.Resources.MainPage_AdInsertCallBack_Insertion_result__ + obj});
         }
