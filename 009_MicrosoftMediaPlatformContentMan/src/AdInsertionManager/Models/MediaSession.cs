@@ -305,6 +305,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
                 AssetShortTitle = asset.AssetShortTitle,
                 AssetStartTime = asset.AssetStartTime,
                 AssetState = asset.AssetState,
+                GroupId = asset.GroupId,
                 ProjectUri = asset.ProjectUri,
             };
 

@@ -269,7 +269,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         {
             get
             {
-                return this.IsStarting || this.IsOnAir || this.IsOffAir; 
+                return this.IsStarting || this.IsStopping || this.IsOnAir || this.IsOffAir; 
             }
         }
 

@@ -150,7 +150,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
                 duration = TimeSpan.Zero;
             }
 
-            Duration = duration.ToString("hh\\:mm\\:ss", CultureInfo.InvariantCulture);
+            Duration = string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:mm\\:ss}", (int)duration.TotalHours, duration);
         }
 
         private void UpdateEncodingStatus()

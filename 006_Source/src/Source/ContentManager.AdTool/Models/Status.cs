@@ -148,7 +148,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
 
         public bool IsBusy
         {
-            get { return (IsStarting || IsOnAir || IsOffAir); }
+            get { return (IsStarting || IsStopping || IsOnAir || IsOffAir); }
         }
 
         public void Reset()

@@ -301,6 +301,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
                 AssetShortTitle = this.asset.AssetShortTitle,
                 AssetStartTime = this.asset.AssetStartTime,
                 AssetState = this.asset.AssetState,
+                GroupId = this.asset.GroupId,
                 ProjectUri = this.asset.ProjectUri
             };
 
