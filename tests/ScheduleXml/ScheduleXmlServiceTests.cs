@@ -87,6 +87,26 @@ namespace ContentManager.Tests.ScheduleXml
             }
         }
 
+        [Fact]
+        public void OnAirWithoutTheTargetedPlatformAndOffAirWithoutContentFailAndLeaveTheListsUnchanged()
+        {
+            using (ScheduleSite site = new ScheduleSite())
+            {
+                using (SPSite spSite = new SPSite(site.Url))
+                {
+                    SPListItem platform = spSite.OpenWeb("project1").Lists["Targeted Platform"].GetItemById(1);
+                    platform["TPID"] = "none";
+                    platform.Update();
+                }
+
+                byte[] before = site.ContentFile;
+
+                Assert.False(site.Client("/project1").OnAir(new Asset { ProjectUri = site.Url + "/project1", AssetId = "key-1", AssetPublishingPoint = LiveUrl }));
+                Assert.False(site.Client("/project1").OffAir(new Asset { ProjectUri = site.Url + "/project1", AssetId = "file-2", AssetPublishingPoint = VodUrl }));
+                Assert.Equal(before, site.ContentFile);
+            }
+        }
+
         // project1: a file asset and an unapproved live asset stay out, a mobile content URL is no publishing point, 90 minutes;
         // project2: an item without content type is of the default one (LiveAsset), 60 minutes by default.
         [Theory]

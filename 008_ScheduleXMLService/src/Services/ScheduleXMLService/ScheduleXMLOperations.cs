@@ -79,7 +79,6 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXMLService
                                 SPListItem assetRecord = assets[0];
                                 assetRecord["AssetState"] = "Live";
                                 assetRecord.ModerationInformation.Status = assetRecord.ModerationInformation.Status;
-                                assetRecord.Update();                                
 
                                 SPFieldLookupValue assetLookUp = new SPFieldLookupValue(assetRecord.ID, assetRecord.Title);
 
@@ -100,11 +99,16 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXMLService
 
                                     content["TargetedPlatformsLookUp"] = platformLookup;
                                     content.Update();
+                                    assetRecord.Update();
                                 }
                                 else
                                 {
                                     throw new NullReferenceException("Platform List Shouldn't be null");
                                 }
+                            }
+                            else
+                            {
+                                throw new NullReferenceException("Asset List Shouldn't be null");
                             }
                         }
                     }
@@ -153,7 +157,6 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXMLService
                                string assetTitle = (string)assetRecord["Title"];                              
                                assetRecord["AssetState"] = "VOD";                               
                                assetRecord.ModerationInformation.Status = assetRecord.ModerationInformation.Status;
-                               assetRecord.Update();
                                
 
                                SPQuery contentQuery = new SPQuery()
@@ -167,11 +170,16 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXMLService
                                    SPListItem content = contents[0];
                                    content["ContentUrl"] = asset.AssetPublishingPoint;
                                    content.Update();
+                                   assetRecord.Update();
                                }
                                else
                                {
                                    throw new NullReferenceException("Content List Shouldn't be null");
                                }
+                           }
+                           else
+                           {
+                               throw new NullReferenceException("Asset List Shouldn't be null");
                            }
                        }
                    }

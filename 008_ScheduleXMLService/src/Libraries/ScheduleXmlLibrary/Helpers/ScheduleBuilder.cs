@@ -48,7 +48,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXmlLibrary.Helpers
                 object projectSite = project["ProjectSite"];
                 if (projectSite != null)
                 {
-                    using (SPWeb projectWeb = site.OpenWeb(new SPFieldUrlValue(projectSite.ToString()).Url))
+                    using (SPWeb projectWeb = site.OpenWeb(new Uri(new SPFieldUrlValue(projectSite.ToString()).Url).AbsolutePath))
                     {
                         AddProject(schedule, projectWeb);
                     }
@@ -72,7 +72,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ScheduleXmlLibrary.Helpers
             XElement schedule = new XElement("Schedule");
             using (SPSite site = new SPSite(projectWebUrl.AbsoluteUri))
             {
-                using (SPWeb projectWeb = site.OpenWeb(projectWebUrl.AbsoluteUri))
+                using (SPWeb projectWeb = site.OpenWeb())
                 {
                     AddProject(schedule, projectWeb);
                 }
