@@ -5,7 +5,7 @@ using IisMediaServices;
 namespace ContentManager.Tests
 {
     /// <summary>
-    /// The IIS stand-in site "Default Web Site" over root/www (virtual directory live = www/live, archives under
+    /// The IIS stand-in site "Default Web Site" over root/www (virtual directory live = www/live, application app = www/app, archives under
     /// root/archives), its applicationHost.config named by IIS_APPLICATIONHOST_CONFIG, served by the ingest stand-in.
     /// </summary>
     internal static class IisSite
@@ -16,6 +16,7 @@ namespace ContentManager.Tests
         public static IngestServer Start(string root, int port)
         {
             Directory.CreateDirectory(Path.Combine(root, "www", "live"));
+            Directory.CreateDirectory(Path.Combine(root, "www", "app"));
             string config = Path.Combine(root, "applicationHost.config");
             File.WriteAllText(config,
                 "<configuration><system.applicationHost>" +
@@ -24,6 +25,7 @@ namespace ContentManager.Tests
                 "<application path=\"/\" applicationPool=\"DefaultAppPool\">" +
                 "<virtualDirectory path=\"/\" physicalPath=\"www\" />" +
                 "<virtualDirectory path=\"/live\" physicalPath=\"www/live\" /></application>" +
+                "<application path=\"/app\" applicationPool=\"DefaultAppPool\"><virtualDirectory path=\"/\" physicalPath=\"www/app\" /></application>" +
                 "<bindings><binding protocol=\"http\" bindingInformation=\"127.0.0.1:" + port + ":\" /></bindings>" +
                 "</site></sites></system.applicationHost>" +
                 "<system.webServer><media><liveStreaming archivePath=\"archives\" /></media></system.webServer></configuration>");

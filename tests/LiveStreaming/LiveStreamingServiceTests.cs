@@ -46,6 +46,18 @@ namespace ContentManager.Tests.LiveStreaming
         }
 
         [Fact]
+        public void APublishingPointOfANonRootApplicationIsWrittenInItsFolder()
+        {
+            using (var client = fixture.CreateClient())
+            {
+                PublishingPointFile point = NewPoint("inapp");
+                point.VirtualPath = "app";
+                Assert.True(client.AddPublishingPoint(point));
+                Assert.True(File.Exists(Path.Combine(fixture.Root, "www", "app", "inapp.isml")));
+            }
+        }
+
+        [Fact]
         public void PushedAdsShowAsInputStreamTrackWithLastTimestampAndDuration()
         {
             using (var client = fixture.CreateClient())

@@ -105,7 +105,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             if (estimatedTime != null && estimatedTime.Attributes["content"] != null)
             {
                 long result;
-                if (long.TryParse(estimatedTime.Attributes["content"].Value, out result))
+                if (long.TryParse(estimatedTime.Attributes["content"].Value, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
                 {
                     pubPointFile.EstimatedDuration = TimeSpan.FromSeconds(result);
                 }

@@ -125,9 +125,12 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 AddOrUpdateHeader(doc, ns, parentElement, "formats", string.Empty);
                 DeleteHeader(doc, ns, parentElement, "m3u8-aapl-segmentlength");
                 DeleteHeader(doc, ns, parentElement, "m3u8-aapl-maxbitrate");
+                DeleteHeader(doc, ns, parentElement, "m3u8-aapl-allowcaching");
+                DeleteHeader(doc, ns, parentElement, "m3u8-aapl-backwardcompatible");
                 DeleteHeader(doc, ns, parentElement, "m3u8-aapl-enableencryption");
                 DeleteHeader(doc, ns, parentElement, "m3u8-aapl-encryptionkey");
                 DeleteHeader(doc, ns, parentElement, "m3u8-aapl-keyuri");
+                DeleteHeader(doc, ns, parentElement, "m3u8-aapl-requirehttps");
             }
 
             AddOrUpdateHeader(doc, ns, parentElement, "filters", state.Filters != null ? state.Filters.ToString(CultureInfo.InvariantCulture) : string.Empty);

@@ -188,7 +188,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             }
 
             PublishingPointStatus status = this.GetPublishingPointStatus(publishingPointFile.SiteName, publishingPointFile.VirtualPath, publishingPointFile.FileName);
-            if (new PublishingPointState[] { PublishingPointState.Started, PublishingPointState.Starting }.Contains(status.SourceState))
+            if (status != null && new PublishingPointState[] { PublishingPointState.Started, PublishingPointState.Starting }.Contains(status.SourceState))
             {
                 EventLog.WriteEntry("Live Smooth Streaming", Resources.CannotEditRunningPublishingPointError, EventLogEntryType.Error);
                 throw new InvalidOperationException(Resources.CannotEditRunningPublishingPointError);

@@ -233,7 +233,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 Application app = GetApplication(serverManager, siteName, virtualPath);
 
                 // Appending the publishingPoint name to the virtualPath to get to parent folder of the PP folder
-                string fullPath = Path.Combine(app.VirtualDirectories[virtualPath].PhysicalPath, publishingPointName);
+                string fullPath = Path.Combine(app.VirtualDirectories[app.Path == "/" ? virtualPath : "/"].PhysicalPath, publishingPointName);
                 fullPath = Environment.ExpandEnvironmentVariables(fullPath);
 
                 return fullPath;
