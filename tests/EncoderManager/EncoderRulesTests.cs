@@ -58,6 +58,21 @@ namespace ContentManager.Tests.EncoderManager
         }
 
         [Fact]
+        public void StartFailsWithStatusStoppedWhenTheEncoderFails()
+        {
+            var factory = new ChannelFactory<IEncoderManagerService>(new BasicHttpBinding(), EncoderServicesFixture.ManagerUrl);
+            try
+            {
+                Assert.False(factory.CreateChannel().Start("3", "asset3"));
+                Assert.Equal("Stopped", EncoderServicesFixture.Value(fixture.StatusItems("asset3").Single(), "Status"));
+            }
+            finally
+            {
+                factory.Abort();
+            }
+        }
+
+        [Fact]
         public void UpdateStatusLogsAFailureInsteadOfThrowing()
         {
             string log = Path.Combine(Path.GetTempPath(), "EncoderStatusService.log");

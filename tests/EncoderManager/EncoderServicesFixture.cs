@@ -13,7 +13,7 @@ namespace ContentManager.Tests.EncoderManager
     /// The encoder manager, encoder status and live streaming services opened as ServicesHost opens them (from a
     /// configuration file, in an application domain of their own: 127.0.0.1:8725, 8726, 8727), over a temporary IIS
     /// stand-in site served by the ingest stand-in (127.0.0.1:8728), a project site content file and the encoder
-    /// stand-in of group 1 (127.0.0.1:8729). The collection runs alone: it sets IIS_APPLICATIONHOST_CONFIG and SharePointContentFolder.
+    /// stand-in of group 1 (127.0.0.1:8729; group 3 names no encoder there). The collection runs alone: it sets IIS_APPLICATIONHOST_CONFIG and SharePointContentFolder.
     /// </summary>
     public sealed class EncoderServicesFixture : IDisposable
     {
@@ -97,7 +97,7 @@ namespace ContentManager.Tests.EncoderManager
     <section name='EncodersConfiguration' type='Microsoft.MediaPlatform.ContentManager.EncoderManager.Configuration.EncodersConfiguration, Microsoft.MediaPlatform.ContentManager.EncoderManager' />
   </configSections>
   <EncodersConfiguration>
-    <Encoders><add GroupID='1' EndPoint='http://127.0.0.1:8729/encoder1/' Preset='Smooth' /></Encoders>
+    <Encoders><add GroupID='1' EndPoint='http://127.0.0.1:8729/encoder1/' Preset='Smooth' /><add GroupID='3' EndPoint='http://127.0.0.1:8729/none/' Preset='Smooth' /></Encoders>
     <Presets><add Preset='Smooth' StreamName1='video.ismv' StreamName2='audio.isma' /></Presets>
   </EncodersConfiguration>
   <appSettings>

@@ -142,9 +142,18 @@ namespace Microsoft.MediaPlatform.ContentManager.EncoderManager
             {
                 createPublishingPoint(new LiveStreamingHelper(this.LiveStreamingEndPoint));
                 status.UpdateEncoderStatus(groupID, assetID, "Starting");
-                new EncoderHelper(encoder.EndPoint).Start(
-                    string.Format(CultureInfo.InvariantCulture, this.PublishingPointUrlPattern, assetID),
-                    this.GetStreamNames(encoder));
+                try
+                {
+                    new EncoderHelper(encoder.EndPoint).Start(
+                        string.Format(CultureInfo.InvariantCulture, this.PublishingPointUrlPattern, assetID),
+                        this.GetStreamNames(encoder));
+                }
+                catch
+                {
+                    status.UpdateEncoderStatus(groupID, assetID, "Stopped");
+                    throw;
+                }
+
                 status.UpdateEncoderStatus(groupID, assetID, "Started");
                 return true;
             }

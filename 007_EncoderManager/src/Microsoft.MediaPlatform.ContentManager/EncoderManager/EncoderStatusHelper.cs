@@ -29,7 +29,16 @@ namespace Microsoft.MediaPlatform.ContentManager.EncoderManager
         public void UpdateEncoderStatus(string groupID, string assetID, string status)
         {
             EncoderStatusClient client = this.GetEncoderStatusServiceClient(); 
-            client.UpdateStatus(Convert.ToByte(groupID, CultureInfo.CurrentCulture), assetID, status); 
+            try
+            {
+                client.UpdateStatus(Convert.ToByte(groupID, CultureInfo.CurrentCulture), assetID, status); 
+                client.Close();
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
         }         
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace Microsoft.MediaPlatform.ContentManager.EncoderManager
                 throw new ArgumentNullException("archivePath", "archivePath cannot be null");
             }
             
-            int index = archivePath.IndexOf(siteName, StringComparison.CurrentCulture);
+            int index = archivePath.IndexOf(siteName, StringComparison.OrdinalIgnoreCase);
             archivePath = archivePath.Substring(index, archivePath.Length - index);
             archivePath = Path.Combine(archivePath, "Segment001");
             archivePath = Path.Combine(archiveFolder, archivePath);
