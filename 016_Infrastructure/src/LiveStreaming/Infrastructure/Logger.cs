@@ -94,9 +94,11 @@ namespace LiveStreaming.Infrastructure
             string valueToWrite = value;
             if (level == LogLevel.Audit)
             {
-                WindowsIdentity currentIdentity = WindowsIdentity.GetCurrent();
-                string name = currentIdentity != null ? currentIdentity.Name : string.Empty;
-                valueToWrite = name+" "+value;
+                using (WindowsIdentity currentIdentity = WindowsIdentity.GetCurrent())
+                {
+                    string name = currentIdentity != null ? currentIdentity.Name : string.Empty;
+                    valueToWrite = name+" "+value;
+                }
             }
 
             // write to file
