@@ -2,6 +2,7 @@ namespace ContentManager.Tests.ImportTool
 {
     using System;
     using System.IO;
+    using System.IO.Packaging;
     using System.Runtime.CompilerServices;
     using System.Threading;
 
@@ -63,6 +64,20 @@ namespace ContentManager.Tests.ImportTool
                 + "<Entry ConvertThis=\"G\" ToThis=\"General audience\" /></Dictionary></Dictionaries>"
                 + "<Fields><Field Target=\"Title\" Source=\"Title\" />" + definitionFields + "</Fields></GenericList>");
             return site;
+        }
+
+        /// <summary>Replaces a cell of the xlsx's sheet (its XML text) by another.</summary>
+        public void EditSheet(string cell, string edited)
+        {
+            using (Package package = Package.Open(Path.Combine(this.Folder, "Programs.xlsx"), FileMode.Open, FileAccess.ReadWrite))
+            {
+                PackagePart sheet = package.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative));
+                string xml = new StreamReader(sheet.GetStream()).ReadToEnd();
+                using (StreamWriter writer = new StreamWriter(sheet.GetStream(FileMode.Create)))
+                {
+                    writer.Write(xml.Replace(cell, edited));
+                }
+            }
         }
 
         public string[] Args(params string[] extra)

@@ -42,6 +42,23 @@ namespace ContentManager.Tests.ImportTool
         }
 
         [Theory]
+        [InlineData("<c r=\"H1\" t=\"s\"><v>7</v></c>", "<c r=\"H1\" t=\"s\"><v>7</v></c><c r=\"I1\" s=\"1\"/>")]
+        [InlineData("<c r=\"A2\" t=\"s\"><v>8</v></c>", "<c r=\"A2\" t=\"str\"><f>\"Morning News\"</f><v>Morning News</v></c>")]
+        public void RowsAreImportedPastEmptyAndFormulaCells(string cell, string edited)
+        {
+            using (ImportSite site = ImportSite.FromSample())
+            {
+                site.EditSheet(cell, edited);
+                Program.Main(site.Args("-CommitChanges"));
+
+                using (SPSite spSite = new SPSite(site.Url))
+                {
+                    Assert.Equal(new[] { "Morning News", "City Derby", "Night Movie" }, spSite.OpenWeb().Lists["Programs"].Items.Select(i => i.Title));
+                }
+            }
+        }
+
+        [Theory]
         [InlineData(new string[0], new[] { 1, 2, 3 })]
         [InlineData(new[] { "-CleanLists" }, new[] { 4, 5, 6 })]
         public void SecondRunKeepsExistingTitlesUnlessCleaned(string[] secondRun, int[] ids)

@@ -125,7 +125,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
                 string stringValue = null;
                 if (value != null)
                 {
-                    number = double.Parse(value.Value, CultureInfo.InvariantCulture);
+                    number = cellType.Equals("str") || cellType.Equals("e") ? 0 : double.Parse(value.Value, CultureInfo.InvariantCulture);
 
                     if (cellType.Equals("s"))
                     {
@@ -133,7 +133,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
                     }
                     else
                     {
-                        stringValue = number.ToString(CultureInfo.InvariantCulture);
+                        stringValue = cellType.Equals("str") || cellType.Equals("e") ? value.Value : number.ToString(CultureInfo.InvariantCulture);
                     }
                 }
 
@@ -240,8 +240,14 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
                 cellType = typeAttribute == null ? string.Empty : typeAttribute.Value;
 
                 string stringValue = null;
-                var number = double.Parse(cell.Descendants(ExcelNamespaces.ExcelNamespace + "v").Single().Value, CultureInfo.InvariantCulture);
-                if (cellType.Equals("s"))
+                var value = cell.Descendants(ExcelNamespaces.ExcelNamespace + "v").SingleOrDefault();
+                var number = value == null ? 0 : double.Parse(value.Value, CultureInfo.InvariantCulture);
+                if (value == null)
+                {
+                    // An inline string, or a formatted empty cell
+                    stringValue = cell.Value;
+                }
+                else if (cellType.Equals("s"))
                 {
                     stringValue = this.sharedStrings[(int)number];
                 }
