@@ -70,10 +70,10 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
 
             var att = data[Source];
 
-            if (Dictionary == null)
+            if (Dictionary == null || att == null)
             {
                 // Allow direct copy if no dictionary
-                // was provided            
+                // was provided, or of an empty cell            
                 StoredValues.Add(att);              
             }
             else

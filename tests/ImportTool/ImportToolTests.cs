@@ -44,6 +44,7 @@ namespace ContentManager.Tests.ImportTool
         [Theory]
         [InlineData("<c r=\"H1\" t=\"s\"><v>7</v></c>", "<c r=\"H1\" t=\"s\"><v>7</v></c><c r=\"I1\" s=\"1\"/>")]
         [InlineData("<c r=\"A2\" t=\"s\"><v>8</v></c>", "<c r=\"A2\" t=\"str\"><f>\"Morning News\"</f><v>Morning News</v></c>")]
+        [InlineData("<c r=\"C2\" t=\"s\"><v>10</v></c>", "")]
         public void RowsAreImportedPastEmptyAndFormulaCells(string cell, string edited)
         {
             using (ImportSite site = ImportSite.FromSample())
