@@ -99,6 +99,7 @@ namespace ContentManager.Tests.ImportTool
         [InlineData("Note", "two\nlines", "two\nlines")]
         [InlineData("Choice", "Live", "Live")]
         [InlineData("ContentTypeId", "Program", "0x0100AB")]
+        [InlineData("ContentTypeId", "Series", null)]
         public void FieldValuesAreTranslatedByType(string type, string cell, string stored)
         {
             string field = "<Field Name=\"F\" Type=\"" + type + "\" />";

@@ -51,10 +51,13 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
             SPContentType testContentType = Parent.CurrentItem.ParentList.ContentTypes[value];
 
             // Assign the Id to the field
-            Parent.CurrentItem[Name] = testContentType.Id;
+            if (testContentType != null)
+            {
+                Parent.CurrentItem[Name] = testContentType.Id;
+            }
 
             // Just check if it's not null
-            return value != null;
+            return testContentType != null;
         }
 
         /// <summary>
