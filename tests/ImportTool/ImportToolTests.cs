@@ -7,6 +7,7 @@ namespace ContentManager.Tests.ImportTool
     using Microsoft.MediaPlatform.ContentManager.CommandLine;
     using Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser;
     using Microsoft.MediaPlatform.ContentManager.SPGenericIO;
+    using Microsoft.MediaPlatform.ContentManager.SPIOLibrary;
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Taxonomy;
     using Xunit;
@@ -174,6 +175,14 @@ namespace ContentManager.Tests.ImportTool
 
             Assert.Contains(first, output.ToString());
             Assert.Contains(then, output.ToString());
+        }
+
+        [Theory]
+        [InlineData("a,\"b, c\"", "a|b, c")]
+        [InlineData("a,b,", "a|b")]
+        public void SmartSplitKeepsTheLastToken(string value, string tokens)
+        {
+            Assert.Equal(tokens.Split('|'), value.SmartSplit(','));
         }
 
         /// <summary>Imports one row through the generic list into list T; gives the item count of Genres and the stored value of the field.</summary>

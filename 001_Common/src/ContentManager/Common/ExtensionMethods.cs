@@ -74,13 +74,13 @@ namespace Microsoft.MediaPlatform.ContentManager.SPIOLibrary {
             int i = 0;
             int tokenEndAt = value.Length - 1;
             foreach (char c in value) {
-                if (c == '"') {
+                if (c == '"' && tokenEndAt != i) {
                     quoted = !quoted;
                     i++;
                 } else {
                     if (tokenEndAt == i || ((!quoted) && c == separator)) {
-                        var tokenStrLen = (i == tokenEndAt) ? (i) : i - nextToken;
-                        var token = tokenEndAt == i ? value.Substring(nextToken) : value.Substring(nextToken, tokenStrLen);
+                        var tokenStrLen = (i == tokenEndAt && (quoted || c != separator)) ? (i + 1 - nextToken) : i - nextToken;
+                        var token = value.Substring(nextToken, tokenStrLen);
                         nextToken = i + 1;
                         if (!string.IsNullOrEmpty(token)) {
                             list.Add(token.Replace("\"", string.Empty));
