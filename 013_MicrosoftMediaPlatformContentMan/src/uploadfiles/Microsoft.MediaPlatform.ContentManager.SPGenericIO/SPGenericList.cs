@@ -385,6 +385,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
                     throw new InvalidOperationException("Only import operations are supported");
             }
 
+            this.CloseSPWeb();
             return true;
         }
 
@@ -446,7 +447,6 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
             }
 
             answer.BuildFieldDefinition(fieldNode.ChildNodes);
-            answer.CloseSPWeb();
             return answer;
         }
 
@@ -754,6 +754,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         /// <summary>The close sp web.</summary>
         private void CloseSPWeb()
         {
+            this.Web.Dispose();
             this.Site.Close();
         }
 
