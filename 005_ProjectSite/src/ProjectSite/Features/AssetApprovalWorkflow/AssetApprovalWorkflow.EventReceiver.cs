@@ -27,7 +27,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.As
                 if (properties.Feature.Parent is SPWeb)
                 {
 
-                    using (SPWeb curWeb = properties.Feature.Parent as SPWeb)
+                    SPWeb curWeb = properties.Feature.Parent as SPWeb;
                     {
                         Guid _workflowHistoryListId;
 

@@ -20,7 +20,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Co
         {
             if (properties != null)
             {
-                using (SPWeb curWeb = properties.Feature.Parent as SPWeb)
+                SPWeb curWeb = properties.Feature.Parent as SPWeb;
                 {
 
 

@@ -18,7 +18,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.As
             {
                 if (properties.Feature.Parent is SPWeb)
                 {
-                    using (SPWeb web = properties.Feature.Parent as SPWeb)
+                    SPWeb web = properties.Feature.Parent as SPWeb;
                     {
                         SPList assets = web.Lists["Assets"];
                         SPList historyList;

@@ -12,7 +12,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Co
             if (properties == null)
                 return;
 
-            using (SPWeb web = properties.Feature.Parent as SPWeb)
+            SPWeb web = properties.Feature.Parent as SPWeb;
             {
                 UpdateContentType(web.ContentTypes["LiveAsset"], "LiveAssetNew", "LiveAssetEdit", "LiveAssetDisplay");
                 UpdateContentType(web.ContentTypes["FileAsset"], "FileAssetNew", "FileAssetEdit", "FileAssetDisplay");
