@@ -248,6 +248,10 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
                                 throw new NotImplementedException("Source mode not supported");
                         }
                     }
+                    else
+                    {
+                        throw new Exception("Source type not supported: " + argument);
+                    }
 
                     break;
 
