@@ -64,9 +64,9 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Si
 
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                throw new SPException("Unable to set the welcome page: " + ex.Message);
             }
 
         }

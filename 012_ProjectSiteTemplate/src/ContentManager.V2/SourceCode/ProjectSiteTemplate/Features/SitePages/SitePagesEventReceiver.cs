@@ -59,7 +59,10 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Si
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                throw new SPException("Unable to set the welcome page: " + ex.Message);
+            }
         }
     }
 }
