@@ -90,7 +90,8 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
 
             catch (Exception ex)
             {
-                Console.Out.WriteLine(ex.ToString());
+                SPDiagnosticsService diag = SPDiagnosticsService.Local;
+                diag.WriteTrace(0, new SPDiagnosticsCategory("MMPCM Save Project XML", TraceSeverity.Unexpected, EventSeverity.Error), TraceSeverity.Unexpected, ex.Message, ex.StackTrace);
             }
         }
 
