@@ -38,7 +38,7 @@ namespace TransformManagerHost
                 string jobFolder = Path.GetDirectoryName(Path.GetFullPath(manifestPath));
 
                 // The job's files are given to the task by full path, as they lie in the job's folder.
-                foreach (var src in manifest.Descendants("ref").Select(r => r.Attribute("src")).Where(a => a != null))
+                foreach (var src in manifest.Descendants(manifest.Root.Name.Namespace + "ref").Select(r => r.Attribute("src")).Where(a => a != null))
                 {
                     src.Value = Path.Combine(jobFolder, src.Value);
                 }

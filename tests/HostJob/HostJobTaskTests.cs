@@ -44,6 +44,10 @@ namespace ContentManager.Tests.HostJob
 
         private readonly HostJobFixture fixture;
 
+        private string absent;
+
+        private XNamespace smil = XNamespace.None;
+
         public HostJobTaskTests(HostJobFixture fixture)
         {
             this.fixture = fixture;
@@ -86,6 +90,30 @@ namespace ContentManager.Tests.HostJob
             Assert.Empty(job.Updates);
         }
 
+        // Transform Manager's job manifests are SMIL 2.0 documents, in SMIL's namespace.
+        [Fact]
+        public void JobManifestInTheSmilNamespaceIsRun()
+        {
+            this.smil = "http://www.w3.org/2001/SMIL20/Language";
+            var job = this.Run("RC", "http://127.0.0.1/vod", true, "show.csm");
+
+            Assert.Equal(0, job.Code);
+            Assert.Equal("A-7", Value(job.Updates.Single(), "AssetId"));
+        }
+
+        [Theory]
+        [InlineData("RC", "show.csm")]
+        [InlineData("FI", "Web/a.mp4,Phone/b.mp4")]
+        public void JobWhoseCopyFailsReportsNoAsset(string type, string files)
+        {
+            this.absent = files.Split(',').Last();
+            var job = this.Run(type, "http://127.0.0.1/vod", true, files.Split(','));
+
+            Assert.Equal(1, job.Code);
+            Assert.Contains("Error on Copy", job.Log);
+            Assert.Empty(job.Updates);
+        }
+
         private static string Value(XElement asset, string name)
         {
             return (string)asset.Element(Dc + name);
@@ -104,12 +132,12 @@ namespace ContentManager.Tests.HostJob
         /// </summary>
         private JobRun Run(string type, string prefix, bool withCallback, params string[] files)
         {
-            string folder = Path.Combine(this.fixture.Folder, Guid.NewGuid().ToString("N"));
+            string folder = Directory.CreateDirectory(Path.Combine(this.fixture.Folder, Guid.NewGuid().ToString("N"))).FullName;
             var list = new XElement("FileList");
 
             foreach (var file in files.Select(f => f.Split('|')))
             {
-                foreach (var path in file)
+                foreach (var path in file.Where(p => p != this.absent))
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, "source", path)));
                     File.WriteAllText(Path.Combine(folder, "source", path), path);
@@ -136,10 +164,10 @@ namespace ContentManager.Tests.HostJob
 
             XNamespace cms = "urn:schemas-microsoft-com:mediaplatform:contentmanager:cms";
             new XElement(
-                "smil",
+                this.smil + "smil",
                 new XAttribute(XNamespace.Xmlns + "cms", cms),
-                new XElement("head", new XElement("metadata", withCallback ? new XElement(cms + "AssetsManagementService", HostJobFixture.Service) : null)),
-                new XElement("body", new XElement("ref", new XAttribute("src", "message.xml")))).Save(Path.Combine(folder, "job.smil"));
+                new XElement(this.smil + "head", new XElement(this.smil + "metadata", withCallback ? new XElement(cms + "AssetsManagementService", HostJobFixture.Service) : null)),
+                new XElement(this.smil + "body", new XElement(this.smil + "ref", new XAttribute("src", "message.xml")))).Save(Path.Combine(folder, "job.smil"));
 
             File.Delete(this.fixture.Record);
             var log = new StringWriter();

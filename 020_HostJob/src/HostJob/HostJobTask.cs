@@ -159,9 +159,9 @@ namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
                 p.EnableRaisingEvents = true;
                 p.StartInfo = info;
                 p.Start();
-                p.WaitForExit(15000);
+                p.WaitForExit();
 
-                bool result = true;
+                bool result = p.ExitCode == 0;
 
                 if (!p.HasExited)
                 {
@@ -242,7 +242,7 @@ namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
                     transformLogger.WriteLine(
                     LogLevel.Info,
                     "Error on Copy ");
-                    return;
+                    throw new IOException("Error on Copy " + args);
 
                     
                 }
@@ -273,6 +273,7 @@ namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
                         transformLogger.WriteLine(
                         LogLevel.Info,
                         "Error on Copy ");
+                        throw new IOException("Error on Copy " + args);
                     }
                 }
             }
@@ -284,7 +285,7 @@ namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
                 LogLevel.Info,
                 "Deserializing...");
 
-            var referenceElements = transformMetadata.Manifest.Descendants("ref").Select(el => el);
+            var referenceElements = transformMetadata.Manifest.Descendants(transformMetadata.Manifest.Root.Name.Namespace + "ref").Select(el => el);
 
             foreach (var referenceElement in referenceElements)
             {
