@@ -62,6 +62,46 @@ namespace ContentManager.Tests.AdInsertion
             }
         }
 
+        // Each sparse fragment is a POST of its own, headed by the stream headers; the API object's fragment times ascend; a rejected POST fails.
+        [Fact]
+        public void SparsePostsCarryStreamHeadersAndAscendingTimesAndARejectedPostFails()
+        {
+            string site = Path.Combine(Path.GetTempPath(), "cm-ad-" + Guid.NewGuid().ToString("N"));
+            string isml = Path.Combine(site, "live", "event.isml");
+            Directory.CreateDirectory(Path.GetDirectoryName(isml));
+            File.WriteAllText(isml, "<smil xmlns=\"http://www.w3.org/2001/SMIL20/Language\"><head /><body /></smil>");
+            using (var server = new IngestServer(site, "http://127.0.0.1:8704/", TextWriter.Null))
+            {
+                server.Start();
+                try
+                {
+                    var api = new AdInsertionApi();
+                    Assert.True(api.InsertAd("http://127.0.0.1:8704/live/event.isml/Streams(ad)", "<AdPod>1</AdPod>"));
+                    System.Threading.Thread.Sleep(200);
+                    Assert.True(api.InsertAd("http://127.0.0.1:8704/live/event.isml/Streams(ad)", "<AdPod>2</AdPod>"));
+                    ulong[] times = IngestState.Load(isml).InputStreams.Single().Tracks.Single().Fragments.Select(f => f.Timestamp).ToArray();
+                    Assert.InRange(times[1] - times[0], 2000000UL, 100000000UL);
+
+                    var trace = new MemoryStream();
+                    var encoder = new PushEncoder("http://127.0.0.1:8704/live/event.isml/Streams(trace)", new Manifest("ad"), true);
+                    encoder.AddTraceStream(trace);
+                    for (ulong time = 1; time <= 2; time++)
+                    {
+                        var fragment = new Fragment(time);
+                        fragment.AddSample("<AdPod />", 10000000, true);
+                        encoder.Write(fragment);
+                    }
+                    Assert.Equal(3, Encoding.ASCII.GetString(trace.ToArray()).Split(new[] { "ftyp" }, StringSplitOptions.None).Length);
+
+                    Assert.False(AdInsertionApi.InsertAd("http://127.0.0.1:8704/live/none.isml/Streams(ad)", 1, "<AdPod />", "ad"));
+                }
+                finally
+                {
+                    Directory.Delete(site, true);
+                }
+            }
+        }
+
         [Fact]
         public void InsertAdReturnsFalseWhenThePublishingPointIsUnreachable()
         {

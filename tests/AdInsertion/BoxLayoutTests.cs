@@ -97,7 +97,51 @@ namespace ContentManager.Tests.AdInsertion
             Assert.Equal("mfra", box.Item1);
             var mfro = Boxes(data, 8, data.Length).Single();
             Assert.Equal("mfro", mfro.Item1);
-            Assert.Equal((uint)data.Length, U32(data, mfro.Item2 + 8));
+            Assert.Equal(16, mfro.Item3);
+            Assert.Equal(0u, U32(data, mfro.Item2 + 8));
+            Assert.Equal((uint)data.Length, U32(data, mfro.Item2 + 12));
+        }
+
+        [Fact]
+        public void TkhdBoxIsAnEnabledVersion0TrackHeaderWithTheTrackId()
+        {
+            byte[] box = MP4BoxGenerator.GenerateTkhdBox(2).Data;
+
+            Assert.Equal(92, box.Length);
+            Assert.Equal(92u, U32(box, 0));
+            Assert.Equal("tkhd", Encoding.ASCII.GetString(box, 4, 4));
+            Assert.Equal(7u, U32(box, 8));
+            Assert.Equal(2u, U32(box, 20));
+            Assert.Equal(new uint[] { 0x00010000, 0, 0, 0, 0x00010000, 0, 0, 0, 0x40000000 }, Enumerable.Range(0, 9).Select(j => U32(box, 48 + 4 * j)));
+        }
+
+        // A large-size box: size field 1, the type, then the 64-bit size.
+        [Fact]
+        public void LargeSizeBoxCarriesItsSizeAfterItsType()
+        {
+            MP4Box box = LargeBoxGenerator.Generate("moof");
+            box.AppendChild(MP4BoxGenerator.GenerateMfhdBox(1));
+            box.UpdateContainerSizes();
+
+            byte[] data = Serialize(box);
+            Assert.Equal(1u, U32(data, 0));
+            Assert.Equal("moof", Encoding.ASCII.GetString(data, 4, 4));
+            Assert.Equal((ulong)data.Length, U64(data, 8));
+        }
+
+        [Fact]
+        public void SparseEncoderWithoutPushUrlWritesAndEndsOnItsTraceStream()
+        {
+            var output = new MemoryStream();
+            var encoder = new PushEncoder(string.Empty, new Manifest("ad"), true);
+            encoder.AddTraceStream(output);
+            var fragment = new Fragment(1);
+            fragment.AddSample("<AdPod />", 10000000, true);
+            encoder.Write(fragment);
+
+            Assert.True(encoder.EndStream(true));
+            byte[] data = output.ToArray();
+            Assert.Equal(new[] { "ftyp", "uuid", "moov", "moof", "mdat", "mfra" }, Boxes(data, 0, data.Length).Select(b => b.Item1));
         }
 
         // The boxes laid one after another in data between offset and end: type, start and size.
@@ -112,6 +156,15 @@ namespace ContentManager.Tests.AdInsertion
                 offset += size;
             }
             return boxes;
+        }
+
+        private class LargeBoxGenerator : MP4BoxGenerator
+        {
+            public static MP4Box Generate(string type)
+            {
+                int written;
+                return GenerateBox(BASEBOXSIZE + LARGESIZEADD, type, true, string.Empty, out written);
+            }
         }
 
         private static byte[] Serialize(MP4Box box)

@@ -12,6 +12,11 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         private DateTime baseTimeWallClock; // the time to use when computation timestamp of each fragment
 
         #endregion Fields
+        public AdInsertionApi()
+        {
+            InitializeTimeline(0); // the timestamps of this object's fragments ascend from its creation
+        }
+
         public static bool InsertAd(string pushUrl, ulong time, string inputText, string trackName)
         {
             try
@@ -41,7 +46,6 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
             {
                 var lsm = new Manifest();
                 var enc = new PushEncoder(pushUrl, lsm, true);
-                InitializeTimeline(0);
                 var frag = new Fragment(ComputeFragmentTimestamp());
                 frag.AddSample(inputText, SampleDuration, true);
                 enc.Write(frag);

@@ -21,7 +21,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         protected string m_Type;
 
         /// <summary>
-        /// indicates whether this box has 8-byte size field followed by box type. If not, the layout is as 4-byte size field followed by 4-byte extended head
+        /// indicates whether this box has a 4-byte size field of 1 and box type followed by an 8-byte size field. If not, the layout is as 4-byte size field followed by 4-byte box type
         /// </summary>
         protected bool m_IsLargeSize;
 
@@ -79,7 +79,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         }
 
         /// <summary>
-        /// Gets a value indicating whether a current box has 8-byte size field followed by box type. If not, the layout is as 4-byte size field followed by 4-byte extended type.
+        /// Gets a value indicating whether a current box has a 4-byte size field of 1 and box type followed by an 8-byte size field. If not, the layout is as 4-byte size field followed by 4-byte box type.
         /// </summary>
         public bool IsLargeSize
         {
@@ -138,7 +138,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
 
             if (m_IsLargeSize)
             {
-                MP4BoxGenerator.WriteToBox(m_Data, 4, size);
+                MP4BoxGenerator.WriteToBox(m_Data, 8, size);
             }
             else
             {

@@ -45,6 +45,11 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         protected const uint MVHDBOXADD = 64 + 12 + 24; // there are 12 reserved bytes in the MVHD that we do not alter between serializations, so we add them here for convenience of use
 
         /// <summary>
+        /// The amount to add to the basic (full) box size for tkhd boxes
+        /// </summary>
+        protected const uint TKHDBOXADD = 4 + 80; // version and flags, then the version 0 fields
+
+        /// <summary>
         /// The amount to add to the basic (full) box size for version 1 tfxh boxes (i.e. boxes where absolute_time and duration are both uint64 values)
         /// </summary>
         protected const uint TFXHBOXADD_V1 = 20; // version and flags plus two 8-byte fields
@@ -77,7 +82,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         /// <summary>
         /// The size of an mfra box written into the mfro box
         /// </summary>
-        protected const uint EMPTYMFRA_SIZE = 20;
+        protected const uint EMPTYMFRA_SIZE = 24;
 
         /// <summary>
         /// indicates whether or not the MP4 mdat boxes are large boxes (i.e. box size always 8 bytes at the beginning, rather than sometimes)
@@ -330,13 +335,13 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         /// <summary>
         /// Create and return a TKHD MP4 box with the correct metadata.
         /// </summary>
-        public static MP4Box GenerateTkhdBox(uint timescale, uint nextTrackID)
+        public static MP4Box GenerateTkhdBox(uint trackID)
         {
             int i = 0;
 
-            uint size = BASEBOXSIZE + MVHDBOXADD;
+            uint size = BASEBOXSIZE + TKHDBOXADD;
             string tkhdType = "tkhd";
-            byte[] versionAndFlags = { 0x00, 0x00, 0x00, 0x00 }; // no version or flags needed
+            byte[] versionAndFlags = { 0x00, 0x00, 0x00, 0x07 }; // version 0 / track enabled, in movie, in preview
 
             MP4Box tkhd;
 
@@ -348,19 +353,18 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
 
             i += WriteToBox(tkhd.Data, i, seconds);      // create time
             i += WriteToBox(tkhd.Data, i, seconds);      // modification time
-            i += WriteToBox(tkhd.Data, i, timescale);    // timescale
+            i += WriteToBox(tkhd.Data, i, trackID);      // track ID
+            i += WriteToBox(tkhd.Data, i, (uint)0);      // reserved
 
             i += WriteToBox(tkhd.Data, i, (uint)0);      // duration
 
-            uint rate = 0x00010000;                      //rate magic (1.0)
-            i += WriteToBox(tkhd.Data, i, rate);
+            i += WriteToBox(tkhd.Data, i, (uint)0);      // reserved
+            i += WriteToBox(tkhd.Data, i, (uint)0);      // reserved
 
-            uint volume = 0x00;                          //volume
+            i += WriteToBox(tkhd.Data, i, (uint)0);      // layer and alternate group
+
+            uint volume = 0x00;                          //volume (none for a text track) and reserved
             i += WriteToBox(tkhd.Data, i, volume);
-
-            i += WriteToBox(tkhd.Data, i, (uint)0);      // reserved
-
-            i += WriteToBox(tkhd.Data, i, (uint)0);      // reserved
 
             uint[] matrix = UNITYMATRIX;                 // unity transformation matrix
 
@@ -371,12 +375,10 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
 
             }
 
-            for (int j = 0; j < 6; j++)
+            for (int j = 0; j < 2; j++)
             {
-                i += WriteToBox(tkhd.Data, i, (uint)0);
+                i += WriteToBox(tkhd.Data, i, (uint)0);   // width and height
             }
-
-            i += WriteToBox(tkhd.Data, i, nextTrackID);        // the next track ID after this one
 
 
             return tkhd;
@@ -460,12 +462,13 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         public static MP4Box GenerateMfroBox()
         {
             int i = 0;
-            uint size = BASEBOXSIZE + MFROBOXADD;
+            uint size = BASEBOXSIZE + FULLBOXADD + MFROBOXADD;
             string mfroType = "mfro";
+            byte[] versionAndFlags = { 0x00, 0x00, 0x00, 0x00 }; // no version or flags needed
 
             MP4Box mfro;
 
-            mfro = GenerateBox(size, mfroType, MDAT_ISLARGESIZE, "", out i);
+            mfro = GenerateFullBox(size, mfroType, MDAT_ISLARGESIZE, "", versionAndFlags, out i);
 
             i += WriteToBox(mfro.Data, i, EMPTYMFRA_SIZE);
 
@@ -567,13 +570,14 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
             if (isLargeSize)
             {
                 i += WriteToBox(header, i, (uint)1);
+                i += WriteToBox(header, i, boxType);
                 i += WriteToBox(header, i, size);
             }
             else
             {
                 i += WriteToBox(header, i, (uint)size);
+                i += WriteToBox(header, i, boxType);
             }
-            i += WriteToBox(header, i, boxType);
 
             if (boxType == "uuid")
             {

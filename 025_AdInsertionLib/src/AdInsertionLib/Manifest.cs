@@ -141,10 +141,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
             manifest.AppendLine("    </body>");
             manifest.AppendLine("</smil>");
 
-            byte[] manifestbytes = new byte[manifest.Length];
-
-            for (int i = 0; i < manifestbytes.Length; i++)
-                manifestbytes[i] = (byte)manifest[i];
+            byte[] manifestbytes = Encoding.UTF8.GetBytes(manifest.ToString());
 
             return new MemoryStream(manifestbytes);
         }

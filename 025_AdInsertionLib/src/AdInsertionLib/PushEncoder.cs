@@ -122,6 +122,8 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
 
         protected void ClosePostStream()
         {
+            if (String.IsNullOrEmpty(m_PushUrl))
+                return; // trace streams only: no post stream was opened
 
             if (m_PostStream == null)
                 throw new Exception("Unexpected: post stream is null");
@@ -144,6 +146,8 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
             {
                 Console.WriteLine(oEx);
                 response = (oEx as WebException)?.Response as HttpWebResponse;
+                m_Request = null;
+                throw;
             }
             finally
             {
@@ -171,6 +175,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
                     m_Request.Timeout = -1;
                     m_PostStream = m_Request.GetRequestStream();
                     m_Outputs.Add(m_PostStream);
+                    m_WriteMetadata = true; // each post starts with the stream headers
             }
 
         }
