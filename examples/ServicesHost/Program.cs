@@ -20,9 +20,10 @@ namespace ServicesHost
             var hosts = new List<ServiceHost>();
             foreach (ServiceElement service in section.Services)
             {
+                ServiceHost host = null;
                 try
                 {
-                    var host = new ServiceHost(FindType(service.Name));
+                    host = new ServiceHost(FindType(service.Name));
                     host.Open();
                     hosts.Add(host);
                     foreach (var endpoint in host.Description.Endpoints)
@@ -33,6 +34,7 @@ namespace ServicesHost
                 }
                 catch (Exception ex)
                 {
+                    host?.Abort();
                     Console.Error.WriteLine("{0} not opened: {1}", service.Name, ex.Message);
                 }
             }

@@ -43,7 +43,7 @@ The content file folder is named by the SharePointContentFolder environment vari
                         Farm.StartWorkflow(a[0], a[1], int.Parse(a[2]), a[3]);
                         Console.WriteLine("Workflow \"{0}\" started on item {1}.", a[3], a[2]);
                         return 0;
-                    case "render" when a.Length >= 2:
+                    case "render" when a.Length >= 2 && a.Last() != "click":
                         Console.WriteLine(WebPartPages.Render(a));
                         return 0;
                     case "show" when a.Length >= 1:
