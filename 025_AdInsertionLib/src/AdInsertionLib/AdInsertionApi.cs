@@ -12,6 +12,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         private DateTime baseTimeWallClock; // the time to use when computation timestamp of each fragment
 
         #endregion Fields
+
         public AdInsertionApi()
         {
             InitializeTimeline(0); // the timestamps of this object's fragments ascend from its creation
