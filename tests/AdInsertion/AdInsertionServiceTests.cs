@@ -21,10 +21,8 @@ namespace ContentManager.Tests.AdInsertion
         [Fact]
         public void InsertAdPushesAdFragmentsAndEndStreamEndsTheStream()
         {
-            string site = Path.Combine(Path.GetTempPath(), "cm-ad-" + Guid.NewGuid().ToString("N"));
-            string isml = Path.Combine(site, "live", "event.isml");
-            Directory.CreateDirectory(Path.GetDirectoryName(isml));
-            File.WriteAllText(isml, "<smil xmlns=\"http://www.w3.org/2001/SMIL20/Language\"><head /><body /></smil>");
+            string isml;
+            string site = NewSite(out isml);
             const string PushUrl = "http://127.0.0.1:8704/live/event.isml/Streams(ad)";
 
             using (var server = new IngestServer(site, "http://127.0.0.1:8704/", TextWriter.Null))
@@ -66,10 +64,8 @@ namespace ContentManager.Tests.AdInsertion
         [Fact]
         public void SparsePostsCarryStreamHeadersAndAscendingTimesAndARejectedPostFails()
         {
-            string site = Path.Combine(Path.GetTempPath(), "cm-ad-" + Guid.NewGuid().ToString("N"));
-            string isml = Path.Combine(site, "live", "event.isml");
-            Directory.CreateDirectory(Path.GetDirectoryName(isml));
-            File.WriteAllText(isml, "<smil xmlns=\"http://www.w3.org/2001/SMIL20/Language\"><head /><body /></smil>");
+            string isml;
+            string site = NewSite(out isml);
             using (var server = new IngestServer(site, "http://127.0.0.1:8704/", TextWriter.Null))
             {
                 server.Start();
@@ -126,6 +122,16 @@ namespace ContentManager.Tests.AdInsertion
             {
                 Assert.Equal(HttpStatusCode.OK, ((HttpResponseMessageProperty)property).StatusCode);
             }
+        }
+
+        /// <summary>A temporary site folder holding live/event.isml, a publishing point with no streams yet.</summary>
+        private static string NewSite(out string isml)
+        {
+            string site = Path.Combine(Path.GetTempPath(), "cm-ad-" + Guid.NewGuid().ToString("N"));
+            isml = Path.Combine(site, "live", "event.isml");
+            Directory.CreateDirectory(Path.GetDirectoryName(isml));
+            File.WriteAllText(isml, "<smil xmlns=\"http://www.w3.org/2001/SMIL20/Language\"><head /><body /></smil>");
+            return site;
         }
     }
 }
