@@ -103,14 +103,14 @@ namespace ContentManager.Tests.ImportTool
         {
             for (DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(source)); dir != null; dir = dir.Parent)
             {
-                string sample = Path.Combine(dir.FullName, "014_MicrosoftMediaPlatformContentMan", "sample");
+                string sample = Path.Combine(dir.FullName, "src", "Microsoft.MediaPlatform.ContentManager.ImportTool", "sample");
                 if (Directory.Exists(sample))
                 {
                     return sample;
                 }
             }
 
-            throw new DirectoryNotFoundException("014_MicrosoftMediaPlatformContentMan/sample");
+            throw new DirectoryNotFoundException("src/Microsoft.MediaPlatform.ContentManager.ImportTool/sample");
         }
     }
 }
