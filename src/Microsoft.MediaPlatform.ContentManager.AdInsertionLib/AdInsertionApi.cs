@@ -81,7 +81,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         protected ulong ComputeFragmentTimestamp()
         {
             TimeSpan ts = DateTime.Now.Subtract(baseTimeWallClock); // compute diff from the constant time 
-            ulong msTimeStamp = (ulong)Math.Floor(ts.TotalSeconds * 10000000); // convert to fmp4 time scale unit
+            ulong msTimeStamp = (ulong)Math.Floor(ts.TotalSeconds * Timescale); // convert to fmp4 time scale unit
             return msTimeStamp;
         }
 
