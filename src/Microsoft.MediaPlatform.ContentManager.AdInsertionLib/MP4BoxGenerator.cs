@@ -98,7 +98,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         {
             get
             {
-                return BASEBOXSIZE + (MDAT_ISLARGESIZE ? UUIDSIZEADD : 0);
+                return BASEBOXSIZE + (MDAT_ISLARGESIZE ? LARGESIZEADD : 0);
             }
         }
 
@@ -508,7 +508,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         public static MP4Box GenerateMfhdBox(uint sequenceNumber)
         {
             int i = 0;
-            uint size = BASEBOXSIZE + MFHDBOXADD + 4; // full box header plus a 4-byte sequence number
+            uint size = BASEBOXSIZE + FULLBOXADD + MFHDBOXADD; // full box header plus a 4-byte sequence number
             string mfhdType = "mfhd";
             byte[] versionAndFlags = { 0x00, 0x00, 0x00, 0x00 }; // no version or flags needed
             MP4Box mfhd;
@@ -600,7 +600,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         public static MP4Box GenerateTfhdBox(uint trackID, out int offsetToBaseDataOffset)
         {
             int i = 0;
-            uint size = BASEBOXSIZE + TFHDBOXADD + 4; // full box flags, 8 bytes for base data offset and track ID size of 4 bytes
+            uint size = BASEBOXSIZE + FULLBOXADD + TFHDBOXADD; // full box flags, 8 bytes for base data offset and track ID size of 4 bytes
             string tfhdType = "tfhd";
             byte[] versionAndFlags = { 0x00, 0x00, 0x00, 0x01 }; // base data offset present
             MP4Box tfhd;
@@ -652,7 +652,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         {
             int i = 0;
             uint sampleCount = (uint)samples.Count;
-            uint size = UUIDSIZEADD + TRUNBOXADD_SAMPLEENTRYSIZE * sampleCount;
+            uint size = BASEBOXSIZE + FULLBOXADD + TRUNBOXADD + TRUNBOXADD_SAMPLEENTRYSIZE * sampleCount;
             string trunType = "trun";
             byte[] versionAndFlags = { 0x00, 0x00, 0x03, 0x00 }; // version 0 / duration & size of sample fields present in trun entries
             MP4Box trun;
