@@ -118,7 +118,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
             MP4Box tfhd = MP4BoxGenerator.GenerateTfhdBox(trackID, out i);
             traf.AppendChild(tfhd);
             // other track fragment extended headers go in this traf box (not needed for text)
-            MP4Box tfxh = MP4BoxGenerator.GenerateTfxhBox(1, (ulong)m_Timestamp, (ulong)m_Duration);
+            MP4Box tfxh = MP4BoxGenerator.GenerateTfxhBox(1, m_Timestamp, m_Duration);
             traf.AppendChild(tfxh);
             MP4Box trun = MP4BoxGenerator.GenerateTrunBox(m_Samples);
             traf.AppendChild(trun);

@@ -399,9 +399,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
 
             ftyp = GenerateBox(size, ftypType, false, "", out i);
 
-            i += WriteToBox(ftyp.Data, i, Convert.ToString("isml"));                                          // "isml" brand int
-            i += WriteToBox(ftyp.Data, i, Convert.ToString("msas"));
-            i += WriteToBox(ftyp.Data, i, Convert.ToString("iso2"));
+            i += WriteToBox(ftyp.Data, i, "isml");                                          // "isml" brand int
+            i += WriteToBox(ftyp.Data, i, "msas");
+            i += WriteToBox(ftyp.Data, i, "iso2");
 
 
             return ftyp;
