@@ -41,14 +41,12 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         /// <returns>false if the payload is empty, otherwise true</returns>
         public bool SendFMP4(string inletEnvelope, ulong time)
         {
-            string data1 = inletEnvelope;
-
-            if (string.IsNullOrEmpty(data1))
+            if (string.IsNullOrEmpty(inletEnvelope))
                 return false;
 
             frag = new Fragment(time); //Create a new Fragment with new Timestamp.
             //When sample duration is less than the actual duration of content,  AMS media service fails at publish point creation.
-            frag.AddSample(data1, SampleDuration, true);
+            frag.AddSample(inletEnvelope, SampleDuration, true);
             enc.Write(frag);
 
             return true;
