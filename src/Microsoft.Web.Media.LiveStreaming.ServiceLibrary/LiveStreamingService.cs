@@ -14,9 +14,9 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
         public LiveStreamingService()
         {
             //// Register the source for logging purpose.
-            if (!EventLog.SourceExists("Live Smooth Streaming"))
+            if (!EventLog.SourceExists(LiveStreamingConstants.EventSource))
             {
-                EventLog.CreateEventSource("Live Smooth Streaming", "Application");
+                EventLog.CreateEventSource(LiveStreamingConstants.EventSource, "Application");
             }
         }
 
@@ -30,7 +30,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             string filePath = GetPublishingPointFilePath(publishingPointFile.SiteName, publishingPointFile.VirtualPath, publishingPointFile.FileName);
             if (File.Exists(filePath))
             {
-                EventLog.WriteEntry("Live Smooth Streaming", Resources.DuplicateFileNameError, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, Resources.DuplicateFileNameError, EventLogEntryType.Error);
                 throw new InvalidOperationException(Resources.DuplicateFileNameError);
             }
 
@@ -41,12 +41,12 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             }
             catch (ArgumentNullException argumentNullException)
             {
-                EventLog.WriteEntry("Live Smooth Streaming", argumentNullException.Message, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, argumentNullException.Message, EventLogEntryType.Error);
                 throw;
             }
             catch (System.Exception ex)
             {
-                EventLog.WriteEntry("Live Smooth Streaming", ex.Message, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, ex.Message, EventLogEntryType.Error);
                 return false;
             }
         }
@@ -127,13 +127,13 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             PublishingPointStatus status = this.GetPublishingPointStatus(siteName, virtualPath, publishingPointName);
             if (status == null)
             {
-                EventLog.WriteEntry("Live Smooth Streaming", Resources.SpecifiedPublishingPointDoesNotExistsError, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, Resources.SpecifiedPublishingPointDoesNotExistsError, EventLogEntryType.Error);
                 throw new InvalidOperationException(Resources.SpecifiedPublishingPointDoesNotExistsError);
             }
 
             if (new PublishingPointState[] { PublishingPointState.Started, PublishingPointState.Starting, PublishingPointState.Stopping }.Contains(status.SourceState))
             {
-                EventLog.WriteEntry("Live Smooth Streaming", Resources.CannotDeleteRunningPublishingPointError, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, Resources.CannotDeleteRunningPublishingPointError, EventLogEntryType.Error);
                 throw new InvalidOperationException(Resources.CannotDeleteRunningPublishingPointError);
             }
 
@@ -183,14 +183,14 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             string filePath = GetPublishingPointFilePath(publishingPointFile.SiteName, publishingPointFile.VirtualPath, publishingPointFile.FileName);
             if (!File.Exists(filePath))
             {
-                EventLog.WriteEntry("Live Smooth Streaming", Resources.PublishingPointFileDoesNotExists, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, Resources.PublishingPointFileDoesNotExists, EventLogEntryType.Error);
                 throw new InvalidOperationException(Resources.PublishingPointFileDoesNotExists);
             }
 
             PublishingPointStatus status = this.GetPublishingPointStatus(publishingPointFile.SiteName, publishingPointFile.VirtualPath, publishingPointFile.FileName);
             if (status != null && new PublishingPointState[] { PublishingPointState.Started, PublishingPointState.Starting }.Contains(status.SourceState))
             {
-                EventLog.WriteEntry("Live Smooth Streaming", Resources.CannotEditRunningPublishingPointError, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, Resources.CannotEditRunningPublishingPointError, EventLogEntryType.Error);
                 throw new InvalidOperationException(Resources.CannotEditRunningPublishingPointError);
             }
 
@@ -201,17 +201,17 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             }
             catch (ArgumentNullException argumentNullException)
             {
-                EventLog.WriteEntry("Live Smooth Streaming", argumentNullException.Message, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, argumentNullException.Message, EventLogEntryType.Error);
                 throw;
             }
             catch (InvalidOperationException invalidOperationException)
             {
-                EventLog.WriteEntry("Live Smooth Streaming", invalidOperationException.Message, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, invalidOperationException.Message, EventLogEntryType.Error);
                 throw;
             }
             catch (System.Exception ex)
             {
-                EventLog.WriteEntry("Live Smooth Streaming", ex.Message, EventLogEntryType.Error);
+                EventLog.WriteEntry(LiveStreamingConstants.EventSource, ex.Message, EventLogEntryType.Error);
                 return false;
             }
         }
@@ -378,7 +378,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                                 if (command == PublishingPointCommands.Shutdown || command == PublishingPointCommands.Stop)
                                 {
                                     var errorMessage = string.Format(System.Globalization.CultureInfo.InvariantCulture, Resources.InvalidCommandForCurrentStatus, command, status.SourceState);
-                                    EventLog.WriteEntry("Live Smooth Streaming", errorMessage, EventLogEntryType.Error);
+                                    EventLog.WriteEntry(LiveStreamingConstants.EventSource, errorMessage, EventLogEntryType.Error);
                                     throw new InvalidOperationException(errorMessage);
                                 }
 
@@ -387,7 +387,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                                 if (command == PublishingPointCommands.Start)
                                 {
                                     var errorMessage = string.Format(System.Globalization.CultureInfo.InvariantCulture, Resources.InvalidCommandForCurrentStatus, command, status.SourceState);
-                                    EventLog.WriteEntry("Live Smooth Streaming", errorMessage, EventLogEntryType.Error);
+                                    EventLog.WriteEntry(LiveStreamingConstants.EventSource, errorMessage, EventLogEntryType.Error);
                                     throw new InvalidOperationException(errorMessage);
                                 }
 
