@@ -64,18 +64,18 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 foreach (ConfigurationElement item in collection)
                 {
 
-                    string fileName = item.Attributes["name"].Value.ToString();
+                    string fileName = item.Attributes[LiveStreamingConstants.NameAttribute].Value.ToString();
                     string url = IisHelper.GetSitePathUrl(serverManager.Sites[siteName], virtualPath) + fileName;
-                    var lastError = item.Attributes["lastError"];
+                    var lastError = item.Attributes[LiveStreamingConstants.LastErrorAttribute];
                     PublishingPoint publishingPoint = new PublishingPoint
                         {
                             Name = fileName,
                             SiteName = siteName,
                             VirtualPath = virtualPath,
-                            SourceType = (SourceType)item.Attributes["sourceType"].Value,
-                            EstimatedDuration = (TimeSpan)item.Attributes["estimatedDuration"].Value,
-                            ArchivePath = item.Attributes["archivePath"].Value.ToString(),
-                            LastError = lastError == null ? 0 : (long)item.Attributes["lastError"].Value,
+                            SourceType = (SourceType)item.Attributes[LiveStreamingConstants.SourceTypeAttribute].Value,
+                            EstimatedDuration = (TimeSpan)item.Attributes[LiveStreamingConstants.EstimatedDurationAttribute].Value,
+                            ArchivePath = item.Attributes[LiveStreamingConstants.ArchivePathAttribute].Value.ToString(),
+                            LastError = lastError == null ? 0 : (long)item.Attributes[LiveStreamingConstants.LastErrorAttribute].Value,
                             Url = new Uri(url),
                             Status = ConvertToPublishingPointStatus(item),
                         };
@@ -263,10 +263,10 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
         {
             return new PublishingPointStatus
             {
-                ArchiveState = (State)item.Attributes["archives"].Value,
-                FragmentState = (State)item.Attributes["fragments"].Value,
-                StreamState = (State)item.Attributes["streams"].Value,
-                SourceState = (PublishingPointState)item.Attributes["state"].Value
+                ArchiveState = (State)item.Attributes[LiveStreamingConstants.ArchivesAttribute].Value,
+                FragmentState = (State)item.Attributes[LiveStreamingConstants.FragmentsAttribute].Value,
+                StreamState = (State)item.Attributes[LiveStreamingConstants.StreamsAttribute].Value,
+                SourceState = (PublishingPointState)item.Attributes[LiveStreamingConstants.StateAttribute].Value
             };
         }
 
@@ -279,12 +279,12 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 {
                     inputStreams.Add(new PublishingPointInputStream
                         {
-                            Id = (string)configurationElement.Attributes["id"].Value,
-                            ArchiveFileName = (string)configurationElement.Attributes["archiveFileName"].Value,
-                            Sources = ConvertToSources(configurationElement.ChildElements["sources"]),
-                            Sinks = ConvertToSinks(configurationElement.ChildElements["sinks"]),
-                            State = (InputStreamState)configurationElement.Attributes["state"].Value,
-                            Tracks = ConvertToTracks(configurationElement.ChildElements["tracks"])
+                            Id = (string)configurationElement.Attributes[LiveStreamingConstants.InputStreamIdAttribute].Value,
+                            ArchiveFileName = (string)configurationElement.Attributes[LiveStreamingConstants.InputStreamArchiveFileNameAttribute].Value,
+                            Sources = ConvertToSources(configurationElement.ChildElements[LiveStreamingConstants.InputStreamSourceChildElement]),
+                            Sinks = ConvertToSinks(configurationElement.ChildElements[LiveStreamingConstants.InputStreamSinkChildElement]),
+                            State = (InputStreamState)configurationElement.Attributes[LiveStreamingConstants.InputStreamStateAttribute].Value,
+                            Tracks = ConvertToTracks(configurationElement.ChildElements[LiveStreamingConstants.InputStreamTrackChildElement])
                         });
                 }
             }
@@ -299,8 +299,8 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             {
                 sources.Add(new Source
                     {
-                        Name = (string)configuration.Attributes["name"].Value,
-                        Status = (string)configuration.Attributes["statusString"].Value
+                        Name = (string)configuration.Attributes[LiveStreamingConstants.InputStreamSourceNameAttribute].Value,
+                        Status = (string)configuration.Attributes[LiveStreamingConstants.InputStreamSourceStatusStringAttribute].Value
                     });
             }
 
@@ -314,8 +314,8 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             {
                 sinks.Add(new Sink
                     {
-                        Name = (string)configuration.Attributes["name"].Value,
-                        Status = (string)configuration.Attributes["statusString"].Value,
+                        Name = (string)configuration.Attributes[LiveStreamingConstants.InputStreamSinkNameAttribute].Value,
+                        Status = (string)configuration.Attributes[LiveStreamingConstants.InputStreamSinkStatusStringAttribute].Value,
                     });
             }
 
@@ -329,14 +329,14 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             {
                 tracks.Add(new Track
                 {
-                    Id = (long)configuration.Attributes["id"].Value,
-                    Name = (string)configuration.Attributes["name"].Value,
-                    EncodedBitrate = (long)configuration.Attributes["encodedBitrate"].Value,
-                    IncomingBitrate = (long)configuration.Attributes["incomingBitrate"].Value,
-                    IncomingFragmentTimestamp = (long)configuration.Attributes["incomingFragmentTimestamp"].Value,
-                    IncomingFragmentDuration = (long)configuration.Attributes["incomingFragmentDuration"].Value,
-                    IncomingFragmentWaitTimeInMilliseconds = (long)configuration.Attributes["incomingFragmentWaitTimeMs"].Value,
-                    RequestRate = (long)configuration.Attributes["requestRate"].Value,
+                    Id = (long)configuration.Attributes[LiveStreamingConstants.InputStreamTrackIdAttribute].Value,
+                    Name = (string)configuration.Attributes[LiveStreamingConstants.InputStreamTrackNameAttribute].Value,
+                    EncodedBitrate = (long)configuration.Attributes[LiveStreamingConstants.InputStreamTrackEncodedBitrate].Value,
+                    IncomingBitrate = (long)configuration.Attributes[LiveStreamingConstants.InputStreamTrackIncomingBitrate].Value,
+                    IncomingFragmentTimestamp = (long)configuration.Attributes[LiveStreamingConstants.InputStreamTrackIncomingFragmentTimestamp].Value,
+                    IncomingFragmentDuration = (long)configuration.Attributes[LiveStreamingConstants.InputStreamTrackIncomingFragmentDuration].Value,
+                    IncomingFragmentWaitTimeInMilliseconds = (long)configuration.Attributes[LiveStreamingConstants.InputStreamTrackIncomingFragmentWaitTime].Value,
+                    RequestRate = (long)configuration.Attributes[LiveStreamingConstants.InputStreamTrackRequestRate].Value,
                 });
             }
 
@@ -352,8 +352,8 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 {
                     outputStreams.Add(new PublishingPointOutputStream
                         {
-                            Name = (string)configurationElement.Attributes["name"].Value,
-                            LastFragmentTimestamp = (long)configurationElement.Attributes["lastOutputFragmentTimestamp"].Value,
+                            Name = (string)configurationElement.Attributes[LiveStreamingConstants.OutputStreamNameAttribute].Value,
+                            LastFragmentTimestamp = (long)configurationElement.Attributes[LiveStreamingConstants.OutputStreamLastFragmentTimestamp].Value,
                         });
                 }
             }
@@ -369,7 +369,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 var publishingPointConfigurationElement = IisHelper.GetPublishingPointsConfigurationElement(serverManager, siteName, virtualPath);
                 foreach (var configurationElement in publishingPointConfigurationElement.GetCollection())
                 {
-                    if (configurationElement.Attributes["name"].Value.ToString().Equals(publishingPointName, StringComparison.OrdinalIgnoreCase))
+                    if (configurationElement.Attributes[LiveStreamingConstants.NameAttribute].Value.ToString().Equals(publishingPointName, StringComparison.OrdinalIgnoreCase))
                     {
                         var status = this.GetPublishingPointStatus(siteName, virtualPath, publishingPointName);
                         switch (status.SourceState)
