@@ -41,11 +41,11 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             }
 
             pubPointFile.EstimatedDuration = TimeSpan.Zero;
-            XmlNode durtation = SelectPublishingPointAttribute(doc, ns, "estimatedTime");
-            if (durtation != null && durtation.Attributes["content"] != null)
+            XmlNode duration = SelectPublishingPointAttribute(doc, ns, "estimatedTime");
+            if (duration != null && duration.Attributes["content"] != null)
             {
                 long val = 0;
-                if (long.TryParse(durtation.Attributes["content"].Value, NumberStyles.Number, CultureInfo.InvariantCulture, out val))
+                if (long.TryParse(duration.Attributes["content"].Value, NumberStyles.Number, CultureInfo.InvariantCulture, out val))
                 {
                     pubPointFile.EstimatedDuration = TimeSpan.FromSeconds(val);
                 }
@@ -112,10 +112,10 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             }
 
             pubPointFile.EnableMPEG2TSSupport = false;
-            XmlNode format1 = SelectPublishingPointAttribute(doc, ns, "formats");
-            if (format1 != null)
+            XmlNode formatsNode = SelectPublishingPointAttribute(doc, ns, "formats");
+            if (formatsNode != null)
             {
-                string[] formats = format1.Attributes["content"].Value.Split(',');
+                string[] formats = formatsNode.Attributes["content"].Value.Split(',');
                 foreach (string format in formats)
                 {
                     if (format.Equals("m3u8-aapl", StringComparison.OrdinalIgnoreCase))

@@ -219,11 +219,11 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
         public PublishingPointFile GetPublishingPointFile(string siteName, string virtualPath, string publishingPointName)
         {
             string filePath = GetPublishingPointFilePath(siteName, virtualPath, publishingPointName);
-            var publishingPointClass = IsmlParser.ParseFile(filePath);
-            publishingPointClass.SiteName = siteName;
-            publishingPointClass.VirtualPath = virtualPath;
-            publishingPointClass.FileName = publishingPointName;
-            return publishingPointClass;
+            var publishingPointFile = IsmlParser.ParseFile(filePath);
+            publishingPointFile.SiteName = siteName;
+            publishingPointFile.VirtualPath = virtualPath;
+            publishingPointFile.FileName = publishingPointName;
+            return publishingPointFile;
         }
 
         public long GetPublishingPointLastKnownTimestamp(string siteName, string virtualPath, string publishingPointName, string trackName)
@@ -343,12 +343,12 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             return tracks;
         }
 
-        private static IList<PublishingPointOutputStream> ConvertToOutputStream(ConfigurationElementCollection outputStreamiConfigurationElementCollection)
+        private static IList<PublishingPointOutputStream> ConvertToOutputStream(ConfigurationElementCollection outputStreamsConfigurationElementCollection)
         {
             var outputStreams = new List<PublishingPointOutputStream>();
-            if (outputStreamiConfigurationElementCollection != null)
+            if (outputStreamsConfigurationElementCollection != null)
             {
-                foreach (ConfigurationElement configurationElement in outputStreamiConfigurationElementCollection.GetCollection())
+                foreach (ConfigurationElement configurationElement in outputStreamsConfigurationElementCollection.GetCollection())
                 {
                     outputStreams.Add(new PublishingPointOutputStream
                         {
