@@ -266,8 +266,8 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         /// <summary>Gets or sets the provider.</summary>
         public ISPDataProvider Provider { get; set; }
 
-        /// <summary>Gets the deph.</summary>
-        protected int Deph { get; private set; }
+        /// <summary>Gets the depth.</summary>
+        protected int Depth { get; private set; }
 
         /// <summary>Gets or sets the parent.</summary>
         protected SPLookupValueFieldType Parent { get; set; }
@@ -420,7 +420,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
             answer.Parent = parent;
             answer.LoadDictionaries(FindChildNode(node.ChildNodes, "Dictionaries"));
             answer.LoadQueries(FindChildNode(node.ChildNodes, "Queries"));
-            answer.Deph = answer.GetDeph();
+            answer.Depth = answer.GetDepth();
             string operation = node.ReadAttribute("Operation");
             if (operation != null)
             {
@@ -509,9 +509,9 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
             this.LogNewLine();
         }
 
-        /// <summary>The get deph.</summary>
+        /// <summary>The get depth.</summary>
         /// <returns>The System.Int32.</returns>
-        private int GetDeph()
+        private int GetDepth()
         {
             int ret = 0;
             for (SPGenericList list = this; list.Parent != null; list = list.Parent.Parent)
@@ -548,7 +548,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
 
             if (indent)
             {
-                for (int i = 0; i < this.Deph; i++)
+                for (int i = 0; i < this.Depth; i++)
                 {
                     this.Output.Write("     ");
                 }
