@@ -57,7 +57,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         /// </summary>
         public List<string> StoredValues { get; set; }
 
-        protected string PopedValue { get; set; }
+        protected string PoppedValue { get; set; }
 
         /// <summary>
         /// This methods reads the list item "Data" from a stream and saves this value of type Value to be added by ApplyValue
@@ -108,7 +108,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         /// </summary>
         public void Pop()
         {
-            PopedValue = StoredValues[Cursor++];
+            PoppedValue = StoredValues[Cursor++];
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         {
             Pop();
             // The call to an overridden method
-            return ApplyValue(PopedValue);
+            return ApplyValue(PoppedValue);
         }
 
         /// <summary>
