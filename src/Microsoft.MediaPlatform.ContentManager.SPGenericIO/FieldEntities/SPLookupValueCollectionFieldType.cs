@@ -8,8 +8,8 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
 {
     public class SPLookupValueCollectionFieldType : SPLookupValueFieldType
     {
-        private List<SPFieldLookupValue> plannarLkps;
-        private Int32 plannarIndex;
+        private List<SPFieldLookupValue> plannedLookups;
+        private Int32 plannedIndex;
 
         public List<SPFieldLookupValueCollection> LookupResults { get; set; }
 
@@ -17,14 +17,14 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
             : base(genericList, lookupList, lookupColumn)
         {
             LookupResults = new List<SPFieldLookupValueCollection>();
-            plannarLkps = new List<SPFieldLookupValue>();
-            plannarIndex = 0;
+            plannedLookups = new List<SPFieldLookupValue>();
+            plannedIndex = 0;
         }
 
         public override void StoreLookupResult(int id, string description)
         {
-            plannarLkps[plannarIndex].LookupId = id;
-            plannarIndex++;
+            plannedLookups[plannedIndex].LookupId = id;
+            plannedIndex++;
         }
 
         public override void StoreValue(Dictionary<string, string> data)
@@ -72,8 +72,8 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
                 }
 
                 //Will store the lookups in all columns
-                SPFieldLookupValueCollection sideSiteLkps = new SPFieldLookupValueCollection();
-                LookupResults.Add(sideSiteLkps);
+                SPFieldLookupValueCollection rowLookups = new SPFieldLookupValueCollection();
+                LookupResults.Add(rowLookups);
 
                 for (Int32 i = 0; i < currentSize; i++)
                 {
@@ -82,8 +82,8 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
                     SPFieldLookupValue newLkp = new SPFieldLookupValue();
 
                     //This ensures the correct order of the lookups
-                    sideSiteLkps.Add(newLkp);
-                    plannarLkps.Add(newLkp);
+                    rowLookups.Add(newLkp);
+                    plannedLookups.Add(newLkp);
 
                     foreach (String rowSourceColumn in columns)
                     {

@@ -19,8 +19,8 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
                                     :   base(genericList, lookupList, lookupColumn)
         {
             LookupResults = new List<SPFieldLookupValue>();
-            PlannarLkps = new List<SPFieldLookupValue>();
-            _plannarIndex = 0;
+            PlannedLookups = new List<SPFieldLookupValue>();
+            _plannedIndex = 0;
         }
 
         /// <summary>
@@ -28,20 +28,20 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
         /// </summary>
         public List<SPFieldLookupValue> LookupResults { get; set; }
 
-        private int _plannarIndex;
+        private int _plannedIndex;
 
         /// <summary>
         /// Every time a lookup is requierd it is add here
         /// </summary>
-        private List<SPFieldLookupValue> PlannarLkps { get; set; }
+        private List<SPFieldLookupValue> PlannedLookups { get; set; }
 
         /// <summary>
-        /// Takes a list of field Lookups and Set the ID based on the indexing of the PlannarLkps
+        /// Takes a list of field Lookups and Set the ID based on the indexing of the PlannedLookups
         /// </summary>
         public override void StoreLookupResult(int id, string description)
         {
-            PlannarLkps[_plannarIndex].LookupId = id;
-            _plannarIndex++;
+            PlannedLookups[_plannedIndex].LookupId = id;
+            _plannedIndex++;
         }
 
         /// <summary>
@@ -71,9 +71,9 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
             else
             {
                 GenericSubList.StoreRow(data); // Store the subrow
-                var glkpsv = new SPFieldLookupValue();
-                LookupResults.Add(glkpsv);
-                PlannarLkps.Add(glkpsv); // Plans the addition of a future value that will be probed later
+                var lookupValue = new SPFieldLookupValue();
+                LookupResults.Add(lookupValue);
+                PlannedLookups.Add(lookupValue); // Plans the addition of a future value that will be probed later
 
                 // Value is not setup here, value (id,description) will be setup after lookup is evaluated
             }
