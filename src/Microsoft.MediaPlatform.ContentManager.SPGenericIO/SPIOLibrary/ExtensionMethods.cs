@@ -26,8 +26,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPIOLibrary {
             if (attribute == null) {
                 return null;
             }
-            var value = attribute.Value;
-            return value;
+            return attribute.Value;
         }
 
         /// <summary>
