@@ -710,7 +710,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
                             XmlAttribute toThis = entry.Attributes["ToThis"];
                             if (convertThis != null && toThis != null)
                             {
-                                dict.Add(entry.Attributes["ConvertThis"].Value, entry.Attributes["ToThis"].Value);
+                                dict.Add(convertThis.Value, toThis.Value);
                             }
                             else
                             {
