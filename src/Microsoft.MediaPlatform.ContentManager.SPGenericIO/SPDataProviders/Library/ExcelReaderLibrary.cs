@@ -68,7 +68,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
 
             XElement worksheet = GetWorksheet(1, allParts);
 
-            this.cells = worksheet.Descendants(ExcelNamespaces.ExcelNamespace + "c").Select(c => c);
+            this.cells = worksheet.Descendants(ExcelNamespaces.ExcelNamespace + "c");
             this.cellsArray = this.cells.ToArray();
 
             this.ReadColTitles();
@@ -171,7 +171,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
 
         private static void ParseSharedStrings(XElement paramSharedStringsElement, Dictionary<int, string> sharedStrings)
         {
-            IEnumerable<XElement> sharedStringsCollection = paramSharedStringsElement.Descendants(ExcelNamespaces.ExcelNamespace + "si").Select(s => s);
+            IEnumerable<XElement> sharedStringsCollection = paramSharedStringsElement.Descendants(ExcelNamespaces.ExcelNamespace + "si");
 
             int i = 0;
             foreach (var si in sharedStringsCollection)
