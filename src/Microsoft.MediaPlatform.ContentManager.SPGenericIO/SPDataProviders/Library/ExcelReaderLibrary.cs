@@ -210,11 +210,11 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
 
             this.currentCellIndex = 0;
             string cellType;
-            var xValue = -1;
+            var cellIndex = -1;
             int? previousCol = null;
             foreach (var cell in this.cells)
             {
-                xValue++;
+                cellIndex++;
 
                 string address = cell.Attribute("r").Value;
 
@@ -282,7 +282,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
             }
 
             this.CurrentRow = 1;
-            this.currentCellIndex = xValue;
+            this.currentCellIndex = cellIndex;
         }
 
         private void CreateRowsTo(int neededRow)
