@@ -320,7 +320,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
         {
             private static XNamespace excelNamespace = XNamespace.Get("http://schemas.openxmlformats.org/spreadsheetml/2006/main");
 
-            private static XNamespace excelRelationshipsNamepace = XNamespace.Get("http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+            private static XNamespace excelRelationshipsNamespace = XNamespace.Get("http://schemas.openxmlformats.org/officeDocument/2006/relationships");
 
             public static XNamespace ExcelNamespace
             {
@@ -330,11 +330,11 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
                 }
             }
 
-            public static XNamespace ExcelRelationshipsNamepace
+            public static XNamespace ExcelRelationshipsNamespace
             {
                 get
                 {
-                    return excelRelationshipsNamepace;
+                    return excelRelationshipsNamespace;
                 }
             }
         }
