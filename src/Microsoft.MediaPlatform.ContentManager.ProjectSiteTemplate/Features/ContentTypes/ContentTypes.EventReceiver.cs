@@ -39,20 +39,20 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Co
         }
 
 
-        private static void UpdateContentType(SPContentType contentType, string liveassetnew, string liveassetedit, string liveassetdisplay)
+        private static void UpdateContentType(SPContentType contentType, string newFormTemplateName, string editFormTemplateName, string displayFormTemplateName)
         {
 
             if (contentType != null)
             {
                 // Assign a template for the New form
-                contentType.NewFormTemplateName = liveassetnew;
+                contentType.NewFormTemplateName = newFormTemplateName;
 
 
                 // Assign a template for the Edit form
-                contentType.EditFormTemplateName = liveassetedit;
+                contentType.EditFormTemplateName = editFormTemplateName;
 
                 // Assign a template for the Display form
-                contentType.DisplayFormTemplateName = liveassetdisplay;
+                contentType.DisplayFormTemplateName = displayFormTemplateName;
               
 
                 // Update the content type to push the changes to all child content types

@@ -24,16 +24,16 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Co
         /// Update the content type forms
         /// </summary>
         /// <param name="contentType"></param>
-        /// <param name="liveassetnew"></param>
-        /// <param name="liveassetedit"></param>
-        /// <param name="liveassetdisplay"></param>
-        private static void UpdateContentType(SPContentType contentType, string liveassetnew, string liveassetedit, string liveassetdisplay)
+        /// <param name="newFormTemplateName"></param>
+        /// <param name="editFormTemplateName"></param>
+        /// <param name="displayFormTemplateName"></param>
+        private static void UpdateContentType(SPContentType contentType, string newFormTemplateName, string editFormTemplateName, string displayFormTemplateName)
         {
             if (contentType != null)
             {
-                contentType.NewFormTemplateName = liveassetnew;
-                contentType.EditFormTemplateName = liveassetedit;
-                contentType.DisplayFormTemplateName = liveassetdisplay;
+                contentType.NewFormTemplateName = newFormTemplateName;
+                contentType.EditFormTemplateName = editFormTemplateName;
+                contentType.DisplayFormTemplateName = displayFormTemplateName;
                 contentType.Update();
             }
         }
