@@ -82,16 +82,16 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Na
             UpdateManageApprovals(site);
             UpdateManageNewAssets(site);
 
-            SPNavigationNode assetsMenuNode = quickLaunchNodes.Navigation.GetNodeById(1006);
-            if (assetsMenuNode != null)
+            SPNavigationNode homeNode = quickLaunchNodes.Navigation.GetNodeById(1006);
+            if (homeNode != null)
             {
-                quickLaunchNodes.Delete(assetsMenuNode);
+                quickLaunchNodes.Delete(homeNode);
             }
 
-            SPNavigationNode pagesMenuNode = quickLaunchNodes.Navigation.GetNodeById(1004);
-            if (pagesMenuNode != null)
+            SPNavigationNode documentsNode = quickLaunchNodes.Navigation.GetNodeById(1004);
+            if (documentsNode != null)
             {
-                quickLaunchNodes.Delete(pagesMenuNode);
+                quickLaunchNodes.Delete(documentsNode);
             }
 
 
