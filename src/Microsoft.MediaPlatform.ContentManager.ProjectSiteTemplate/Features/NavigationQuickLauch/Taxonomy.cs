@@ -106,7 +106,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Na
         {
             SPList assetsList = web.Lists["Assets"];
             SPViewCollection spviews = assetsList.Views;
-            string calendarColumn = "Pending";
+            string viewName = "Pending";
             StringCollection fields = new StringCollection();
             fields.Add("ContentType");
             fields.Add("LinkTitle");
@@ -119,7 +119,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Na
             uint rowLimit = 100;
             bool isPaged = true;
             bool makeDefault = false;
-            spviews.Add(calendarColumn, fields, query, rowLimit, isPaged, makeDefault);
+            spviews.Add(viewName, fields, query, rowLimit, isPaged, makeDefault);
             web.Update();
         }
 
