@@ -48,7 +48,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
                                         if (!iList["ProjectSite"].ToString().Contains(webUrl))
                                             continue;
 
-                                        string MagicFolder = (String)iList["RCEMagicFolderPath"].ToString();
+                                        string MagicFolder = iList["RCEMagicFolderPath"].ToString();
                                         log.WriteLine("RCE Magic Folder: " + MagicFolder);
 
                                         if (!System.IO.Directory.Exists(MagicFolder))
