@@ -44,11 +44,11 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
                                     SPList spList = web.Lists["Projects"];
                                     for (int i = 0; i < spList.Items.Count; i++)
                                     {
-                                        SPListItem iList = spList.Items[i];
-                                        if (!iList["ProjectSite"].ToString().Contains(webUrl))
+                                        SPListItem projectItem = spList.Items[i];
+                                        if (!projectItem["ProjectSite"].ToString().Contains(webUrl))
                                             continue;
 
-                                        string MagicFolder = iList["RCEMagicFolderPath"].ToString();
+                                        string MagicFolder = projectItem["RCEMagicFolderPath"].ToString();
                                         log.WriteLine("RCE Magic Folder: " + MagicFolder);
 
                                         if (!System.IO.Directory.Exists(MagicFolder))
