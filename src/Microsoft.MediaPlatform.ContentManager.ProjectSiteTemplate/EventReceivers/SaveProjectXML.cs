@@ -65,12 +65,12 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
                                             break;
                                         }
 
-                                        System.Text.StringBuilder mxfData = new System.Text.StringBuilder();
-                                        mxfData.AppendLine(xml);
+                                        System.Text.StringBuilder xmlData = new System.Text.StringBuilder();
+                                        xmlData.AppendLine(xml);
 
                                         using (System.IO.StreamWriter sw = new System.IO.StreamWriter(filePath))
                                         {
-                                            sw.Write(mxfData.ToString());
+                                            sw.Write(xmlData.ToString());
                                         }
 
                                         break;
