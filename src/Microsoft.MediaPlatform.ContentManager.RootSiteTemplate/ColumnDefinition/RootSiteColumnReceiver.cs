@@ -7,7 +7,7 @@ namespace Microsoft.MediaPlatform.ContentManager.RootSiteTemplate.ColumnDefiniti
 {
   public class RootSiteColumnReceiver : SPWebEventReceiver
     {
-        public static void LinkFieldToContentTypeAndList(SPWeb web, string contentType, SPField field)
+        public static void LinkFieldToContentType(SPWeb web, string contentType, SPField field)
         {
             if (web != null)
             {
@@ -43,7 +43,7 @@ namespace Microsoft.MediaPlatform.ContentManager.RootSiteTemplate.ColumnDefiniti
                         // Registering Field Columns
                         SPFieldLookup flookUp = CreateLookupField("AdPod", "MMPCM Columns", false, true, web, web.Lists["AdPods"], "Title");
                         // Binding field with ContentType
-                        LinkFieldToContentTypeAndList(web, "LiveAsset", flookUp);
+                        LinkFieldToContentType(web, "LiveAsset", flookUp);
                     }
                     catch (Exception ex)
                     {
