@@ -57,7 +57,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         /// </summary>
         public static readonly DependencyProperty IsVerticalScrollSynchronizedProperty =
             DependencyProperty.Register("IsVerticalScrollSynchronized", typeof(bool),
-            typeof(SynchronizeScrollViewersBehavior), new PropertyMetadata((bool)true));
+            typeof(SynchronizeScrollViewersBehavior), new PropertyMetadata(true));
 
         #endregion
 
@@ -77,7 +77,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         /// </summary>
         public static readonly DependencyProperty IsHorizontalScrollSynchronizedProperty =
             DependencyProperty.Register("IsHorizontalScrollSynchronized", typeof(bool),
-            typeof(SynchronizeScrollViewersBehavior), new PropertyMetadata((bool)true));
+            typeof(SynchronizeScrollViewersBehavior), new PropertyMetadata(true));
 
         #endregion
 

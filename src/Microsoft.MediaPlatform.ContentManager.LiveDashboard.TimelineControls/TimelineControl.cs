@@ -70,7 +70,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
                 typeof(object),
                 typeof(TimelineControl),
                 new PropertyMetadata(null,
-                    (d, e) => ((TimelineControl)d).OnSelectedItemChanged((object)e.OldValue, (object)e.NewValue)));
+                    (d, e) => ((TimelineControl)d).OnSelectedItemChanged(e.OldValue, e.NewValue)));
 
         [Category("Common Properties")]
         public object SelectedItem
