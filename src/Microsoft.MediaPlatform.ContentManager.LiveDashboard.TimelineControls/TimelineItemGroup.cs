@@ -15,7 +15,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
     /// <summary>
     /// Represents a collection of <see cref="TimelineItem" />s to be displayed on a single timeline.
     /// </summary>
-    [TemplatePart(Name = "PART_Canvas", Type = typeof(Canvas))]
+    [TemplatePart(Name = CanvasPartName, Type = typeof(Canvas))]
     public class TimelineItemGroup : Control
     {
         private const string CanvasPartName = "PART_Canvas";
