@@ -255,11 +255,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         }
 
         /// <summary>
-        /// Cached collection of the timeline items are loaded in the visual tree in the application.
-        /// </summary>
-        private static List<TimelineItem> loadedTimelineItems = new List<TimelineItem>();
-
-        /// <summary>
         /// ItemMouseLeftButtonDown event handler.
         /// </summary>
         /// <param name="sender">Source of the event</param>
