@@ -255,7 +255,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
         }
 
         /// <summary>
-        /// ItemMouseLeftButtonDown event handler.
+        /// MouseLeftButtonDown event handler.
         /// </summary>
         /// <param name="sender">Source of the event</param>
         /// <param name="e">Event arguments</param>
