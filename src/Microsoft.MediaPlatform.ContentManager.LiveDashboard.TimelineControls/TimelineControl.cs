@@ -232,11 +232,11 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
 
             if (ItemsSource != null)
             {
-                foreach (ITimelineEntry timelineItem in ItemsSource)
+                foreach (ITimelineEntry item in ItemsSource)
                 {
-                    if (IsInTimeline(timelineItem))
+                    if (IsInTimeline(item))
                     {
-                        AddTimelineItem(timelineItem);
+                        AddTimelineItem(item);
                     }
                 }
             }
