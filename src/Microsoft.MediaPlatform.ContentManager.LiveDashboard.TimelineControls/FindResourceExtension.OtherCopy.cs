@@ -36,8 +36,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
 
             try
             {
-                var resource = root.FindName(name);
-                return resource;
+                return root.FindName(name);
             }
             catch
             {
