@@ -62,7 +62,7 @@ namespace Microsoft.MediaPlatform.SilverlightPlayer
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
             }
