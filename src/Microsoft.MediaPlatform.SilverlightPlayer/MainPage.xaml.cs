@@ -22,12 +22,12 @@ namespace Microsoft.MediaPlatform.SilverlightPlayer
 
             this.ErrorTextBox.Visibility = Visibility.Collapsed;
             this.player.CaptionsVisibility = FeatureVisibility.Disabled;
-            Uri mediauri;
-            if (!string.IsNullOrEmpty(url) && Uri.TryCreate(url, UriKind.Absolute, out mediauri))
+            Uri mediaUri;
+            if (!string.IsNullOrEmpty(url) && Uri.TryCreate(url, UriKind.Absolute, out mediaUri))
             {
                 var item = new PlaylistItem
                 {
-                    MediaSource = new Uri(url),
+                    MediaSource = mediaUri,
                     DeliveryMethod = ((url.ToLower().EndsWith("/manifest") || url.ToLower().EndsWith(".csm")) ? DeliveryMethods.AdaptiveStreaming : DeliveryMethods.NotSpecified)
                 };
                 
