@@ -141,29 +141,29 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboard.TimelineControls
                 return;
             }
 
-            var width = canvas.ActualWidth / 24;
+            var hourWidth = canvas.ActualWidth / 24;
 
             var left = 0.0;
             if (timelineItem.StartDateTime.Date == DisplayDate.Date)
             {
-                left = (width * timelineItem.StartDateTime.Hour) + (width * (timelineItem.StartDateTime.Minute / 60.0));
+                left = (hourWidth * timelineItem.StartDateTime.Hour) + (hourWidth * (timelineItem.StartDateTime.Minute / 60.0));
             }
             timelineItem.Margin = new Thickness(left, 0, 0, 0);
             
-            var w = 0.0;
+            var itemWidth = 0.0;
             if (timelineItem.EndDateTime.Date == DisplayDate.Date)
             {
                 var duration = timelineItem.EndDateTime - timelineItem.StartDateTime;
                 if (duration > TimeSpan.Zero)
                 {
-                    w = (width * timelineItem.EndDateTime.Hour) + (width * (timelineItem.EndDateTime.Minute / 60.0)) - left;
+                    itemWidth = (hourWidth * timelineItem.EndDateTime.Hour) + (hourWidth * (timelineItem.EndDateTime.Minute / 60.0)) - left;
                 }
             }
             else
             {
-                w = canvas.ActualWidth - left;
+                itemWidth = canvas.ActualWidth - left;
             }
-            timelineItem.Width = Math.Max(1, w);
+            timelineItem.Width = Math.Max(1, itemWidth);
         }
 
         private void TimelineItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
