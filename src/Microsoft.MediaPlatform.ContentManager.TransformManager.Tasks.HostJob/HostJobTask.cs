@@ -285,7 +285,7 @@ namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
                 LogLevel.Info,
                 "Deserializing...");
 
-            var referenceElements = transformMetadata.Manifest.Descendants(transformMetadata.Manifest.Root.Name.Namespace + "ref").Select(el => el);
+            var referenceElements = transformMetadata.Manifest.Descendants(transformMetadata.Manifest.Root.Name.Namespace + "ref");
 
             foreach (var referenceElement in referenceElements)
             {
