@@ -1,7 +1,6 @@
 namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
 {
     using System;
-    using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
     using System.Linq;
@@ -254,9 +253,7 @@ namespace Microsoft.MediaPlatform.ContentManager.TransformManager.Tasks
                                 LogLevel.Info,
                                 "Copying Files Imports...");
 
-                List<EncodeFile> files = message.FileList.ToList();
-
-                foreach (EncodeFile file in files)
+                foreach (EncodeFile file in message.FileList)
                 {
                     transformLogger.WriteLine(
                     LogLevel.Info,
