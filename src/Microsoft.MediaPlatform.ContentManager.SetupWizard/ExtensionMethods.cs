@@ -1,5 +1,3 @@
-#define CODE_ANALYSIS
-
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
