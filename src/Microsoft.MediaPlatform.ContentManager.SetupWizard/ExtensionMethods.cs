@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
 using System.Xml;
@@ -59,7 +58,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SetupWizard
                 throw new ArgumentNullException("st");
             }
 
-            if (!st.ToUpper(CultureInfo.InvariantCulture).StartsWith("HTTP://", StringComparison.OrdinalIgnoreCase))
+            if (!st.StartsWith("HTTP://", StringComparison.OrdinalIgnoreCase))
             {
                 return st;
             }
