@@ -1,4 +1,3 @@
-using System.CodeDom;
 namespace Microsoft.MediaPlatform.ContentManager.SetupWizard.Serialization
 {
     /// <summary>
