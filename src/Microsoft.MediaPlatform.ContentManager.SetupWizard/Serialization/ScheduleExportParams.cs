@@ -1,7 +1,7 @@
 namespace Microsoft.MediaPlatform.ContentManager.SetupWizard.Serialization
 {
     /// <summary>
-    /// This class provides a common set of parameters for live broadcasting.
+    /// This class provides a common set of parameters for the schedule export.
     /// </summary>
     public class ScheduleExportParams : UninstallableParams
     {
