@@ -30,7 +30,6 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashboardWebPart.LiveDashbo
         protected override void CreateChildControls()
         {
             string sSiteUrl = SPContext.Current.Site.Url;
-            int iSitePort = SPContext.Current.Site.Port;
 
             string sXapLocation = sSiteUrl + @"/LiveDashboardModule/LiveDashboard.xap";
 
