@@ -138,7 +138,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
             BasicHttpBinding binding = new BasicHttpBinding
                                                  {
                                                      Name = "BasicHttpBinding_IEncoderService",
-                                                     MaxReceivedMessageSize = 2147483647,
+                                                     MaxReceivedMessageSize = int.MaxValue,
                                                      MaxBufferSize = int.MaxValue
                                                  };
             var endpoint = new EndpointAddress(EndPoint);
