@@ -142,8 +142,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
                                                      MaxBufferSize = int.MaxValue
                                                  };
             var endpoint = new EndpointAddress(EndPoint);
-            var encoderServiceClient = new EncoderManagerServiceClient(binding, endpoint);
-            return encoderServiceClient;
+            return new EncoderManagerServiceClient(binding, endpoint);
         }
 
         #endregion
