@@ -11,12 +11,12 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Models
         {
         }
 
-        public ServiceEndpointConfiguration(string scheduleServiceEndPoint, string workflowAutomationServiceEndPoint, string workflowAutomationUserName, string workflowAutomationPassword, string adInsertionServiceEndPoint, string liveStreamingService, string scheduleXmlServiceEndPoint)
+        public ServiceEndpointConfiguration(string scheduleServiceEndPoint, string encoderManagerServiceEndPoint, string encoderManagerUserName, string encoderManagerPassword, string adInsertionServiceEndPoint, string liveStreamingService, string scheduleXmlServiceEndPoint)
         {
             ScheduleServiceEndPoint = scheduleServiceEndPoint;
-            EncoderManagerPassword = workflowAutomationPassword;
-            EncoderManagerServiceEndPoint = workflowAutomationServiceEndPoint;
-            EncoderManagerUserName = workflowAutomationUserName;
+            EncoderManagerPassword = encoderManagerPassword;
+            EncoderManagerServiceEndPoint = encoderManagerServiceEndPoint;
+            EncoderManagerUserName = encoderManagerUserName;
             AdInsertionServiceEndPoint = adInsertionServiceEndPoint;
             LiveStreamingService = liveStreamingService;
             ScheduleXmlServiceEndPoint = scheduleXmlServiceEndPoint;
