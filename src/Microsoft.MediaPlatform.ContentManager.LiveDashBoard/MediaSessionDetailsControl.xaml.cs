@@ -52,7 +52,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         }
 
         /// <summary>
-        /// Gets or sets StartDateTimeStr.
+        /// Gets or sets StartDateTime.
         /// </summary>
         public string StartDateTime
         {
@@ -71,7 +71,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         }
 
         /// <summary>
-        /// Gets or sets MediaTypeStr.
+        /// Gets or sets MediaType.
         /// </summary>
         public string MediaType
         {
@@ -80,7 +80,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         }
 
         /// <summary>
-        /// Gets or sets EndDateTimeStr.
+        /// Gets or sets EndDateTime.
         /// </summary>
         public string EndDateTime
         {
@@ -89,7 +89,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         }
 
         /// <summary>
-        /// Gets or sets DurationStr.
+        /// Gets or sets Duration.
         /// </summary>
         public string Duration
         {
@@ -98,7 +98,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         }
 
         /// <summary>
-        /// Gets or sets EncodingStatusStr.
+        /// Gets or sets EncodingStatus.
         /// </summary>
         public string EncodingStatus
         {
