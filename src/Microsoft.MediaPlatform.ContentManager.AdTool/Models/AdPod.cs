@@ -17,72 +17,12 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         /// <summary>
         /// Implements INotifyPropertyChanged
         /// </summary>
-        private PropertyChangedEventHandler notifyBeforePropertyChanged;
-
-        /// <summary>
-        /// Implements INotifyPropertyChanged
-        /// </summary>
-        private PropertyChangedEventHandler notifyPropertyChanged;
-
-        /// <summary>
-        /// Implements INotifyPropertyChanged
-        /// </summary>
-        public event PropertyChangedEventHandler BeforePropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyBeforePropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Combine(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyBeforePropertyChanged, newHandler, oldHandler);
-                } while (tempHandler != oldHandler);
-            }
-
-            remove
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyBeforePropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Remove(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyBeforePropertyChanged, newHandler, oldHandler);
-                } while (tempHandler != oldHandler);
-            }
-        }
+        public event PropertyChangedEventHandler BeforePropertyChanged;
         
         /// <summary>
         /// Implements INotifyPropertyChanged
         /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyPropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Combine(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyPropertyChanged, newHandler, oldHandler);
-                } while (tempHandler != oldHandler);
-            }
-
-            remove
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyPropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Remove(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyPropertyChanged, newHandler, oldHandler);
-                } while (tempHandler != oldHandler);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
         
         /// <summary>
         /// Gets or sets a value indicating whether AdPod is selelected
@@ -148,9 +88,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         /// <param name="info">Name fo the property that changed</param>
         private void NotifyPropertyChanged(string info)
         {
-            if (this.notifyPropertyChanged != null)
+            if (this.PropertyChanged != null)
             {
-                this.notifyPropertyChanged(this, new PropertyChangedEventArgs(info));
+                this.PropertyChanged(this, new PropertyChangedEventArgs(info));
             }
         }
         
@@ -160,9 +100,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         /// <param name="info">Name fo the property that changed</param>
         private void NotifyBeforePropertyChanged(string info)
         {
-            if (this.notifyBeforePropertyChanged != null)
+            if (this.BeforePropertyChanged != null)
             {
-                this.notifyBeforePropertyChanged(this, new PropertyChangedEventArgs(info));
+                this.BeforePropertyChanged(this, new PropertyChangedEventArgs(info));
             }
         }
     }

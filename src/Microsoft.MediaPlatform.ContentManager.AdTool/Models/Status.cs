@@ -53,41 +53,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         private bool isRefreshing;
 
         /// <summary>
-        /// Implements INotifyPropertyChanged
-        /// </summary>
-        private PropertyChangedEventHandler notifyPropertyChanged;
-
-        /// <summary>
         /// Occurs when a property value changes.
         /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyPropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Combine(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyPropertyChanged, newHandler, oldHandler);
-                }
-                while (tempHandler != oldHandler);
-            }
-
-            remove
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyPropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Remove(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyPropertyChanged, newHandler, oldHandler);
-                }
-                while (tempHandler != oldHandler);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Gets or sets a value indicating whether the host is starting
@@ -295,7 +263,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         /// <param name="propertyName">PropertyName</param>
         private void OnPropertyChanged(string propertyName)
         {
-            PropertyChangedEventHandler handler = this.notifyPropertyChanged;
+            PropertyChangedEventHandler handler = this.PropertyChanged;
             if (handler != null)
             {
                 handler(this, new PropertyChangedEventArgs(propertyName));
