@@ -189,481 +189,90 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
             }
         }
 
-        private EventHandler<AddPublishingPointCompletedEventArgs> AddPublishingPointCompletedField;
         /// <summary>
         /// Occurs when the AddPublishingPoint operation has completed. 
         /// </summary>
-        public event EventHandler<AddPublishingPointCompletedEventArgs> AddPublishingPointCompleted
-        {
-            add
-            {
-                EventHandler<AddPublishingPointCompletedEventArgs> oldHandler = AddPublishingPointCompletedField;
-                EventHandler<AddPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<AddPublishingPointCompletedEventArgs> newHandler = (EventHandler<AddPublishingPointCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref AddPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<AddPublishingPointCompletedEventArgs> oldHandler = AddPublishingPointCompletedField;
-                EventHandler<AddPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<AddPublishingPointCompletedEventArgs> newHandler = (EventHandler<AddPublishingPointCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref AddPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<AddPublishingPointCompletedEventArgs> AddPublishingPointCompleted;
 
-        private EventHandler<GetPublishingPointsCompletedEventArgs> GetPublishingPointsCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPoints operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointsCompletedEventArgs> GetPublishingPointsCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointsCompletedEventArgs> oldHandler = GetPublishingPointsCompletedField;
-                EventHandler<GetPublishingPointsCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointsCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointsCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointsCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointsCompletedEventArgs> oldHandler = GetPublishingPointsCompletedField;
-                EventHandler<GetPublishingPointsCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointsCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointsCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointsCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointsCompletedEventArgs> GetPublishingPointsCompleted;
 
-        private EventHandler<GetPublishingPointCompletedEventArgs> GetPublishingPointCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPoint operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointCompletedEventArgs> GetPublishingPointCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointCompletedEventArgs> oldHandler = GetPublishingPointCompletedField;
-                EventHandler<GetPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointCompletedEventArgs> oldHandler = GetPublishingPointCompletedField;
-                EventHandler<GetPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointCompletedEventArgs> GetPublishingPointCompleted;
 
-        private EventHandler<GetPublishingPointStatusCompletedEventArgs> GetPublishingPointStatusCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPointStatus operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointStatusCompletedEventArgs> GetPublishingPointStatusCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointStatusCompletedEventArgs> oldHandler = GetPublishingPointStatusCompletedField;
-                EventHandler<GetPublishingPointStatusCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointStatusCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointStatusCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointStatusCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointStatusCompletedEventArgs> oldHandler = GetPublishingPointStatusCompletedField;
-                EventHandler<GetPublishingPointStatusCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointStatusCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointStatusCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointStatusCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointStatusCompletedEventArgs> GetPublishingPointStatusCompleted;
 
-        private EventHandler<StartPublishingPointCompletedEventArgs> StartPublishingPointCompletedField;
         /// <summary>
         /// Occurs when the StartPublishingPoint operation has completed. 
         /// </summary>
-        public event EventHandler<StartPublishingPointCompletedEventArgs> StartPublishingPointCompleted
-        {
-            add
-            {
-                EventHandler<StartPublishingPointCompletedEventArgs> oldHandler = StartPublishingPointCompletedField;
-                EventHandler<StartPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<StartPublishingPointCompletedEventArgs> newHandler = (EventHandler<StartPublishingPointCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref StartPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<StartPublishingPointCompletedEventArgs> oldHandler = StartPublishingPointCompletedField;
-                EventHandler<StartPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<StartPublishingPointCompletedEventArgs> newHandler = (EventHandler<StartPublishingPointCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref StartPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<StartPublishingPointCompletedEventArgs> StartPublishingPointCompleted;
 
-        private EventHandler<StopPublishingPointCompletedEventArgs> StopPublishingPointCompletedField;
         /// <summary>
         /// Occurs when the StopPublishingPoint operation has completed. 
         /// </summary>
-        public event EventHandler<StopPublishingPointCompletedEventArgs> StopPublishingPointCompleted
-        {
-            add
-            {
-                EventHandler<StopPublishingPointCompletedEventArgs> oldHandler = StopPublishingPointCompletedField;
-                EventHandler<StopPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<StopPublishingPointCompletedEventArgs> newHandler = (EventHandler<StopPublishingPointCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref StopPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<StopPublishingPointCompletedEventArgs> oldHandler = StopPublishingPointCompletedField;
-                EventHandler<StopPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<StopPublishingPointCompletedEventArgs> newHandler = (EventHandler<StopPublishingPointCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref StopPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<StopPublishingPointCompletedEventArgs> StopPublishingPointCompleted;
 
-        private EventHandler<ShutdownPublishingPointCompletedEventArgs> ShutdownPublishingPointCompletedField;
         /// <summary>
         /// Occurs when the ShutdownPublishingPoint operation has completed. 
         /// </summary>
-        public event EventHandler<ShutdownPublishingPointCompletedEventArgs> ShutdownPublishingPointCompleted
-        {
-            add
-            {
-                EventHandler<ShutdownPublishingPointCompletedEventArgs> oldHandler = ShutdownPublishingPointCompletedField;
-                EventHandler<ShutdownPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<ShutdownPublishingPointCompletedEventArgs> newHandler = (EventHandler<ShutdownPublishingPointCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref ShutdownPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<ShutdownPublishingPointCompletedEventArgs> oldHandler = ShutdownPublishingPointCompletedField;
-                EventHandler<ShutdownPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<ShutdownPublishingPointCompletedEventArgs> newHandler = (EventHandler<ShutdownPublishingPointCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref ShutdownPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<ShutdownPublishingPointCompletedEventArgs> ShutdownPublishingPointCompleted;
 
-        private EventHandler<DeletePublishingPointCompletedEventArgs> DeletePublishingPointCompletedField;
         /// <summary>
         /// Occurs when the DeletePublishingPoint operation has completed. 
         /// </summary>
-        public event EventHandler<DeletePublishingPointCompletedEventArgs> DeletePublishingPointCompleted
-        {
-            add
-            {
-                EventHandler<DeletePublishingPointCompletedEventArgs> oldHandler = DeletePublishingPointCompletedField;
-                EventHandler<DeletePublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<DeletePublishingPointCompletedEventArgs> newHandler = (EventHandler<DeletePublishingPointCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref DeletePublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<DeletePublishingPointCompletedEventArgs> oldHandler = DeletePublishingPointCompletedField;
-                EventHandler<DeletePublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<DeletePublishingPointCompletedEventArgs> newHandler = (EventHandler<DeletePublishingPointCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref DeletePublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<DeletePublishingPointCompletedEventArgs> DeletePublishingPointCompleted;
 
-        private EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> GetPublishingPointInputStreamsCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPointInputStreams operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> GetPublishingPointInputStreamsCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> oldHandler = GetPublishingPointInputStreamsCompletedField;
-                EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointInputStreamsCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointInputStreamsCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> oldHandler = GetPublishingPointInputStreamsCompletedField;
-                EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointInputStreamsCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointInputStreamsCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointInputStreamsCompletedEventArgs> GetPublishingPointInputStreamsCompleted;
 
-        private EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> GetPublishingPointInputStreamsFromUrlCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPointInputStreamsFromUrl operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> GetPublishingPointInputStreamsFromUrlCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> oldHandler = GetPublishingPointInputStreamsFromUrlCompletedField;
-                EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointInputStreamsFromUrlCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> oldHandler = GetPublishingPointInputStreamsFromUrlCompletedField;
-                EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointInputStreamsFromUrlCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointInputStreamsFromUrlCompletedEventArgs> GetPublishingPointInputStreamsFromUrlCompleted;
 
-        private EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> GetPublishingPointOutputStreamsCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPointOutputStreams operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> GetPublishingPointOutputStreamsCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> oldHandler = GetPublishingPointOutputStreamsCompletedField;
-                EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointOutputStreamsCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> oldHandler = GetPublishingPointOutputStreamsCompletedField;
-                EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointOutputStreamsCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointOutputStreamsCompletedEventArgs> GetPublishingPointOutputStreamsCompleted;
 
-        private EventHandler<EditPublishingPointCompletedEventArgs> EditPublishingPointCompletedField;
         /// <summary>
         /// Occurs when the EditPublishingPoint operation has completed. 
         /// </summary>
-        public event EventHandler<EditPublishingPointCompletedEventArgs> EditPublishingPointCompleted
-        {
-            add
-            {
-                EventHandler<EditPublishingPointCompletedEventArgs> oldHandler = EditPublishingPointCompletedField;
-                EventHandler<EditPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<EditPublishingPointCompletedEventArgs> newHandler = (EventHandler<EditPublishingPointCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref EditPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<EditPublishingPointCompletedEventArgs> oldHandler = EditPublishingPointCompletedField;
-                EventHandler<EditPublishingPointCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<EditPublishingPointCompletedEventArgs> newHandler = (EventHandler<EditPublishingPointCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref EditPublishingPointCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<EditPublishingPointCompletedEventArgs> EditPublishingPointCompleted;
 
-        private EventHandler<GetPublishingPointFileCompletedEventArgs> GetPublishingPointFileCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPointFile operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointFileCompletedEventArgs> GetPublishingPointFileCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointFileCompletedEventArgs> oldHandler = GetPublishingPointFileCompletedField;
-                EventHandler<GetPublishingPointFileCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointFileCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointFileCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointFileCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointFileCompletedEventArgs> oldHandler = GetPublishingPointFileCompletedField;
-                EventHandler<GetPublishingPointFileCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointFileCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointFileCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointFileCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointFileCompletedEventArgs> GetPublishingPointFileCompleted;
 
-        private EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> GetPublishingPointLastKnownTimestampCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPointLastKnownTimestamp operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> GetPublishingPointLastKnownTimestampCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> oldHandler = GetPublishingPointLastKnownTimestampCompletedField;
-                EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointLastKnownTimestampCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> oldHandler = GetPublishingPointLastKnownTimestampCompletedField;
-                EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointLastKnownTimestampCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointLastKnownTimestampCompletedEventArgs> GetPublishingPointLastKnownTimestampCompleted;
 
-        private EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> GetPublishingPointLastFragmentDurationCompletedField;
         /// <summary>
         /// Occurs when the GetPublishingPointLastFragmentDuration operation has completed. 
         /// </summary>
-        public event EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> GetPublishingPointLastFragmentDurationCompleted
-        {
-            add
-            {
-                EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> oldHandler = GetPublishingPointLastFragmentDurationCompletedField;
-                EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointLastFragmentDurationCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> oldHandler = GetPublishingPointLastFragmentDurationCompletedField;
-                EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> newHandler = (EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref GetPublishingPointLastFragmentDurationCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<GetPublishingPointLastFragmentDurationCompletedEventArgs> GetPublishingPointLastFragmentDurationCompleted;
 
-        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> OpenCompletedField;
         /// <summary>
         /// Occurs when the Open operation has completed. 
         /// </summary>
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> OpenCompleted
-        {
-            add
-            {
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> oldHandler = OpenCompletedField;
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<System.ComponentModel.AsyncCompletedEventArgs> newHandler = (EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref OpenCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> oldHandler = OpenCompletedField;
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<System.ComponentModel.AsyncCompletedEventArgs> newHandler = (EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref OpenCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> OpenCompleted;
 
-        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> CloseCompletedField;
         /// <summary>
         /// Occurs when the Close operation has completed. 
         /// </summary>
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> CloseCompleted
-        {
-            add
-            {
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> oldHandler = CloseCompletedField;
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<System.ComponentModel.AsyncCompletedEventArgs> newHandler = (EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Combine(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref CloseCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-            remove
-            {
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> oldHandler = CloseCompletedField;
-                EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                do {
-                    handler = oldHandler;
-                    EventHandler<System.ComponentModel.AsyncCompletedEventArgs> newHandler = (EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Remove(handler, value);
-                    oldHandler = System.Threading.Interlocked.CompareExchange(ref CloseCompletedField, newHandler, handler);
-                } while ((oldHandler != handler));
-            }
-        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> CloseCompleted;
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.IAsyncResult ILiveStreamingService.BeginAddPublishingPoint(PublishingPointFile publishingPointFile, System.AsyncCallback callback, object asyncState) {
@@ -687,9 +296,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnAddPublishingPointCompleted(object state) {
-            if ((this.AddPublishingPointCompletedField != null)) {
+            if ((this.AddPublishingPointCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.AddPublishingPointCompletedField(this, new AddPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.AddPublishingPointCompleted(this, new AddPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -734,9 +343,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointsCompleted(object state) {
-            if ((this.GetPublishingPointsCompletedField != null)) {
+            if ((this.GetPublishingPointsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointsCompletedField(this, new GetPublishingPointsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointsCompleted(this, new GetPublishingPointsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -783,9 +392,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointCompleted(object state) {
-            if ((this.GetPublishingPointCompletedField != null)) {
+            if ((this.GetPublishingPointCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointCompletedField(this, new GetPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointCompleted(this, new GetPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -833,9 +442,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointStatusCompleted(object state) {
-            if ((this.GetPublishingPointStatusCompletedField != null)) {
+            if ((this.GetPublishingPointStatusCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointStatusCompletedField(this, new GetPublishingPointStatusCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointStatusCompleted(this, new GetPublishingPointStatusCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -883,9 +492,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnStartPublishingPointCompleted(object state) {
-            if ((this.StartPublishingPointCompletedField != null)) {
+            if ((this.StartPublishingPointCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.StartPublishingPointCompletedField(this, new StartPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.StartPublishingPointCompleted(this, new StartPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -933,9 +542,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnStopPublishingPointCompleted(object state) {
-            if ((this.StopPublishingPointCompletedField != null)) {
+            if ((this.StopPublishingPointCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.StopPublishingPointCompletedField(this, new StopPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.StopPublishingPointCompleted(this, new StopPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -983,9 +592,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnShutdownPublishingPointCompleted(object state) {
-            if ((this.ShutdownPublishingPointCompletedField != null)) {
+            if ((this.ShutdownPublishingPointCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.ShutdownPublishingPointCompletedField(this, new ShutdownPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.ShutdownPublishingPointCompleted(this, new ShutdownPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1033,9 +642,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnDeletePublishingPointCompleted(object state) {
-            if ((this.DeletePublishingPointCompletedField != null)) {
+            if ((this.DeletePublishingPointCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.DeletePublishingPointCompletedField(this, new DeletePublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.DeletePublishingPointCompleted(this, new DeletePublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1083,9 +692,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointInputStreamsCompleted(object state) {
-            if ((this.GetPublishingPointInputStreamsCompletedField != null)) {
+            if ((this.GetPublishingPointInputStreamsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointInputStreamsCompletedField(this, new GetPublishingPointInputStreamsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointInputStreamsCompleted(this, new GetPublishingPointInputStreamsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1131,9 +740,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointInputStreamsFromUrlCompleted(object state) {
-            if ((this.GetPublishingPointInputStreamsFromUrlCompletedField != null)) {
+            if ((this.GetPublishingPointInputStreamsFromUrlCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointInputStreamsFromUrlCompletedField(this, new GetPublishingPointInputStreamsFromUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointInputStreamsFromUrlCompleted(this, new GetPublishingPointInputStreamsFromUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1179,9 +788,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointOutputStreamsCompleted(object state) {
-            if ((this.GetPublishingPointOutputStreamsCompletedField != null)) {
+            if ((this.GetPublishingPointOutputStreamsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointOutputStreamsCompletedField(this, new GetPublishingPointOutputStreamsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointOutputStreamsCompleted(this, new GetPublishingPointOutputStreamsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1227,9 +836,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnEditPublishingPointCompleted(object state) {
-            if ((this.EditPublishingPointCompletedField != null)) {
+            if ((this.EditPublishingPointCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.EditPublishingPointCompletedField(this, new EditPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.EditPublishingPointCompleted(this, new EditPublishingPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1275,9 +884,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointFileCompleted(object state) {
-            if ((this.GetPublishingPointFileCompletedField != null)) {
+            if ((this.GetPublishingPointFileCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointFileCompletedField(this, new GetPublishingPointFileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointFileCompleted(this, new GetPublishingPointFileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1326,9 +935,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointLastKnownTimestampCompleted(object state) {
-            if ((this.GetPublishingPointLastKnownTimestampCompletedField != null)) {
+            if ((this.GetPublishingPointLastKnownTimestampCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointLastKnownTimestampCompletedField(this, new GetPublishingPointLastKnownTimestampCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointLastKnownTimestampCompleted(this, new GetPublishingPointLastKnownTimestampCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1378,9 +987,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnGetPublishingPointLastFragmentDurationCompleted(object state) {
-            if ((this.GetPublishingPointLastFragmentDurationCompletedField != null)) {
+            if ((this.GetPublishingPointLastFragmentDurationCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetPublishingPointLastFragmentDurationCompletedField(this, new GetPublishingPointLastFragmentDurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPublishingPointLastFragmentDurationCompleted(this, new GetPublishingPointLastFragmentDurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1415,9 +1024,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnOpenCompleted(object state) {
-            if ((this.OpenCompletedField != null)) {
+            if ((this.OpenCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.OpenCompletedField(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.OpenCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -1448,9 +1057,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.LiveStreamingServiceRefe
         }
         
         private void OnCloseCompleted(object state) {
-            if ((this.CloseCompletedField != null)) {
+            if ((this.CloseCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.CloseCompletedField(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.CloseCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
