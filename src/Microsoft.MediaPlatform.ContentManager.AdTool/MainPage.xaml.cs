@@ -482,11 +482,11 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
 
         }
 
-        private void GetStreamsCompleted(List<string> obj)
+        private void GetStreamsCompleted(List<string> streamIds)
         {
             Streams.Clear();
 
-            foreach (string stream in obj)
+            foreach (string stream in streamIds)
             {
                 // Remove the .isml extension:
                 string temp = stream.StripExtension();
@@ -567,7 +567,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
                 result => AdInsertCallBack(insertedAdPod, result));
         }
 
-        void AdInsertCallBack(AdPod insertedAdPod, bool obj)
+        void AdInsertCallBack(AdPod insertedAdPod, bool result)
         {
             insertedAdPod.Selected = false;
 
@@ -584,7 +584,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
                 AdPods[0].Selected = true;
             }
             
-            logger.Log(new Log {Message = AdTool.Resources.MainPage_AdInsertCallBack_Insertion_result__ + obj});
+            logger.Log(new Log {Message = AdTool.Resources.MainPage_AdInsertCallBack_Insertion_result__ + result});
         }
 
         private void BtnAddManualStreamClick(object sender, RoutedEventArgs e)

@@ -246,7 +246,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
 
                 if (!string.IsNullOrEmpty(url))
                 {
-                    var adTool = new AdPodDataProvider(this.ProjectSiteUrl, this.MmpcmSiteUrl);
+                    var adPodDataProvider = new AdPodDataProvider(this.ProjectSiteUrl, this.MmpcmSiteUrl);
                     var singleEvent = new Asset
                     {
                         AssetId = item["AssetID"] as string,
@@ -259,7 +259,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                         AssetStartTime = startTime,
                         AssetEndTime = endTime,
                         AdPods = item["AdPod"] != null
-                            ? adTool.GetAdPodsNow(((FieldLookupValue[])item["AdPod"]).GetIdsFromLookupValueCollection()) : new List<AdPod>()
+                            ? adPodDataProvider.GetAdPodsNow(((FieldLookupValue[])item["AdPod"]).GetIdsFromLookupValueCollection()) : new List<AdPod>()
                     };
 
                     results.Add(singleEvent);
