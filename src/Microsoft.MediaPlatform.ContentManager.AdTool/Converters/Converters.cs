@@ -71,8 +71,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Converters
             {
                 return null;
             }
-            bool? isChecked = ((value != null) ? (bool?)value : null);
-            return (((isChecked.GetValueOrDefault() && isChecked.HasValue)) ? Visibility.Collapsed : Visibility.Visible);
+            return (bool)value ? Visibility.Collapsed : Visibility.Visible;
         }
         /// <summary>
         /// Converts Collapsed back into true and any other visibility into false; null stays null.

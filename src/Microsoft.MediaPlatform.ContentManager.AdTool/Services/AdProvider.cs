@@ -166,7 +166,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
 
             foreach (var item in items)
             {
-                var itemDuration = (long)TimeSpan.FromMinutes(Convert.ToDouble(item["Duration"] ?? 0, CultureInfo.InvariantCulture)).Ticks;
+                var itemDuration = TimeSpan.FromMinutes(Convert.ToDouble(item["Duration"] ?? 0, CultureInfo.InvariantCulture)).Ticks;
                 duration += itemDuration;
                 tags.MergeWithArray((object[])item["TaxKeyword"]);
 

@@ -149,10 +149,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
         {
             string manifestUrl;
             int count = QuerySmoothStreamingUrlManifest(projectSiteUrl, assetId, out manifestUrl);
-            string url = manifestUrl;
             if (count >= 1)
             {
-                return url;
+                return manifestUrl;
             }
 
             return string.Empty;
