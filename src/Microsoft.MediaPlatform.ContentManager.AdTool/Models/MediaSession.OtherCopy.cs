@@ -37,11 +37,6 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         private string vodPublishingPoint;
 
         /// <summary>
-        /// Implements INotifyPropertyChanged
-        /// </summary>
-        private PropertyChangedEventHandler notifyPropertyChanged;
-
-        /// <summary>
         /// Initializes a new instance of the MediaSession class.
         /// </summary>
         /// <param name="asset">
@@ -71,34 +66,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         /// <summary>
         /// Occurs when a property value changes.
         /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyPropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Combine(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyPropertyChanged, newHandler, oldHandler);
-                }
-                while (tempHandler != oldHandler);
-            }
-
-            remove
-            {
-                PropertyChangedEventHandler oldHandler, newHandler, tempHandler;
-                tempHandler = this.notifyPropertyChanged;
-                do
-                {
-                    oldHandler = tempHandler;
-                    newHandler = (PropertyChangedEventHandler)System.Delegate.Remove(oldHandler, value);
-                    tempHandler = System.Threading.Interlocked.CompareExchange(ref this.notifyPropertyChanged, newHandler, oldHandler);
-                }
-                while (tempHandler != oldHandler);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Gets the list of ad pods in the asset.
@@ -329,9 +297,9 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Models
         /// </param>
         private void RaisePropertyChanged(string propertyName)
         {
-            if (this.notifyPropertyChanged != null)
+            if (this.PropertyChanged != null)
             {
-                this.notifyPropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
