@@ -43,7 +43,7 @@ namespace ContentManager.Tests.LiveStreaming
         }
 
         /// <summary>
-        /// Creates a channel on the service's own contract, for the operations the 007 reference does not call.
+        /// Creates a channel on the service's own contract, for the operations the encoder manager's reference does not call.
         /// </summary>
         public Microsoft.Web.Media.LiveStreaming.ServiceLibrary.ILiveStreamingService CreateChannel()
         {

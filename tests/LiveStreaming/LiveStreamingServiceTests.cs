@@ -9,7 +9,7 @@ using Xunit;
 namespace ContentManager.Tests.LiveStreaming
 {
     /// <summary>
-    /// The live streaming service's operations through its client (the 007 service reference).
+    /// The live streaming service's operations through its client (the encoder manager's service reference).
     /// </summary>
     public class LiveStreamingServiceTests : IClassFixture<LiveStreamingFixture>
     {
