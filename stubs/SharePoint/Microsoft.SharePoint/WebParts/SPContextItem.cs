@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.SharePoint.SPContext.Item and SPSite.Port (SharePoint 2010 server object model), for the
+// Stand-in for Microsoft.SharePoint.SPContext.Item (SharePoint 2010 server object model), for the
 // web parts: the item of the request is the one a list's page shows, as in <web>/Lists/Assets/DispForm.aspx?ID=3.
 namespace Microsoft.SharePoint
 {
@@ -22,16 +22,6 @@ namespace Microsoft.SharePoint
                     this.Web.ServerRelativeUrl.TrimEnd('/') + "/" + ContentStore.Attr(l.Element, "Url") + "/", StringComparison.OrdinalIgnoreCase));
                 return list == null || string.IsNullOrEmpty(id) ? null : list.GetItemById(int.Parse(id, System.Globalization.CultureInfo.InvariantCulture));
             }
-        }
-    }
-
-    /// <summary>A site collection: its port.</summary>
-    public partial class SPSite
-    {
-        /// <summary>Gets the TCP port of the site collection's URL.</summary>
-        public int Port
-        {
-            get { return new Uri(this.Url).Port; }
         }
     }
 }
