@@ -48,35 +48,35 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Na
 
             SPNavigationNodeCollection quickLaunchNodes = site.Navigation.QuickLaunch;
 
-            SPNavigationNode root = new SPNavigationNode("Management", site.Url + "/SitePages/Forms/AllPages.aspx", false);
-            SPNavigationNode root0 = new SPNavigationNode("Manage Approvals", site.Url + "/SitePages/Manage%20Approvals.aspx", false);
-            SPNavigationNode root1 = new SPNavigationNode("Manage New Assets", site.Url + "/SitePages/Manage%20New%20Assets.aspx", false);
-            SPNavigationNode root2 = new SPNavigationNode("Asset Gallery", site.Url + "/SitePages/Asset%20Gallery.aspx", false);
+            SPNavigationNode management = new SPNavigationNode("Management", site.Url + "/SitePages/Forms/AllPages.aspx", false);
+            SPNavigationNode manageApprovals = new SPNavigationNode("Manage Approvals", site.Url + "/SitePages/Manage%20Approvals.aspx", false);
+            SPNavigationNode manageNewAssets = new SPNavigationNode("Manage New Assets", site.Url + "/SitePages/Manage%20New%20Assets.aspx", false);
+            SPNavigationNode assetGallery = new SPNavigationNode("Asset Gallery", site.Url + "/SitePages/Asset%20Gallery.aspx", false);
 
-            SPNavigationNode root3 = new SPNavigationNode("Live Dashboard", site.Url + "/SitePages/Live%20Dashboard.aspx", false);
-            SPNavigationNode root4 = new SPNavigationNode("Ad Insertion Tool", site.Url + "/SitePages/AdTool%20Dashboard.aspx", false);
-            SPNavigationNode root5 = new SPNavigationNode("Metadata Export", site.Url + "/SitePages/Metadata%20Export.aspx", false);
+            SPNavigationNode liveDashboard = new SPNavigationNode("Live Dashboard", site.Url + "/SitePages/Live%20Dashboard.aspx", false);
+            SPNavigationNode adInsertionTool = new SPNavigationNode("Ad Insertion Tool", site.Url + "/SitePages/AdTool%20Dashboard.aspx", false);
+            SPNavigationNode metadataExport = new SPNavigationNode("Metadata Export", site.Url + "/SitePages/Metadata%20Export.aspx", false);
 
 
-            root = quickLaunchNodes.AddAsFirst(root);
+            management = quickLaunchNodes.AddAsFirst(management);
             try
             {
-                root.Children.AddAsFirst(root5);
+                management.Children.AddAsFirst(metadataExport);
             }
             catch { }
             try
             {
-                root.Children.AddAsFirst(root4);
+                management.Children.AddAsFirst(adInsertionTool);
             }
             catch { }
             try
             {
-                root.Children.AddAsFirst(root3);
+                management.Children.AddAsFirst(liveDashboard);
             }
             catch { }       
-            root.Children.AddAsFirst(root0);
-            root.Children.AddAsFirst(root1);
-            root.Children.AddAsFirst(root2);
+            management.Children.AddAsFirst(manageApprovals);
+            management.Children.AddAsFirst(manageNewAssets);
+            management.Children.AddAsFirst(assetGallery);
 
             CreatePendingView(site);
             UpdateManageApprovals(site);
