@@ -50,9 +50,7 @@ namespace Microsoft.MediaPlatform.ContentManager.EncoderManager
             BasicHttpBinding myBinding = new BasicHttpBinding();
             EndpointAddress myEndpoint = new EndpointAddress(this.EndPoint);
 
-            EncoderStatusClient client = new EncoderStatusClient(myBinding, myEndpoint);
-
-            return client;
+            return new EncoderStatusClient(myBinding, myEndpoint);
         }
     }
 }
