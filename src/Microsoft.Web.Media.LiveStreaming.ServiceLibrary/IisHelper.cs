@@ -154,8 +154,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
             methodInstance.Input["siteName"] = siteName;
             methodInstance.Input["virtualPath"] = virtualPath;
             methodInstance.Execute();
-            ConfigurationElement pps = methodInstance.Output.GetCollection();
-            return pps;
+            return methodInstance.Output.GetCollection();
         }
 
         internal static string GetSitePathUrl(Site site, string virtualPath)
@@ -308,8 +307,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
         private static ApplicationPool GetApplicationPool(ServerManager serverManager, string siteName, string virtualPath)
         {
             Application app = GetApplication(serverManager, siteName, virtualPath);
-            ApplicationPool pool = serverManager.ApplicationPools[app.ApplicationPoolName];
-            return pool;
+            return serverManager.ApplicationPools[app.ApplicationPoolName];
         }
 
         /// <summary>
