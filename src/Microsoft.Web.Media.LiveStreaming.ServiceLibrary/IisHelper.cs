@@ -179,11 +179,11 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
 
                 // The Binding.EndPoint.Address returns "0.0.0.0" when the binding address is not specified.
                 // We'll try to parse the Url from the Binding Information string.
-                string parsedIP = ParseIPInfoFromBindingInformation(binding.BindingInformation, 2);
+                string hostHeader = ParseIPInfoFromBindingInformation(binding.BindingInformation, 2);
 
-                if (!string.IsNullOrEmpty(parsedIP))
+                if (!string.IsNullOrEmpty(hostHeader))
                 {
-                    ip = parsedIP;
+                    ip = hostHeader;
                 }
                 else
                 {
