@@ -247,13 +247,13 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
         /// <param name="attrValue">Value of the attribute to be appended.</param>
         private static void AppendAttribute(XmlDocument doc, XmlNode parent, string attrName, string attrValue)
         {
-            XmlAttribute element = doc.CreateAttribute(attrName);
+            XmlAttribute attribute = doc.CreateAttribute(attrName);
             if (parent.Attributes != null)
             {
-                parent.Attributes.Append(element);
+                parent.Attributes.Append(attribute);
             }
 
-            element.Value = attrValue;
+            attribute.Value = attrValue;
         }
     }
 }
