@@ -133,7 +133,7 @@ namespace Microsoft.Web.Media.LiveStreaming.ServiceLibrary
                 DeleteHeader(doc, ns, parentElement, "m3u8-aapl-requirehttps");
             }
 
-            AddOrUpdateHeader(doc, ns, parentElement, "filters", state.Filters != null ? state.Filters.ToString(CultureInfo.InvariantCulture) : string.Empty);
+            AddOrUpdateHeader(doc, ns, parentElement, "filters", state.Filters != null ? state.Filters : string.Empty);
         }
 
         /// <summary>
