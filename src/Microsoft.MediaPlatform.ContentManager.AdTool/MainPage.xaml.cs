@@ -216,10 +216,10 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         {
             if (e.PropertyName == "Selected")
             {
-               var sentedAdPod = sender as AdPod;
-               if (sentedAdPod != null)
+               var sentAdPod = sender as AdPod;
+               if (sentAdPod != null)
                {
-                   var adPod = AdPods.FirstOrDefault(a => a != sentedAdPod && a.Selected);
+                   var adPod = AdPods.FirstOrDefault(a => a != sentAdPod && a.Selected);
                    if (adPod != null)
                    {
                        adPod.Selected = false;
