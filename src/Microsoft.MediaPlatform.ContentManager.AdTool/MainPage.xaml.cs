@@ -261,7 +261,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         private void OnIsBusyChanged(bool oldValue, bool newValue)
         {
             this.IsNotBusy = !newValue;
-            this.UpdateIsRefreshTimlineButtonEnabled();
+            this.UpdateIsRefreshTimelineButtonEnabled();
             this.UpdateButtonsIsEnabled();
         }
 
@@ -393,7 +393,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
             }
         }
 
-        private void UpdateIsRefreshTimlineButtonEnabled()
+        private void UpdateIsRefreshTimelineButtonEnabled()
         {
             IsRefreshTimelineButtonEnabled = !IsBusy;
         }
