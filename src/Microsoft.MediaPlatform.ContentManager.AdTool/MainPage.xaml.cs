@@ -489,10 +489,10 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
             foreach (string stream in streamIds)
             {
                 // Remove the .isml extension:
-                string temp = stream.StripExtension();
+                string streamName = stream.StripExtension();
                     
-                if (!Streams.Contains(temp))
-                    Streams.Add(temp);
+                if (!Streams.Contains(streamName))
+                    Streams.Add(streamName);
             }
             if (Streams.Count >= 1)
             {
