@@ -141,8 +141,8 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
             {
                 throw new ArgumentNullException("fileName");
             }
-            var extension = fileName.LastIndexOf(".", StringComparison.Ordinal);
-            return extension == -1 ? fileName : fileName.Substring(0, extension);
+            var extensionIndex = fileName.LastIndexOf(".", StringComparison.Ordinal);
+            return extensionIndex == -1 ? fileName : fileName.Substring(0, extensionIndex);
         }
 
         // Outputs a list of strings treated as a csv with a user defined separator
