@@ -72,7 +72,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         public static string BuildDynamicQueryByIds(this IEnumerable<int> queryParams)
         {
 
-            var query = queryParams.Select(prm => string.Format(CultureInfo.InvariantCulture, @"<Eq><FieldRef Name='ID' /><Value Type='Counter'>{0}</Value></Eq>", prm)).ToList();
+            var query = queryParams.Select(id => string.Format(CultureInfo.InvariantCulture, @"<Eq><FieldRef Name='ID' /><Value Type='Counter'>{0}</Value></Eq>", id)).ToList();
             while (query.Count >= 2)
             {
                 query = QueryCollapse(query, @"<Or>{0}{1}</Or>");
@@ -119,17 +119,17 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
             {
                 throw new ArgumentNullException("newValues");
             }
-            foreach (var prm in newValues)
+            foreach (var newValue in newValues)
             {
-                string tmp = prm.ToString();
-                if (string.IsNullOrEmpty(tmp))
+                string value = newValue.ToString();
+                if (string.IsNullOrEmpty(value))
                 {
                     continue;
                 }
-                tmp = tmp.Split('|')[0];
-                if (!values.Contains(tmp))
+                value = value.Split('|')[0];
+                if (!values.Contains(value))
                 {
-                    values.Add(tmp);
+                    values.Add(value);
                 }
             }
         }
@@ -148,8 +148,8 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
         // Outputs a list of strings treated as a csv with a user defined separator
         public static string ToString(this List<string> values, string separator)
         {
-            var tmp = values.Aggregate(string.Empty, (current, value) => current + value + separator);
-            return tmp.Length > 0 ? tmp.Substring(0, tmp.Length - separator.Length) : string.Empty;
+            var joined = values.Aggregate(string.Empty, (current, value) => current + value + separator);
+            return joined.Length > 0 ? joined.Substring(0, joined.Length - separator.Length) : string.Empty;
         }
 
         // For Live Events, the pub point url that -should- be used can be different
@@ -162,11 +162,11 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool
             {
                 return string.Empty;
             }
-            var temp = url.ToLower(CultureInfo.InvariantCulture);
+            var lowerUrl = url.ToLower(CultureInfo.InvariantCulture);
             string stream = string.Format(CultureInfo.InvariantCulture, @"/stream({0}.ismv)", inputStream);
-            if (temp.EndsWith(@"/manifest", StringComparison.OrdinalIgnoreCase))
+            if (lowerUrl.EndsWith(@"/manifest", StringComparison.OrdinalIgnoreCase))
             {
-                return url.Substring(0, temp.IndexOf(@"/manifest", StringComparison.OrdinalIgnoreCase)) + stream;
+                return url.Substring(0, lowerUrl.IndexOf(@"/manifest", StringComparison.OrdinalIgnoreCase)) + stream;
             }
             return string.Format(CultureInfo.InvariantCulture, @"{0}{1}", url, stream);
         }
