@@ -353,7 +353,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
             if (this.ConfigListItemCollection.Count > 0)
             {
                 ListItem configListItem = this.ConfigListItemCollection[0];
-                var configItem = new ServiceEndpointConfiguration
+                var configuration = new ServiceEndpointConfiguration
                 {
                     AdInsertionServiceEndPoint = configListItem["AdInsertionWebService"] != null
                         ? ((FieldUrlValue)configListItem["AdInsertionWebService"]).Url : null,
@@ -363,7 +363,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdTool.Services
                 
                 Deployment.Current.Dispatcher.BeginInvoke(() =>
                     {
-                        this.GetConfigComplete(this, new DataEventArgs<ServiceEndpointConfiguration>(configItem));
+                        this.GetConfigComplete(this, new DataEventArgs<ServiceEndpointConfiguration>(configuration));
                     });
             }
             else
