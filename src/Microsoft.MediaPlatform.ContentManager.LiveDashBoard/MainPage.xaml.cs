@@ -439,7 +439,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
             }
         }
 
-        private void UpdateIsRefreshTimlineButtonEnabled()
+        private void UpdateIsRefreshTimelineButtonEnabled()
         {
             IsRefreshTimelineButtonEnabled = !IsBusy;
         }
@@ -467,7 +467,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
         {
             IsNotBusy = !newValue;
 
-            UpdateIsRefreshTimlineButtonEnabled();            
+            UpdateIsRefreshTimelineButtonEnabled();            
             UpdateEncoderButtonsIsEnabled();
         }
 
