@@ -300,7 +300,7 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard
 
             Bootstrapper bootstrapper = new Bootstrapper();
 
-            bootstrapper.Completed += (sender2, e2) =>
+            bootstrapper.Completed += (sender, e) =>
             {
                 foreach (var log in bootstrapper.Logs)
                 {
