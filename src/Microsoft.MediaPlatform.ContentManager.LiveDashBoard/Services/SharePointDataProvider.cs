@@ -187,32 +187,32 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
         {
             if (ConfigListItemCollection.Count > 0)
             {
-                var configListItemItem = ConfigListItemCollection[0];
+                var configListItem = ConfigListItemCollection[0];
 
-                var configitem = new ServiceEndpointConfiguration
+                var configuration = new ServiceEndpointConfiguration
                                      {
                                          ScheduleServiceEndPoint =
-                                             (configListItemItem["ScheduleXmlService"] != null)
-                                                 ? ((FieldUrlValue) configListItemItem["ScheduleXmlService"]).Url
+                                             (configListItem["ScheduleXmlService"] != null)
+                                                 ? ((FieldUrlValue) configListItem["ScheduleXmlService"]).Url
                                                  : null,
                                          AdInsertionServiceEndPoint =
-                                             (configListItemItem["AdInsertionWebService"] != null)
-                                                 ? ((FieldUrlValue) configListItemItem["AdInsertionWebService"]).Url
+                                             (configListItem["AdInsertionWebService"] != null)
+                                                 ? ((FieldUrlValue) configListItem["AdInsertionWebService"]).Url
                                                  : null,
                                          LiveStreamingService =
-                                             (configListItemItem["LiveStreamingService"] != null)
-                                                 ? ((FieldUrlValue) configListItemItem["LiveStreamingService"]).Url
+                                             (configListItem["LiveStreamingService"] != null)
+                                                 ? ((FieldUrlValue) configListItem["LiveStreamingService"]).Url
                                                  : null,
                                          ScheduleXmlServiceEndPoint =
-                                             (configListItemItem["ScheduleXmlService"] != null)
-                                                 ? ((FieldUrlValue) configListItemItem["ScheduleXmlService"]).Url
+                                             (configListItem["ScheduleXmlService"] != null)
+                                                 ? ((FieldUrlValue) configListItem["ScheduleXmlService"]).Url
                                                  : null,
-                                         EncoderManagerServiceEndPoint = (configListItemItem["EncoderManagerWebService"] != null) ? ((FieldUrlValue)configListItemItem["EncoderManagerWebService"]).Url : null
+                                         EncoderManagerServiceEndPoint = (configListItem["EncoderManagerWebService"] != null) ? ((FieldUrlValue)configListItem["EncoderManagerWebService"]).Url : null
 
                                      };
 
                 Deployment.Current.Dispatcher.BeginInvoke(() =>
-                    GetConfigComplete(this, new DataEventArgs<ServiceEndpointConfiguration>(configitem)));
+                    GetConfigComplete(this, new DataEventArgs<ServiceEndpointConfiguration>(configuration)));
             }
         }
 
