@@ -44,8 +44,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
             _currentContext.Load(_currentContext.Web);
             List ContentList = _currentContext.Web.Lists.GetByTitle("Content");
             string viewXml = String.Format(CultureInfo.InvariantCulture, ContentQuery, assetId);
-            CamlQuery camlQueryForAssets = new CamlQuery { ViewXml = viewXml };
-            ListItemCollection matchingContent = ContentList.GetItems(camlQueryForAssets);
+            CamlQuery camlQueryForContent = new CamlQuery { ViewXml = viewXml };
+            ListItemCollection matchingContent = ContentList.GetItems(camlQueryForContent);
 
             _currentContext.Load(ContentList);
             _currentContext.Load(matchingContent);
@@ -157,8 +157,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
 
 
                 string viewXml = String.Format(CultureInfo.InvariantCulture, MulticastQuery, multicast.LookupId);
-                CamlQuery camlQueryForAssets = new CamlQuery { ViewXml = viewXml };
-                ListItemCollection matchingMulticast = MulticastList.GetItems(camlQueryForAssets);
+                CamlQuery camlQueryForMulticast = new CamlQuery { ViewXml = viewXml };
+                ListItemCollection matchingMulticast = MulticastList.GetItems(camlQueryForMulticast);
 
                 _currentContext.Load(MulticastList);
                 _currentContext.Load(matchingMulticast);
