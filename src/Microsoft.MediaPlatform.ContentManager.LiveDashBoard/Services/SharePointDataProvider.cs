@@ -67,8 +67,8 @@ namespace Microsoft.MediaPlatform.ContentManager.LiveDashBoard.Services
         public static string QuerySmoothStreamingUrl(string projectSiteUrl, int assetId)
         {
             string manifestUrl;
-            int retCode = QuerySmoothStreamingUrlManifest(projectSiteUrl, assetId, out manifestUrl);
-            if (retCode >= 1)
+            int count = QuerySmoothStreamingUrlManifest(projectSiteUrl, assetId, out manifestUrl);
+            if (count >= 1)
                 return manifestUrl;
                     
             return String.Empty;
