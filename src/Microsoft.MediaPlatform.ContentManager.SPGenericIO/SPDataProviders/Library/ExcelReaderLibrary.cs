@@ -41,12 +41,12 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
                 throw new ArgumentNullException("letters");
 
             int sum = 0;
-            int alphabetLength = letters.Length;
+            int letterCount = letters.Length;
 
-            for (int i = 0; i < alphabetLength; i++)
+            for (int i = 0; i < letterCount; i++)
             {
                 int current = letters[i] - 64;
-                int place = (int)Math.Pow(26, alphabetLength - i - 1) * current;
+                int place = (int)Math.Pow(26, letterCount - i - 1) * current;
                 sum += place;
             }
 
