@@ -824,10 +824,10 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         }
 
         /// <summary>The open list.</summary>
-        /// <param name="p">The p.</param>
-        private void OpenList(string p)
+        /// <param name="listName">The list name.</param>
+        private void OpenList(string listName)
         {
-            this.List = this.Web.Lists[p];
+            this.List = this.Web.Lists[listName];
         }
 
         /// <summary>The get field.</summary>
