@@ -536,10 +536,10 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
 
         /// <summary>The log.</summary>
         /// <param name="color">The color.</param>
-        /// <param name="st">The st.</param>
+        /// <param name="message">The message.</param>
         /// <param name="newLine">The new line.</param>
         /// <param name="indent">The indent.</param>
-        private void Log(ConsoleColor? color, string st, bool newLine = true, bool indent = true)
+        private void Log(ConsoleColor? color, string message, bool newLine = true, bool indent = true)
         {
             if (this.Output == null)
             {
@@ -565,21 +565,21 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
 
             if (newLine)
             {
-                this.Output.WriteLine(st);
+                this.Output.WriteLine(message);
             }
             else
             {
-                this.Output.Write(st);
+                this.Output.Write(message);
             }
         }
 
         /// <summary>The log.</summary>
-        /// <param name="st">The st.</param>
+        /// <param name="message">The message.</param>
         /// <param name="newLine">The new line.</param>
         /// <param name="indent">The indent.</param>
-        private void Log(string st, bool newLine = true, bool indent = true)
+        private void Log(string message, bool newLine = true, bool indent = true)
         {
-            this.Log(null, st, newLine, indent);
+            this.Log(null, message, newLine, indent);
         }
 
         /// <summary>The get row id.</summary>
