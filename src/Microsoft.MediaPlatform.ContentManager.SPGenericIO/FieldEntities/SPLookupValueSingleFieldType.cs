@@ -61,9 +61,9 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
         {
             base.StoreValue(data);
 
-            string mustStore = StoredValues[StoredValues.Count - 1];
+            string value = StoredValues[StoredValues.Count - 1];
 
-            if (mustStore == null)
+            if (value == null)
             {
                 // Store null (without probing)
                 LookupResults.Add(null);
