@@ -70,9 +70,9 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
             // getList of Term objects
             String[] terms = stringTags.Split(new String[] { "; " }, StringSplitOptions.RemoveEmptyEntries);
 
-            List<Term> lastListOfTerms = (from stringTag in terms
-                                         let lastTerm = termSet.Terms.SingleOrDefault(x => x.Name.Equals(stringTag))
-                                         select lastTerm ?? termSet.CreateTerm(stringTag, web.Locale.LCID)).ToList();
+            List<Term> listOfTerms = (from stringTag in terms
+                                     let existingTerm = termSet.Terms.SingleOrDefault(x => x.Name.Equals(stringTag))
+                                     select existingTerm ?? termSet.CreateTerm(stringTag, web.Locale.LCID)).ToList();
 
             termStore.CommitAll();
 
@@ -80,7 +80,7 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
             if (tagsField.AllowMultipleValues)
             {
                 var tagsFieldValue = new TaxonomyFieldValueCollection(tagsField);
-                tagsFieldValue.AddRange(lastListOfTerms.Select(term => new TaxonomyFieldValue(tagsField)
+                tagsFieldValue.AddRange(listOfTerms.Select(term => new TaxonomyFieldValue(tagsField)
                     {
                         TermGuid = term.Id.ToString(),
                         Label = term.Name
@@ -89,11 +89,11 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
             }
             else
             {
-                if (lastListOfTerms.Count > 0)
+                if (listOfTerms.Count > 0)
                 {
                     TaxonomyFieldValue tagsFieldValue = new TaxonomyFieldValue(tagsField);
-                    tagsFieldValue.TermGuid = lastListOfTerms[0].Id.ToString();
-                    tagsFieldValue.Label = lastListOfTerms[0].Name;
+                    tagsFieldValue.TermGuid = listOfTerms[0].Id.ToString();
+                    tagsFieldValue.Label = listOfTerms[0].Name;
                     tagsField.SetFieldValue(item, tagsFieldValue);
                 }
             }
