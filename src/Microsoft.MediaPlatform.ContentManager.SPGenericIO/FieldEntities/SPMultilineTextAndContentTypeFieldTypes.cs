@@ -48,16 +48,16 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
         {
             // Remember the Content Type must exist in the list
             // Obtain the Content Type from the collection of Content Types of the parent list
-            SPContentType testContentType = Parent.CurrentItem.ParentList.ContentTypes[value];
+            SPContentType contentType = Parent.CurrentItem.ParentList.ContentTypes[value];
 
             // Assign the Id to the field
-            if (testContentType != null)
+            if (contentType != null)
             {
-                Parent.CurrentItem[Name] = testContentType.Id;
+                Parent.CurrentItem[Name] = contentType.Id;
             }
 
             // Just check if it's not null
-            return testContentType != null;
+            return contentType != null;
         }
 
         /// <summary>
@@ -66,11 +66,11 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
         /// <returns></returns>
         public override String GetCurrentValue()
         {
-            SPContentTypeId testContentTypeId = (SPContentTypeId)Parent.CurrentItem[Name];
-            SPContentType testContentType = Parent.CurrentItem.ParentList.ContentTypes[testContentTypeId];
+            SPContentTypeId contentTypeId = (SPContentTypeId)Parent.CurrentItem[Name];
+            SPContentType contentType = Parent.CurrentItem.ParentList.ContentTypes[contentTypeId];
 
             // The name is the field value
-            return testContentType == null ? null : testContentType.Name;
+            return contentType == null ? null : contentType.Name;
         }
     }
 }
