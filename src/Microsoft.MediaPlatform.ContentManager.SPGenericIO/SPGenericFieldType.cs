@@ -68,22 +68,22 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO
         {
             if (data == null) throw new ArgumentNullException("data");
 
-            var att = data[Source];
+            var sourceValue = data[Source];
 
-            if (Dictionary == null || att == null)
+            if (Dictionary == null || sourceValue == null)
             {
                 // Allow direct copy if no dictionary
                 // was provided, or of an empty cell            
-                StoredValues.Add(att);              
+                StoredValues.Add(sourceValue);              
             }
             else
             {
                 // Get the key from the dictionary
-                if (Dictionary.ContainsKey(att))
-                    StoredValues.Add(Dictionary[att]);
+                if (Dictionary.ContainsKey(sourceValue))
+                    StoredValues.Add(Dictionary[sourceValue]);
                 else
                     throw new InvalidDataException(
-                        string.Format(CultureInfo.InvariantCulture, "The entry {0} was not found in Dictionary", att));
+                        string.Format(CultureInfo.InvariantCulture, "The entry {0} was not found in Dictionary", sourceValue));
             }
         }
 
