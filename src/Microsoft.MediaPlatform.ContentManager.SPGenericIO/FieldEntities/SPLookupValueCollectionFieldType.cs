@@ -79,11 +79,11 @@ namespace Microsoft.MediaPlatform.ContentManager.SPGenericIO.FieldEntities
                 {
                     //Store the lookup results as they are generated
 
-                    SPFieldLookupValue newLkp = new SPFieldLookupValue();
+                    SPFieldLookupValue lookupValue = new SPFieldLookupValue();
 
                     //This ensures the correct order of the lookups
-                    rowLookups.Add(newLkp);
-                    plannedLookups.Add(newLkp);
+                    rowLookups.Add(lookupValue);
+                    plannedLookups.Add(lookupValue);
 
                     foreach (String rowSourceColumn in columns)
                     {
