@@ -169,9 +169,9 @@ namespace Microsoft.MediaPlatform.ContentManager.SPDataProviders.Library
             return currentRowDictionary;
         }
 
-        private static void ParseSharedStrings(XElement paramSharedStringsElement, Dictionary<int, string> sharedStrings)
+        private static void ParseSharedStrings(XElement sharedStringsElement, Dictionary<int, string> sharedStrings)
         {
-            IEnumerable<XElement> sharedStringsCollection = paramSharedStringsElement.Descendants(ExcelNamespaces.ExcelNamespace + "si");
+            IEnumerable<XElement> sharedStringsCollection = sharedStringsElement.Descendants(ExcelNamespaces.ExcelNamespace + "si");
 
             int i = 0;
             foreach (var si in sharedStringsCollection)
