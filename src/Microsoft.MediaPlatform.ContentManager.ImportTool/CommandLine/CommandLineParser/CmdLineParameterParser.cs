@@ -221,9 +221,9 @@ namespace Microsoft.MediaPlatform.ContentManager.CommandLine.CommandLineParser
                 argument = argParameter.Substring(parameterValueIndex + 1);
             }
 
-            SPIOParameterType enumMatched = Utilities.ParseEnumType<SPIOParameterType>(parameter);
+            SPIOParameterType parameterType = Utilities.ParseEnumType<SPIOParameterType>(parameter);
 
-            switch (enumMatched)
+            switch (parameterType)
             {
                 case SPIOParameterType.DataDefinition:
                     if (argument == null)
