@@ -81,8 +81,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         protected ulong ComputeFragmentTimestamp()
         {
             TimeSpan ts = DateTime.Now.Subtract(baseTimeWallClock); // compute diff from the constant time 
-            ulong msTimeStamp = (ulong)Math.Floor(ts.TotalSeconds * Timescale); // convert to fmp4 time scale unit
-            return msTimeStamp;
+            return (ulong)Math.Floor(ts.TotalSeconds * Timescale); // convert to fmp4 time scale unit
         }
 
     }

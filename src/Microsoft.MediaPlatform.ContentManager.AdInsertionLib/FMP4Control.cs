@@ -79,9 +79,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
             DateTime baseTime = BaseTimeWallClock.AddSeconds(-30);
             TimeSpan ts = DateTime.Now.Subtract(baseTime); // compute diff from the constant time 
 
-            ulong msTimeStamp = (ulong)Math.Floor(ts.TotalSeconds * Timescale); // convert to fmp4 time scale unit 
-            
-            return msTimeStamp;
+            return (ulong)Math.Floor(ts.TotalSeconds * Timescale); // convert to fmp4 time scale unit 
         }
      #endregion Methods
     }
