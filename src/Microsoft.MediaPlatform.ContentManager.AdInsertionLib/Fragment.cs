@@ -137,9 +137,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         /// </summary>
         public MP4Box GeneratePopulatedMdatBox()
         {
-            MP4Box mdat = MP4BoxGenerator.GenerateMdatBox(m_Samples);
-
-            return mdat;
+            return MP4BoxGenerator.GenerateMdatBox(m_Samples);
         }
 
         /// <summary>
