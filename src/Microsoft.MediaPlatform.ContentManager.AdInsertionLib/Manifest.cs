@@ -83,7 +83,7 @@ namespace Microsoft.MediaPlatform.ContentManager.AdInsertionLib
         {
             get
             {
-                return (m_TrackAttributes["manifestOutput"] == "true" ? true : false);
+                return m_TrackAttributes["manifestOutput"] == "true";
             }
             set
             {
