@@ -139,12 +139,12 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Na
                 {
                     if (webPart.GetType().Name == "XsltListViewWebPart")
                     {
-                        XsltListViewWebPart newXport = (XsltListViewWebPart)webPart;
+                        XsltListViewWebPart newAssetsWebPart = (XsltListViewWebPart)webPart;
                         SPView newView = assetsQueue.Views["Pending"];
-                        newXport.ViewGuid = newView.ID.ToString("B").ToUpper(CultureInfo.InvariantCulture);
-                        newXport.Visible = true;
-                        newXport.Title = "New Assets";
-                        manager.SaveChanges(newXport);
+                        newAssetsWebPart.ViewGuid = newView.ID.ToString("B").ToUpper(CultureInfo.InvariantCulture);
+                        newAssetsWebPart.Visible = true;
+                        newAssetsWebPart.Title = "New Assets";
+                        manager.SaveChanges(newAssetsWebPart);
                         break;
                     }
                 }
@@ -170,12 +170,12 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.Na
                     
                     if (webPart.GetType().Name == "XsltListViewWebPart")
                     {
-                        XsltListViewWebPart tasksPort = (XsltListViewWebPart)webPart;
+                        XsltListViewWebPart tasksWebPart = (XsltListViewWebPart)webPart;
                         SPView taskView = tasksQueue.Views[0];
-                        tasksPort.ViewGuid = taskView.ID.ToString("B").ToUpper(CultureInfo.InvariantCulture);
-                        tasksPort.Visible = true;
-                        tasksPort.Title = "Tasks";
-                        manager.SaveChanges(tasksPort);
+                        tasksWebPart.ViewGuid = taskView.ID.ToString("B").ToUpper(CultureInfo.InvariantCulture);
+                        tasksWebPart.Visible = true;
+                        tasksWebPart.Title = "Tasks";
+                        manager.SaveChanges(tasksWebPart);
                         break;
                     }
                 }
