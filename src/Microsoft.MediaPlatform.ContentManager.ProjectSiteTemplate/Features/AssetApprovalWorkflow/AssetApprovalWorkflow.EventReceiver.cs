@@ -29,7 +29,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.As
 
                     SPWeb curWeb = properties.Feature.Parent as SPWeb;
                     {
-                        Guid _workflowHistoryListId;
+                        Guid workflowHistoryListId;
 
 
 
@@ -42,14 +42,14 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.As
 
                         catch
                         {
-                            _workflowHistoryListId = curWeb.Lists.Add("Workflow History", string.Empty, SPListTemplateType.WorkflowHistory);
-                            workflowHistoryList = curWeb.Lists[_workflowHistoryListId];
+                            workflowHistoryListId = curWeb.Lists.Add("Workflow History", string.Empty, SPListTemplateType.WorkflowHistory);
+                            workflowHistoryList = curWeb.Lists[workflowHistoryListId];
                             workflowHistoryList.Hidden = true;
                             workflowHistoryList.Update();
                         }
 
 
-                        Guid _workflowTaskId;
+                        Guid workflowTaskListId;
                         //Added support for custom workflow tasks.
                         SPList workflowTaskList;
                         try
@@ -58,8 +58,8 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.Features.As
                         }
                         catch
                         {
-                            _workflowTaskId = curWeb.Lists.Add("Workflow Tasks", string.Empty, SPListTemplateType.Tasks);
-                            workflowTaskList = curWeb.Lists[_workflowTaskId];
+                            workflowTaskListId = curWeb.Lists.Add("Workflow Tasks", string.Empty, SPListTemplateType.Tasks);
+                            workflowTaskList = curWeb.Lists[workflowTaskListId];
                             workflowTaskList.Hidden = false;
                             workflowTaskList.Update();
                         }
