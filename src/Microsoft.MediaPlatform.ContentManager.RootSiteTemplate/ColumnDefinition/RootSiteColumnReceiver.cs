@@ -41,9 +41,9 @@ namespace Microsoft.MediaPlatform.ContentManager.RootSiteTemplate.ColumnDefiniti
                     try
                     {
                         // Registering Field Columns
-                        SPFieldLookup flookUp = CreateLookupField("AdPod", "MMPCM Columns", false, true, web, web.Lists["AdPods"], "Title");
+                        SPFieldLookup adPodLookup = CreateLookupField("AdPod", "MMPCM Columns", false, true, web, web.Lists["AdPods"], "Title");
                         // Binding field with ContentType
-                        LinkFieldToContentType(web, "LiveAsset", flookUp);
+                        LinkFieldToContentType(web, "LiveAsset", adPodLookup);
                     }
                     catch (Exception ex)
                     {
