@@ -22,7 +22,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             base.WebProvisioned(properties);

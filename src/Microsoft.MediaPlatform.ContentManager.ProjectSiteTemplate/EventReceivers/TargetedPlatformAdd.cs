@@ -25,7 +25,7 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             base.WebProvisioned(properties);

@@ -45,7 +45,7 @@ namespace Microsoft.MediaPlatform.ContentManager.RootSiteTemplate.ColumnDefiniti
                         // Binding field with ContentType
                         LinkFieldToContentType(web, "LiveAsset", adPodLookup);
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                     }
 
@@ -66,7 +66,7 @@ namespace Microsoft.MediaPlatform.ContentManager.RootSiteTemplate.ColumnDefiniti
                         }
 
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                     }
                 }
