@@ -48,17 +48,17 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.EventReceiv
                                         if (!projectItem["ProjectSite"].ToString().Contains(webUrl))
                                             continue;
 
-                                        string MagicFolder = projectItem["RCEMagicFolderPath"].ToString();
-                                        log.WriteLine("RCE Magic Folder: " + MagicFolder);
+                                        string magicFolder = projectItem["RCEMagicFolderPath"].ToString();
+                                        log.WriteLine("RCE Magic Folder: " + magicFolder);
 
-                                        if (!System.IO.Directory.Exists(MagicFolder))
+                                        if (!System.IO.Directory.Exists(magicFolder))
                                         {
-                                            log.WriteLine("Directory does not exist: " + MagicFolder);
+                                            log.WriteLine("Directory does not exist: " + magicFolder);
                                             break;
                                         }
 
-                                        string filePath = Path.GetFullPath(Path.Combine(MagicFolder, assetid + ".xml"));
-                                        string folderPath = Path.GetFullPath(MagicFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                                        string filePath = Path.GetFullPath(Path.Combine(magicFolder, assetid + ".xml"));
+                                        string folderPath = Path.GetFullPath(magicFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
                                         if (!filePath.StartsWith(folderPath, StringComparison.OrdinalIgnoreCase))
                                         {
                                             log.WriteLine("File path is outside the RCE Magic Folder: " + filePath);
