@@ -24,8 +24,8 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.ListDefinit
             {
 
 
-               Guid myGuid = Guid.NewGuid();
-               properties.ListItem["AssetID"] = myGuid.ToString("D");
+               Guid assetId = Guid.NewGuid();
+               properties.ListItem["AssetID"] = assetId.ToString("D");
 
                 properties.ListItem.Update();
             }

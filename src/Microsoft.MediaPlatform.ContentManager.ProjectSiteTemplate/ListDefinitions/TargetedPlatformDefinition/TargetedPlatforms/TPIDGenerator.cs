@@ -23,11 +23,11 @@ namespace Microsoft.MediaPlatform.ContentManager.ProjectSiteTemplate.ListDefinit
             try
             {
 
-                Guid myGuid = Guid.NewGuid();
+                Guid tpid = Guid.NewGuid();
 
                 if (properties.ListItem["TPID"] == null) 
                 {
-                    properties.ListItem["TPID"] = myGuid.ToString("D");
+                    properties.ListItem["TPID"] = tpid.ToString("D");
 
                     properties.ListItem.Update();
                 }
