@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 
+// The tests open WCF service hosts, which Mono does not open safely from parallel test collections: one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ContentManager.Tests
 {
     /// <summary>
